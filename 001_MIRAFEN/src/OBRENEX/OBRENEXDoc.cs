@@ -58,12 +58,13 @@ namespace MIRAFEN.OBRENEX
         }
 
         /// <summary>
-        /// Matches on the Name property with a case-sensitive comparison.
+        /// Matches on the Name property with a case-sensitive comparison, among items whose type
+        /// comes before the sub-action types.
         /// </summary>
         public IIDEAMItem GetItem(String name)
         {
             foreach (OBRENEXItem val in _ItemList)            
-                if (val.GetProperty("Name").Equals(name))
+                if (val.TypeItem < MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN && val.GetProperty("Name").Equals(name))
                     return val;
             return null;
         }
