@@ -85,9 +85,9 @@ namespace MIRAFEN.OBRENEX
             }
 
             // Создание переменных для new_appl
-            IIDEAMItem appl_group = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexDoc, appl_no);
+            IIDEAMItem appl_group = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_FOLDER, appl_no);
             string[] table_params = GetTableParamList(pkey, "itemstru");
-            IIDEAMItem dItemTable = mirafenDoc.CreateItem(MIRAFENItemTypes.tagList, "dItemTable" + pkey, appl_group);
+            IIDEAMItem dItemTable = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_DB, "dItemTable" + pkey, appl_group);
             // The item table file is DownloadPath + pkey + "\item.cdb". For example, pkey "07"
             // gives "<DownloadPath>07\item.cdb".
             dItemTable["Provider"] = string.Format("{0}{1}\\{2}.cdb", DownloadPath, pkey, "item");
@@ -95,177 +95,177 @@ namespace MIRAFEN.OBRENEX
 
             // vTrue and vFalse are numeric 1 and 0. The scripts compare vCounter and vUseLocation
             // against them, and also copy them into flags and fields.
-            IIDEAMItem vTrue = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vTrue" + appl_no, appl_group);
+            IIDEAMItem vTrue = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vTrue" + appl_no, appl_group);
             vTrue["DataType"] = 1;
             vTrue["Data"] = 1;
-            IIDEAMItem vFalse = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vFalse" + appl_no, appl_group);
+            IIDEAMItem vFalse = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vFalse" + appl_no, appl_group);
             vFalse["DataType"] = 1;
             vFalse["Data"] = 0;
             // vSLoc records which location list is open: 1 means source, 0 means destination.
             // oSelectLocationFromList reads it to decide which edit box gets the pick.
-            IIDEAMItem vSLoc = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vSLoc" + appl_no, appl_group);
+            IIDEAMItem vSLoc = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vSLoc" + appl_no, appl_group);
             vSLoc["DataType"] = 1;
             vSLoc["Data"] = 0;
-            IIDEAMItem vDataFilePath = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vDataFilePath" + appl_no, appl_group);
+            IIDEAMItem vDataFilePath = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vDataFilePath" + appl_no, appl_group);
             vDataFilePath["DataType"] = 0;
             vDataFilePath["Data"] = DownloadPath + DataFileName;
             // vUseLocation is set by each action script and decides whether entering a user leads
             // to the source location or straight to the destination.
-            IIDEAMItem vUseLocation = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vUseLocation" + appl_no, appl_group);
+            IIDEAMItem vUseLocation = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vUseLocation" + appl_no, appl_group);
             vUseLocation["DataType"] = 1;
             vUseLocation["Data"] = 0;
             // vItemLocation is filled from ASSIGN_LOC by oGetRecItemLocation and is written into
             // the check-out record outside inventory mode.
-            IIDEAMItem vItemLocation = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vItemLocation" + appl_no, appl_group);
+            IIDEAMItem vItemLocation = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vItemLocation" + appl_no, appl_group);
             vItemLocation["DataType"] = 0;
             vItemLocation["Data"] = string.Empty;
-            IIDEAMItem vStringNotIn = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vStringNotIn" + appl_no, appl_group);
+            IIDEAMItem vStringNotIn = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vStringNotIn" + appl_no, appl_group);
             vStringNotIn["DataType"] = 0;
             vStringNotIn["Data"] = "Not in lookup";
-            IIDEAMItem vInvPassword = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vInvPassword" + appl_no, appl_group);
+            IIDEAMItem vInvPassword = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vInvPassword" + appl_no, appl_group);
             vInvPassword["DataType"] = 0;
             vInvPassword["Data"] = "Invalid password!!!";
 
-            IIDEAMItem vTransCheckIn = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vTransCheckIn" + appl_no, appl_group);
+            IIDEAMItem vTransCheckIn = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vTransCheckIn" + appl_no, appl_group);
             vTransCheckIn["DataType"] = 0;
             if (!invMode)
                 vTransCheckIn["Data"] = "Check In";
             else
                 vTransCheckIn["Data"] = "Restock";
-            IIDEAMItem vTransCheckOut = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vTransCheckOut" + appl_no, appl_group);
+            IIDEAMItem vTransCheckOut = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vTransCheckOut" + appl_no, appl_group);
             vTransCheckOut["DataType"] = 0;
             if (!invMode)
                 vTransCheckOut["Data"] = "Check Out";
             else
                 vTransCheckOut["Data"] = "Consume";
-            IIDEAMItem vTransMove = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vTransMove" + appl_no, appl_group);
+            IIDEAMItem vTransMove = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vTransMove" + appl_no, appl_group);
             vTransMove["DataType"] = 0;
             vTransMove["Data"] = "Move";
-            IIDEAMItem vTransAdd = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vTransAdd" + appl_no, appl_group);
+            IIDEAMItem vTransAdd = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vTransAdd" + appl_no, appl_group);
             vTransAdd["DataType"] = 0;
             vTransAdd["Data"] = "Add";
-            IIDEAMItem vTransPhysical = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vTransPhysical" + appl_no, appl_group);
+            IIDEAMItem vTransPhysical = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vTransPhysical" + appl_no, appl_group);
             vTransPhysical["DataType"] = 0;
             vTransPhysical["Data"] = "Physical";
 
             // vActionCode holds the selected action as a string. 1 = check out, 2 = check in, 3 =
             // move, 5 = add, 6 = physical, 7 = change application. oGotoPerform, oGetItemDetails
             // and the password checks all rely on these codes, so they must stay in step.
-            IIDEAMItem vActionCode = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vActionCode" + appl_no, appl_group);
+            IIDEAMItem vActionCode = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vActionCode" + appl_no, appl_group);
             vActionCode["DataType"] = 0;
             vActionCode["Data"] = "0";
             // vConst0 through vConst7 are string constants. They exist so script conditions can
             // compare vActionCode against linkable items rather than literals.
-            IIDEAMItem vConst0 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vConst0" + appl_no, appl_group);
+            IIDEAMItem vConst0 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vConst0" + appl_no, appl_group);
             vConst0["DataType"] = 0;
             vConst0["Data"] = "0";
-            IIDEAMItem vConst1 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vConst1" + appl_no, appl_group);
+            IIDEAMItem vConst1 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vConst1" + appl_no, appl_group);
             vConst1["DataType"] = 0;
             vConst1["Data"] = "1";
-            IIDEAMItem vConst2 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vConst2" + appl_no, appl_group);
+            IIDEAMItem vConst2 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vConst2" + appl_no, appl_group);
             vConst2["DataType"] = 0;
             vConst2["Data"] = "2";
-            IIDEAMItem vConst3 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vConst3" + appl_no, appl_group);
+            IIDEAMItem vConst3 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vConst3" + appl_no, appl_group);
             vConst3["DataType"] = 0;
             vConst3["Data"] = "3";
-            IIDEAMItem vConst4 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vConst4" + appl_no, appl_group);
+            IIDEAMItem vConst4 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vConst4" + appl_no, appl_group);
             vConst4["DataType"] = 0;
             vConst4["Data"] = "4";
-            IIDEAMItem vConst5 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vConst5" + appl_no, appl_group);
+            IIDEAMItem vConst5 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vConst5" + appl_no, appl_group);
             vConst5["DataType"] = 0;
             vConst5["Data"] = "5";
-            IIDEAMItem vConst6 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vConst6" + appl_no, appl_group);
+            IIDEAMItem vConst6 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vConst6" + appl_no, appl_group);
             vConst6["DataType"] = 0;
             vConst6["Data"] = "6";
-            IIDEAMItem vConst7 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vConst7" + appl_no, appl_group);
+            IIDEAMItem vConst7 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vConst7" + appl_no, appl_group);
             vConst7["DataType"] = 0;
             vConst7["Data"] = "7";
-            IIDEAMItem vEmptyStr = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vEmptyStr" + appl_no, appl_group);
+            IIDEAMItem vEmptyStr = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vEmptyStr" + appl_no, appl_group);
             vEmptyStr["DataType"] = 0;
             vEmptyStr["Data"] = "";
-            IIDEAMItem vLocDesc = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vLocDesc" + appl_no, appl_group);
+            IIDEAMItem vLocDesc = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vLocDesc" + appl_no, appl_group);
             vLocDesc["DataType"] = 0;
             vLocDesc["Data"] = string.Empty;
-            IIDEAMItem vConstInvUser = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vConstInvUser" + appl_no, appl_group);
+            IIDEAMItem vConstInvUser = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vConstInvUser" + appl_no, appl_group);
             vConstInvUser["DataType"] = 0;
             vConstInvUser["Data"] = "Failed";
-            IIDEAMItem vConstErrorStr = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vConstErrorStr" + appl_no, appl_group);
+            IIDEAMItem vConstErrorStr = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vConstErrorStr" + appl_no, appl_group);
             vConstErrorStr["DataType"] = 0;
             vConstErrorStr["Data"] = "Failed";
-            IIDEAMItem vConstSuccessStr = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vConstSuccessStr" + appl_no, appl_group);
+            IIDEAMItem vConstSuccessStr = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vConstSuccessStr" + appl_no, appl_group);
             vConstSuccessStr["DataType"] = 0;
             vConstSuccessStr["Data"] = "Completed Successfully";
 
-            IIDEAMItem vItemID = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vItemID" + appl_no, appl_group);
+            IIDEAMItem vItemID = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vItemID" + appl_no, appl_group);
             vItemID["DataType"] = 0;
             vItemID["Data"] = "";
-            IIDEAMItem vUserID = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vUserID" + appl_no, appl_group);
+            IIDEAMItem vUserID = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vUserID" + appl_no, appl_group);
             vUserID["DataType"] = 0;
             vUserID["Data"] = "";
-            IIDEAMItem vCounter = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vCounter" + appl_no, appl_group);
+            IIDEAMItem vCounter = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vCounter" + appl_no, appl_group);
             vCounter["DataType"] = 1;
             // vStringResult is a scratch string. The 84 step builds the record text into it and
             // the 83 step then appends it to the file.
-            IIDEAMItem vStringResult = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vStringResult" + appl_no, appl_group);
+            IIDEAMItem vStringResult = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vStringResult" + appl_no, appl_group);
             vStringResult["DataType"] = 0;
-            IIDEAMItem vFullDate = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vFullDate" + appl_no, appl_group);
+            IIDEAMItem vFullDate = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vFullDate" + appl_no, appl_group);
             // DataType 2 items hold a date/time format rather than a value. vFullDate and
             // vFullTime give the date and time stamp in each record.
             vFullDate["DataType"] = 2;
             vFullDate["Data"] = "yyyy.mm.dd";
-            IIDEAMItem vFullTime = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vFullTime" + appl_no, appl_group);
+            IIDEAMItem vFullTime = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vFullTime" + appl_no, appl_group);
             vFullTime["DataType"] = 2;
             vFullTime["Data"] = "hh:nn:ss";
-            IIDEAMItem vFullDate2 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vFullDate2" + appl_no, appl_group);
+            IIDEAMItem vFullDate2 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vFullDate2" + appl_no, appl_group);
             vFullDate2["DataType"] = 2;
             // vFullDate2 is the compact date that the transaction sequence number is built from.
             vFullDate2["Data"] = "yyyymmdd";
-            IIDEAMItem vTranSeq = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vTranSeq" + appl_no, appl_group);
+            IIDEAMItem vTranSeq = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vTranSeq" + appl_no, appl_group);
             vTranSeq["DataType"] = 0;
             // This initial text is overwritten when oGetTran_seq... runs, before every write.
             vTranSeq["Data"] = "Completed Successfully";
 
             // The single-letter formats give the current seconds, minutes and hours.
             // oGetTran_seq... uses them to compute seconds since midnight.
-            IIDEAMItem vSeconds = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vSeconds" + appl_no, appl_group);
+            IIDEAMItem vSeconds = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vSeconds" + appl_no, appl_group);
             vSeconds["DataType"] = 2;
             vSeconds["Data"] = "s";
-            IIDEAMItem vMinutes = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vMinutes" + appl_no, appl_group);
+            IIDEAMItem vMinutes = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vMinutes" + appl_no, appl_group);
             vMinutes["DataType"] = 2;
             vMinutes["Data"] = "n";
-            IIDEAMItem vHours = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vHours" + appl_no, appl_group);
+            IIDEAMItem vHours = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vHours" + appl_no, appl_group);
             vHours["DataType"] = 2;
             vHours["Data"] = "h";
-            IIDEAMItem vAllSeconds = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vAllSeconds" + appl_no, appl_group);
+            IIDEAMItem vAllSeconds = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vAllSeconds" + appl_no, appl_group);
             vAllSeconds["DataType"] = 1;
-            IIDEAMItem vConst60 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vConst60" + appl_no, appl_group);
+            IIDEAMItem vConst60 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vConst60" + appl_no, appl_group);
             vConst60["DataType"] = 1;
             vConst60["Data"] = 60;
-            IIDEAMItem vTemp = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vTemp" + appl_no, appl_group);
+            IIDEAMItem vTemp = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vTemp" + appl_no, appl_group);
             vTemp["DataType"] = 1;
             // vTemp is only the numeric holder for a parsed minutes or seconds value inside
             // oGetTran_seq.... Its starting value is never read.
             vTemp["Data"] = 60;
-            IIDEAMItem vTempString = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vTempString" + appl_no, appl_group);
+            IIDEAMItem vTempString = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vTempString" + appl_no, appl_group);
             vTempString["DataType"] = 0;
             vTempString["Data"] = string.Empty;
-            IIDEAMItem vListSeparator = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vListSeparator" + appl_no, appl_group);
+            IIDEAMItem vListSeparator = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vListSeparator" + appl_no, appl_group);
             vListSeparator["DataType"] = 0;
             // vKeepUser has no initial value, so the first clear of the work screen writes an
             // empty user ID.
             vListSeparator["Data"] = " - ";
-            IIDEAMItem vKeepUser = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vKeepUser" + appl_no, appl_group);
+            IIDEAMItem vKeepUser = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vKeepUser" + appl_no, appl_group);
             vKeepUser["DataType"] = 0;
-            IIDEAMItem vMsgInvalidUser = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vMsgInvalidUser" + appl_no, appl_group);
+            IIDEAMItem vMsgInvalidUser = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vMsgInvalidUser" + appl_no, appl_group);
             vMsgInvalidUser["DataType"] = 0;
             vMsgInvalidUser["Data"] = "Invalid User";
-            IIDEAMItem vMsgInvalidItem = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vMsgInvalidItem" + appl_no, appl_group);
+            IIDEAMItem vMsgInvalidItem = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vMsgInvalidItem" + appl_no, appl_group);
             vMsgInvalidItem["DataType"] = 0;
             vMsgInvalidItem["Data"] = "Invalid Item";
             //
             // 2) создать экран Select_Action
             //
-            IIDEAMItem sSelectActionScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScreen, "sSelectActionScreen" + appl_no, appl_group);
+            IIDEAMItem sSelectActionScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SCREEN, "sSelectActionScreen" + appl_no, appl_group);
             sSelectActionScreen["MaxSizeX"] = BTFormWidth;
             sSelectActionScreen["MaxSizeY"] = BTFormHeight;
             sSelectActionScreen["SizeX"] = BTFormWidth;
@@ -274,7 +274,7 @@ namespace MIRAFEN.OBRENEX
             // res must hold at least four captions. res[0] to res[3] are indexed below.
             string[] res = GetCommonCaptions(pkey);
 
-            IIDEAMItem cSelectActionStatic = mirafenDoc.CreateItem(MIRAFENItemTypes.agrStatic, "cSelectActionStatic" + appl_no, sSelectActionScreen);
+            IIDEAMItem cSelectActionStatic = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_STATIC, "cSelectActionStatic" + appl_no, sSelectActionScreen);
 
             // Inventory mode shows one button fewer, so the title and buttons start 17–32 px lower
             // to centre the menu vertically.
@@ -296,7 +296,7 @@ namespace MIRAFEN.OBRENEX
             // Button 2 is the check-out/consume action, bound to fast key 1. Button 1
             // (check-in/restock) sits second. The numbers in the names do not match the on-screen
             // order.
-            IIDEAMItem cSelectActionButton2 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "cSelectActionButton2" + appl_no, sSelectActionScreen);
+            IIDEAMItem cSelectActionButton2 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "cSelectActionButton2" + appl_no, sSelectActionScreen);
 
             cSelectActionButton2["OriginX"] = "40";
             cSelectActionButton2["Width"] = "160";
@@ -312,7 +312,7 @@ namespace MIRAFEN.OBRENEX
                 cSelectActionButton2["OriginY"] = "72";
             }
 
-            IIDEAMItem cSelectActionButton1 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "cSelectActionButton1" + appl_no, sSelectActionScreen);
+            IIDEAMItem cSelectActionButton1 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "cSelectActionButton1" + appl_no, sSelectActionScreen);
 
             cSelectActionButton1["OriginX"] = "40";
             cSelectActionButton1["Width"] = "160";
@@ -330,7 +330,7 @@ namespace MIRAFEN.OBRENEX
 
             // Button 4 is Move. It is menu item 3 in both modes, but the caption comes from res[3]
             // in normal mode and res[2] in inventory mode.
-            IIDEAMItem cSelectActionButton4 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "cSelectActionButton4" + appl_no, sSelectActionScreen);
+            IIDEAMItem cSelectActionButton4 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "cSelectActionButton4" + appl_no, sSelectActionScreen);
 
             cSelectActionButton4["OriginX"] = "40";
             cSelectActionButton4["Width"] = "160";
@@ -352,7 +352,7 @@ namespace MIRAFEN.OBRENEX
             IIDEAMItem cSelectActionButton3 = null;
             if (!invMode)
             {
-                cSelectActionButton3 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "cSelectActionButton3" + appl_no, sSelectActionScreen);
+                cSelectActionButton3 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "cSelectActionButton3" + appl_no, sSelectActionScreen);
                 cSelectActionButton3["OriginX"] = "40";
                 cSelectActionButton3["OriginY"] = "136";
                 cSelectActionButton3["Width"] = "160";
@@ -361,7 +361,7 @@ namespace MIRAFEN.OBRENEX
                 cSelectActionButton3["FastKey"] = 4;
             }
 
-            IIDEAMItem cSelectActionButton5 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "cSelectActionButton5" + appl_no, sSelectActionScreen);
+            IIDEAMItem cSelectActionButton5 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "cSelectActionButton5" + appl_no, sSelectActionScreen);
 
             cSelectActionButton5["OriginX"] = "40";
             cSelectActionButton5["OriginY"] = "168";
@@ -380,7 +380,7 @@ namespace MIRAFEN.OBRENEX
                 cSelectActionButton5["FastKey"] = 5;
             }
 
-            IIDEAMItem cSelectActionButton6 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "cSelectActionButton6" + appl_no, sSelectActionScreen);
+            IIDEAMItem cSelectActionButton6 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "cSelectActionButton6" + appl_no, sSelectActionScreen);
 
             cSelectActionButton6["OriginX"] = "40";
             cSelectActionButton6["OriginY"] = "200";
@@ -397,7 +397,7 @@ namespace MIRAFEN.OBRENEX
                 cSelectActionButton6["FastKey"] = 6;
             }
 
-            IIDEAMItem cSelectChangeApplication = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "cSelectChangeApplication" + appl_no, sSelectActionScreen);
+            IIDEAMItem cSelectChangeApplication = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "cSelectChangeApplication" + appl_no, sSelectActionScreen);
             cSelectChangeApplication["OriginX"] = "40";
             cSelectChangeApplication["OriginY"] = "232";
             cSelectChangeApplication["Width"] = "160";
@@ -409,13 +409,13 @@ namespace MIRAFEN.OBRENEX
             //
             // 3) создать экран Set_Data1
             //
-            IIDEAMItem sSelectItemScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScreen, "sSelectItemScreen" + appl_no, appl_group);
+            IIDEAMItem sSelectItemScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SCREEN, "sSelectItemScreen" + appl_no, appl_group);
             sSelectItemScreen["MaxSizeX"] = BTFormWidth;
             sSelectItemScreen["MaxSizeY"] = BTFormHeight;
             sSelectItemScreen["SizeX"] = BTFormWidth;
             sSelectItemScreen["SizeY"] = BTFormHeight;
 
-            IIDEAMItem cSelectItemLabel = mirafenDoc.CreateItem(MIRAFENItemTypes.agrStatic, "cSelectItemLabel" + appl_no, sSelectItemScreen);
+            IIDEAMItem cSelectItemLabel = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_STATIC, "cSelectItemLabel" + appl_no, sSelectItemScreen);
 
             cSelectItemLabel["OriginX"] = 10;
             cSelectItemLabel["OriginY"] = 8;
@@ -425,7 +425,7 @@ namespace MIRAFEN.OBRENEX
             cSelectItemLabel["BkColor"] = 1;
             cSelectItemLabel["Align"] = 2;
 
-            IIDEAMItem cSelectItemButton = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "cSelectItemButton" + appl_no, sSelectItemScreen);
+            IIDEAMItem cSelectItemButton = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "cSelectItemButton" + appl_no, sSelectItemScreen);
 
             cSelectItemButton["OriginX"] = EditBoxHeight;
             // The three OK buttons sit at the same position on purpose. Each show-list script must
@@ -435,7 +435,7 @@ namespace MIRAFEN.OBRENEX
             cSelectItemButton["Height"] = ButtonHeight;
             cSelectItemButton["Button"] = "OK";
 
-            IIDEAMItem cSelectUserButton = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "cSelectUserButton" + appl_no, sSelectItemScreen);
+            IIDEAMItem cSelectUserButton = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "cSelectUserButton" + appl_no, sSelectItemScreen);
 
             cSelectUserButton["OriginX"] = EditBoxHeight;
             cSelectUserButton["OriginY"] = btFormHeight - ButtonHeight - 8;
@@ -443,7 +443,7 @@ namespace MIRAFEN.OBRENEX
             cSelectUserButton["Height"] = ButtonHeight;
             cSelectUserButton["Button"] = "OK";
 
-            IIDEAMItem cSelectLocationButton = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "cSelectLocationButton" + appl_no, sSelectItemScreen);
+            IIDEAMItem cSelectLocationButton = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "cSelectLocationButton" + appl_no, sSelectItemScreen);
 
             cSelectLocationButton["OriginX"] = EditBoxHeight;
             cSelectLocationButton["OriginY"] = btFormHeight - ButtonHeight - 8;
@@ -451,7 +451,7 @@ namespace MIRAFEN.OBRENEX
             cSelectLocationButton["Height"] = ButtonHeight;
             cSelectLocationButton["Button"] = "OK";
 
-            IIDEAMItem cCancelSelect = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "cCancelSelect" + appl_no, sSelectItemScreen);
+            IIDEAMItem cCancelSelect = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "cCancelSelect" + appl_no, sSelectItemScreen);
 
             cCancelSelect["OriginX"] = btFormWidth - ButtonWidth - EditBoxHeight;
             cCancelSelect["OriginY"] = btFormHeight - ButtonHeight - 8;
@@ -460,7 +460,7 @@ namespace MIRAFEN.OBRENEX
             cCancelSelect["Button"] = GetCommonResource(2348);
             cCancelSelect["FastKey"] = 13;
 
-            IIDEAMItem bItemListBox = mirafenDoc.CreateItem(MIRAFENItemTypes.agrListBox, "bItemListBox" + appl_no, sSelectItemScreen);
+            IIDEAMItem bItemListBox = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_LIST_BOX, "bItemListBox" + appl_no, sSelectItemScreen);
 
             bItemListBox["OriginX"] = 10;
             bItemListBox["OriginY"] = 30;
@@ -473,7 +473,7 @@ namespace MIRAFEN.OBRENEX
             //
             // 4) создать экран Work
             //
-            IIDEAMItem sWorkScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScreen, "sWorkScreen" + appl_no, appl_group);
+            IIDEAMItem sWorkScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SCREEN, "sWorkScreen" + appl_no, appl_group);
 
             sWorkScreen["MaxSizeX"] = BTFormWidth;
             sWorkScreen["MaxSizeY"] = BTFormHeight;
@@ -490,7 +490,7 @@ namespace MIRAFEN.OBRENEX
             // edit: 7*2 + LabelHeight + EditBoxHeight.
             int curHigh = (invMode ? 7 : 8) * 2 + (invMode ? 1 : 2) * LabelHeight + EditBoxHeight;
 
-            IIDEAMItem rUserRect = mirafenDoc.CreateItem(MIRAFENItemTypes.agrRect, "rUserRect" + appl_no, sWorkScreen);
+            IIDEAMItem rUserRect = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_FRAME_RECT, "rUserRect" + appl_no, sWorkScreen);
 
             rUserRect["OriginX"] = curLeft;
             rUserRect["OriginY"] = curTop;
@@ -506,7 +506,7 @@ namespace MIRAFEN.OBRENEX
             DataTable user_stru = btwSet["common"].Tables["userstru"];
             DataRow[] rows = user_stru.Select("field_name = 'USER_NO'");
 
-            IIDEAMItem cUserLabel = mirafenDoc.CreateItem(MIRAFENItemTypes.agrStatic, "cUserLabel" + appl_no, sWorkScreen);
+            IIDEAMItem cUserLabel = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_STATIC, "cUserLabel" + appl_no, sWorkScreen);
 
             cUserLabel["OriginX"] = curLeft;
             cUserLabel["OriginY"] = curTop + (invMode ? 3 : 0);
@@ -520,7 +520,7 @@ namespace MIRAFEN.OBRENEX
                 curTop += 16;
             }
 
-            IIDEAMItem cUserIDEdit = mirafenDoc.CreateItem(MIRAFENItemTypes.agrEdit, "cUserIDEdit" + appl_no, sWorkScreen);
+            IIDEAMItem cUserIDEdit = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_EDIT, "cUserIDEdit" + appl_no, sWorkScreen);
 
             // In inventory mode the edit starts 81 px to the right to leave room for the side
             // label.
@@ -533,7 +533,7 @@ namespace MIRAFEN.OBRENEX
             cUserIDEdit["Data"] = "";
             cUserIDEdit["MaxLength"] = rows[0]["field_len"].ToString().Trim();
 
-            IIDEAMItem bUserList = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "bUserList" + appl_no, sWorkScreen);
+            IIDEAMItem bUserList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "bUserList" + appl_no, sWorkScreen);
 
             bUserList["OriginX"] = curLeft + curWide - ListButtonWidth;
             bUserList["OriginY"] = curTop - 1;
@@ -542,7 +542,7 @@ namespace MIRAFEN.OBRENEX
             bUserList["Button"] = "List";
             curTop += 22;
 
-            IIDEAMItem cUserDetailsLabel2 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrStatic, "cUserDetailsLabel2" + appl_no, sWorkScreen);
+            IIDEAMItem cUserDetailsLabel2 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_STATIC, "cUserDetailsLabel2" + appl_no, sWorkScreen);
 
             cUserDetailsLabel2["OriginX"] = curLeft + (invMode ? LabelWidth : 0) + 3;
             cUserDetailsLabel2["OriginY"] = curTop;
@@ -561,7 +561,7 @@ namespace MIRAFEN.OBRENEX
             // borrows ButtonWidth as its height. Normal mode uses a fixed 64.
             curHigh = invMode ? ButtonWidth : 64;
 
-            IIDEAMItem rLocationRect = mirafenDoc.CreateItem(MIRAFENItemTypes.agrRect, "rLocationRect" + appl_no, sWorkScreen);
+            IIDEAMItem rLocationRect = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_FRAME_RECT, "rLocationRect" + appl_no, sWorkScreen);
 
             rLocationRect["OriginX"] = curLeft;
             rLocationRect["OriginY"] = curTop;
@@ -576,7 +576,7 @@ namespace MIRAFEN.OBRENEX
             DataRow[] rows2 = location_stru.Select("field_name = 'LOC_DESC'");
 
             // The name has a space before appl_no. Any lookup by name has to include that space.
-            IIDEAMItem cSLocationLabel = mirafenDoc.CreateItem(MIRAFENItemTypes.agrStatic, "cSLocationLabel " + appl_no, sWorkScreen);
+            IIDEAMItem cSLocationLabel = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_STATIC, "cSLocationLabel " + appl_no, sWorkScreen);
 
             cSLocationLabel["OriginX"] = curLeft;
             cSLocationLabel["OriginY"] = curTop + (invMode ? 3 : 0);
@@ -585,7 +585,7 @@ namespace MIRAFEN.OBRENEX
             cSLocationLabel["Data"] = "Source";
             cSLocationLabel["BkColor"] = 1;
 
-            IIDEAMItem cSLocationEdit = mirafenDoc.CreateItem(MIRAFENItemTypes.agrEdit, "cSLocationEdit" + appl_no, sWorkScreen);
+            IIDEAMItem cSLocationEdit = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_EDIT, "cSLocationEdit" + appl_no, sWorkScreen);
 
             cSLocationEdit["OriginX"] = curLeft + (invMode ? 81 : 0);
             cSLocationEdit["OriginY"] = curTop + (invMode ? 0 : 16);
@@ -598,7 +598,7 @@ namespace MIRAFEN.OBRENEX
             cSLocationEdit["Data"] = "";
             cSLocationEdit["MaxLength"] = rows2[0]["field_len"].ToString().Trim();
 
-            IIDEAMItem bSLocationList = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "bSLocationList" + appl_no, sWorkScreen);
+            IIDEAMItem bSLocationList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "bSLocationList" + appl_no, sWorkScreen);
 
             bSLocationList["OriginX"] = curLeft + curWide - ListButtonWidth;
             bSLocationList["OriginY"] = curTop + (invMode ? 0 : 16) - 1;
@@ -607,7 +607,7 @@ namespace MIRAFEN.OBRENEX
             bSLocationList["Button"] = "List";
             bSLocationList["Enable"] = 0;
 
-            IIDEAMItem cSLocationLabelM = mirafenDoc.CreateItem(MIRAFENItemTypes.agrStatic, "cSLocationLabelM " + appl_no, sWorkScreen);
+            IIDEAMItem cSLocationLabelM = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_STATIC, "cSLocationLabelM " + appl_no, sWorkScreen);
 
             cSLocationLabelM["OriginX"] = curLeft + (invMode ? LabelWidth : 0) + 3;
             cSLocationLabelM["OriginY"] = curTop + (invMode ? 0 : 16) + EditBoxHeight + 2;
@@ -624,7 +624,7 @@ namespace MIRAFEN.OBRENEX
                 curTop += 42;
             }
 
-            IIDEAMItem cLocationLabel = mirafenDoc.CreateItem(MIRAFENItemTypes.agrStatic, "cLocationLabel " + appl_no, sWorkScreen);
+            IIDEAMItem cLocationLabel = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_STATIC, "cLocationLabel " + appl_no, sWorkScreen);
 
             cLocationLabel["OriginX"] = curLeft;
             cLocationLabel["OriginY"] = curTop + (invMode ? 3 : 0);
@@ -637,7 +637,7 @@ namespace MIRAFEN.OBRENEX
                 curTop += 16;
             }
 
-            IIDEAMItem cLocationEdit = mirafenDoc.CreateItem(MIRAFENItemTypes.agrEdit, "cLocationEdit" + appl_no, sWorkScreen);
+            IIDEAMItem cLocationEdit = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_EDIT, "cLocationEdit" + appl_no, sWorkScreen);
 
             cLocationEdit["OriginX"] = curLeft + (invMode ? 81 : 0);
             cLocationEdit["OriginY"] = curTop;
@@ -647,7 +647,7 @@ namespace MIRAFEN.OBRENEX
             cLocationEdit["Data"] = "";
             cLocationEdit["MaxLength"] = rows2[0]["field_len"].ToString().Trim();
 
-            IIDEAMItem bLocationList = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "bLocationList" + appl_no, sWorkScreen);
+            IIDEAMItem bLocationList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "bLocationList" + appl_no, sWorkScreen);
 
             bLocationList["OriginX"] = curLeft + curWide - ListButtonWidth;
             bLocationList["OriginY"] = curTop - 1;
@@ -657,7 +657,7 @@ namespace MIRAFEN.OBRENEX
             bLocationList["Enable"] = 0;
             curTop += 22;
 
-            IIDEAMItem cLocationLabelM = mirafenDoc.CreateItem(MIRAFENItemTypes.agrStatic, "cLocationLabelM " + appl_no, sWorkScreen);
+            IIDEAMItem cLocationLabelM = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_STATIC, "cLocationLabelM " + appl_no, sWorkScreen);
 
             cLocationLabelM["OriginX"] = curLeft + (invMode ? LabelWidth : 0) + 3;
             cLocationLabelM["OriginY"] = curTop;
@@ -674,7 +674,7 @@ namespace MIRAFEN.OBRENEX
             curLeft = 3;
             curWide = btFormWidth - 2 * curLeft;
 
-            IIDEAMItem rItemRect = mirafenDoc.CreateItem(MIRAFENItemTypes.agrRect, "rItemRect" + appl_no, sWorkScreen);
+            IIDEAMItem rItemRect = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_FRAME_RECT, "rItemRect" + appl_no, sWorkScreen);
 
             rItemRect["OriginX"] = curLeft;
             rItemRect["OriginY"] = curTop;
@@ -688,7 +688,7 @@ namespace MIRAFEN.OBRENEX
             DataTable p_stru = btwSet[pkey].Tables["itemstru"];
             DataRow[] p_rows = p_stru.Select("field_name = 'ITEM_NO'");
 
-            IIDEAMItem cItemLabel = mirafenDoc.CreateItem(MIRAFENItemTypes.agrStatic, "cItemLabel" + appl_no, sWorkScreen);
+            IIDEAMItem cItemLabel = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_STATIC, "cItemLabel" + appl_no, sWorkScreen);
 
             cItemLabel["OriginX"] = curLeft;
             cItemLabel["OriginY"] = curTop + (invMode ? 3 : 0);
@@ -701,7 +701,7 @@ namespace MIRAFEN.OBRENEX
                 curTop += 16;
             }
 
-            IIDEAMItem cItemIDEdit = mirafenDoc.CreateItem(MIRAFENItemTypes.agrEdit, "cItemIDEdit" + appl_no, sWorkScreen);
+            IIDEAMItem cItemIDEdit = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_EDIT, "cItemIDEdit" + appl_no, sWorkScreen);
 
             cItemIDEdit["OriginX"] = curLeft + (invMode ? 81 : 0);
             cItemIDEdit["OriginY"] = curTop;
@@ -711,7 +711,7 @@ namespace MIRAFEN.OBRENEX
             cItemIDEdit["Data"] = "";
             cItemIDEdit["MaxLength"] = p_rows[0]["field_len"].ToString().Trim();
 
-            IIDEAMItem bItemList = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "bItemList" + appl_no, sWorkScreen);
+            IIDEAMItem bItemList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "bItemList" + appl_no, sWorkScreen);
 
             bItemList["OriginX"] = curLeft + curWide - ListButtonWidth;
             bItemList["OriginY"] = curTop - 1;
@@ -721,7 +721,7 @@ namespace MIRAFEN.OBRENEX
             bItemList["Enable"] = 0;
             curTop += 22;
 
-            IIDEAMItem cItemDetailsLabel2 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrStatic, "cItemDetailsLabel2" + appl_no, sWorkScreen);
+            IIDEAMItem cItemDetailsLabel2 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_STATIC, "cItemDetailsLabel2" + appl_no, sWorkScreen);
 
             cItemDetailsLabel2["OriginX"] = curLeft + (invMode ? LabelWidth : 0) + 3;
             cItemDetailsLabel2["OriginY"] = curTop;
@@ -736,7 +736,7 @@ namespace MIRAFEN.OBRENEX
             IIDEAMItem cItemQuantity = null;
             if (invMode)
             {
-                cItemQuantity = mirafenDoc.CreateItem(MIRAFENItemTypes.agrStatic, "cItemQuantity" + appl_no, sWorkScreen);
+                cItemQuantity = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_STATIC, "cItemQuantity" + appl_no, sWorkScreen);
                 cItemQuantity["OriginX"] = curLeft;
                 cItemQuantity["OriginY"] = curTop + 3;
                 cItemQuantity["Width"] = LabelWidth;
@@ -747,7 +747,7 @@ namespace MIRAFEN.OBRENEX
             IIDEAMItem eItemQuantity = null;
             if (invMode)
             {
-                eItemQuantity = mirafenDoc.CreateItem(MIRAFENItemTypes.agrEdit, "eItemQuantity" + appl_no, sWorkScreen);
+                eItemQuantity = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_EDIT, "eItemQuantity" + appl_no, sWorkScreen);
                 eItemQuantity["OriginX"] = curLeft + LabelWidth + 1;
                 eItemQuantity["OriginY"] = curTop;
                 eItemQuantity["Width"] = curWide - LabelWidth - ListButtonWidth - 3;
@@ -759,7 +759,7 @@ namespace MIRAFEN.OBRENEX
 
             // All five perform buttons share one position. The action scripts make exactly one of
             // them visible, and they stay disabled until an item validates.
-            IIDEAMItem bPerformCheckIn = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "bPerformCheckIn" + appl_no, sWorkScreen);
+            IIDEAMItem bPerformCheckIn = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "bPerformCheckIn" + appl_no, sWorkScreen);
 
             bPerformCheckIn["OriginX"] = EditBoxHeight;
             bPerformCheckIn["OriginY"] = btFormHeight - ButtonHeight - 8;
@@ -775,7 +775,7 @@ namespace MIRAFEN.OBRENEX
             }
             bPerformCheckIn["Enable"] = 0;
 
-            IIDEAMItem bPerformCheckOut = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "bPerformCheckOut" + appl_no, sWorkScreen);
+            IIDEAMItem bPerformCheckOut = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "bPerformCheckOut" + appl_no, sWorkScreen);
 
             bPerformCheckOut["OriginX"] = EditBoxHeight;
             bPerformCheckOut["OriginY"] = btFormHeight - ButtonHeight - 8;
@@ -791,7 +791,7 @@ namespace MIRAFEN.OBRENEX
             }
             bPerformCheckOut["Enable"] = 0;
 
-            IIDEAMItem bPerformMove = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "bPerformMove" + appl_no, sWorkScreen);
+            IIDEAMItem bPerformMove = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "bPerformMove" + appl_no, sWorkScreen);
 
             bPerformMove["OriginX"] = EditBoxHeight;
             bPerformMove["OriginY"] = btFormHeight - ButtonHeight - 8;
@@ -800,7 +800,7 @@ namespace MIRAFEN.OBRENEX
             bPerformMove["Button"] = GetCommonResource(545); //MOVE
             bPerformMove["Enable"] = 0;
 
-            IIDEAMItem bPerformAdd = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "bPerformAdd" + appl_no, sWorkScreen);
+            IIDEAMItem bPerformAdd = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "bPerformAdd" + appl_no, sWorkScreen);
 
             bPerformAdd["OriginX"] = EditBoxHeight;
             bPerformAdd["OriginY"] = btFormHeight - ButtonHeight - 8;
@@ -809,7 +809,7 @@ namespace MIRAFEN.OBRENEX
             bPerformAdd["Button"] = GetCommonResource(1161); //Add
             bPerformAdd["Enable"] = 0;
 
-            IIDEAMItem bPerformPhysical = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "bPerformPhysical" + appl_no, sWorkScreen);
+            IIDEAMItem bPerformPhysical = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "bPerformPhysical" + appl_no, sWorkScreen);
 
             bPerformPhysical["OriginX"] = EditBoxHeight;
             bPerformPhysical["OriginY"] = btFormHeight - ButtonHeight - 8;
@@ -818,7 +818,7 @@ namespace MIRAFEN.OBRENEX
             bPerformPhysical["Button"] = GetCommonResource(1849); //Physical
             bPerformPhysical["Enable"] = 0;
 
-            IIDEAMItem bCancelAction = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "bCancelAction" + appl_no, sWorkScreen);
+            IIDEAMItem bCancelAction = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "bCancelAction" + appl_no, sWorkScreen);
 
             bCancelAction["OriginX"] = btFormWidth - ButtonWidth - EditBoxHeight;
             bCancelAction["OriginY"] = btFormHeight - ButtonHeight - 8;
@@ -830,14 +830,14 @@ namespace MIRAFEN.OBRENEX
             //
             // 7) создать экран Action_Pass
             //
-            IIDEAMItem sActionPassScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScreen, "sActionPassScreen" + appl_no, appl_group);
+            IIDEAMItem sActionPassScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SCREEN, "sActionPassScreen" + appl_no, appl_group);
 
             sActionPassScreen["MaxSizeX"] = BTFormWidth;
             sActionPassScreen["MaxSizeY"] = BTFormHeight;
             sActionPassScreen["SizeX"] = BTFormWidth;
             sActionPassScreen["SizeY"] = BTFormHeight;
 
-            IIDEAMItem cPassActionLabel = mirafenDoc.CreateItem(MIRAFENItemTypes.agrStatic, "cPassActionLabel" + appl_no, sActionPassScreen);
+            IIDEAMItem cPassActionLabel = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_STATIC, "cPassActionLabel" + appl_no, sActionPassScreen);
 
             cPassActionLabel["OriginX"] = "16";
             cPassActionLabel["OriginY"] = "32";
@@ -846,7 +846,7 @@ namespace MIRAFEN.OBRENEX
             cPassActionLabel["Data"] = "Enter Password:";
             cPassActionLabel["BkColor"] = 1;
 
-            IIDEAMItem ePassActionEdit = mirafenDoc.CreateItem(MIRAFENItemTypes.agrEdit, "ePassActionEdit" + appl_no, sActionPassScreen);
+            IIDEAMItem ePassActionEdit = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_EDIT, "ePassActionEdit" + appl_no, sActionPassScreen);
 
             ePassActionEdit["OriginX"] = "128";
             ePassActionEdit["OriginY"] = "24";
@@ -858,7 +858,7 @@ namespace MIRAFEN.OBRENEX
             DataRow[] rows3 = user_stru.Select("field_name = 'USER_PASS'");
             ePassActionEdit["MaxLength"] = rows3[0]["field_len"].ToString().Trim();
 
-            IIDEAMItem bActionPassOK = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "bActionPassOK" + appl_no, sActionPassScreen);
+            IIDEAMItem bActionPassOK = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "bActionPassOK" + appl_no, sActionPassScreen);
 
             bActionPassOK["OriginX"] = "24";
             bActionPassOK["OriginY"] = "64";
@@ -866,7 +866,7 @@ namespace MIRAFEN.OBRENEX
             bActionPassOK["Height"] = "24";
             bActionPassOK["Button"] = "OK";
 
-            IIDEAMItem bActionPassCancel = mirafenDoc.CreateItem(MIRAFENItemTypes.agrButton, "bActionPassCancel" + appl_no, sActionPassScreen);
+            IIDEAMItem bActionPassCancel = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "bActionPassCancel" + appl_no, sActionPassScreen);
 
             bActionPassCancel["OriginX"] = "128";
             bActionPassCancel["OriginY"] = "64";
@@ -877,7 +877,7 @@ namespace MIRAFEN.OBRENEX
 
             // The invalid-password box returns to the password screen whichever button is pressed,
             // so the user can retry.
-            IIDEAMItem mInvPassMessage = mirafenDoc.CreateItem(MIRAFENItemTypes.agrMsgBox, "mInvPassMessage" + appl_no, appl_group);
+            IIDEAMItem mInvPassMessage = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_MSG_ACTION, "mInvPassMessage" + appl_no, appl_group);
 
             mInvPassMessage["Message"] = mirafenDoc.GetItemLink(vInvPassword);
             mInvPassMessage["BoxIcon"] = 3;
@@ -888,7 +888,7 @@ namespace MIRAFEN.OBRENEX
             //
             // 9) Создать сценарий oCheckActionPass
             //
-            IIDEAMItem oCheckActionPass = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oCheckActionPass" + appl_no, appl_group);
+            IIDEAMItem oCheckActionPass = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oCheckActionPass" + appl_no, appl_group);
             oCheckActionPass["OnExit"] = mirafenDoc.GetItemLink(ePassActionEdit);
             // These two handlers are overwritten near the end of the method. Only the later
             // assignments take effect.
@@ -898,231 +898,231 @@ namespace MIRAFEN.OBRENEX
             //
             // 10) Создать сценарий oGotoPerform
             //
-            IIDEAMItem oGotoPerform = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oGotoPerform" + appl_no, appl_group);
+            IIDEAMItem oGotoPerform = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oGotoPerform" + appl_no, appl_group);
 
-            IIDEAMItem newExp1 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oGotoPerform);
+            IIDEAMItem newExp1 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oGotoPerform);
             newExp1["Expression"] = "=";
             newExp1["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
             newExp1["Operand2"] = mirafenDoc.GetItemLink(vConst1);
 
-            IIDEAMItem newExp2 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oGotoPerform);
+            IIDEAMItem newExp2 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oGotoPerform);
 
             newExp2["GoTo"] = mirafenDoc.GetItemLink(bPerformCheckOut);
 
-            IIDEAMItem newExp3 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_ElseIf, string.Empty, oGotoPerform);
+            IIDEAMItem newExp3 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE_IF, string.Empty, oGotoPerform);
 
             newExp3["Expression"] = "=";
             newExp3["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
             newExp3["Operand2"] = mirafenDoc.GetItemLink(vConst2);
 
-            IIDEAMItem newExp4 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oGotoPerform);
+            IIDEAMItem newExp4 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oGotoPerform);
 
             newExp4["GoTo"] = mirafenDoc.GetItemLink(bPerformCheckIn);
 
-            IIDEAMItem newExp5 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_ElseIf, string.Empty, oGotoPerform);
+            IIDEAMItem newExp5 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE_IF, string.Empty, oGotoPerform);
 
             newExp5["Expression"] = "=";
             newExp5["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
             newExp5["Operand2"] = mirafenDoc.GetItemLink(vConst3);
 
-            IIDEAMItem newExp6 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oGotoPerform);
+            IIDEAMItem newExp6 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oGotoPerform);
 
             newExp6["GoTo"] = mirafenDoc.GetItemLink(bPerformMove);
 
-            IIDEAMItem newExp7 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_ElseIf, string.Empty, oGotoPerform);
+            IIDEAMItem newExp7 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE_IF, string.Empty, oGotoPerform);
 
             newExp7["Expression"] = "=";
             newExp7["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
             newExp7["Operand2"] = mirafenDoc.GetItemLink(vConst5);
 
-            IIDEAMItem newExp8 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oGotoPerform);
+            IIDEAMItem newExp8 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oGotoPerform);
 
             newExp8["GoTo"] = mirafenDoc.GetItemLink(bPerformAdd);
 
-            IIDEAMItem newExp9 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_ElseIf, string.Empty, oGotoPerform);
+            IIDEAMItem newExp9 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE_IF, string.Empty, oGotoPerform);
 
             newExp9["Expression"] = "=";
             newExp9["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
             newExp9["Operand2"] = mirafenDoc.GetItemLink(vConst6);
 
-            IIDEAMItem newExp10 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oGotoPerform);
+            IIDEAMItem newExp10 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oGotoPerform);
 
             newExp10["GoTo"] = mirafenDoc.GetItemLink(bPerformPhysical);
 
-            IIDEAMItem newExp11 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oGotoPerform);
+            IIDEAMItem newExp11 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oGotoPerform);
 
             oGotoPerform["OnExit"] = mirafenDoc.GetItemLink(sWorkScreen);
 
             //
             // 11) создать oClearWorkScreen Script
             //
-            IIDEAMItem oClearWorkScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oClearWorkScreen" + appl_no, appl_group);
+            IIDEAMItem oClearWorkScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oClearWorkScreen" + appl_no, appl_group);
 
-            IIDEAMItem newExp12 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp12 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oClearWorkScreen);
 
             newExp12["Operand"] = mirafenDoc.GetItemLink(bPerformCheckIn);
             newExp12["Visible"] = 0;
 
-            IIDEAMItem newExp13 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp13 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oClearWorkScreen);
 
             newExp13["Operand"] = mirafenDoc.GetItemLink(bPerformCheckOut);
             newExp13["Visible"] = 0;
 
-            IIDEAMItem newExp14 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp14 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oClearWorkScreen);
 
             newExp14["Operand"] = mirafenDoc.GetItemLink(bPerformMove);
             newExp14["Visible"] = 0;
 
-            IIDEAMItem newExp14_1 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp14_1 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oClearWorkScreen);
 
             newExp14_1["Operand"] = mirafenDoc.GetItemLink(bPerformPhysical);
             newExp14_1["Visible"] = 0;
 
-            IIDEAMItem newExp14_2 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp14_2 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oClearWorkScreen);
 
             newExp14_2["Operand"] = mirafenDoc.GetItemLink(bPerformAdd);
             newExp14_2["Visible"] = 0;
 
-            IIDEAMItem newExp14_3 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp14_3 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oClearWorkScreen);
 
             newExp14_3["Operand"] = mirafenDoc.GetItemLink(bPerformCheckIn);
             newExp14_3["Enable"] = 0;
 
-            IIDEAMItem newExp14_4 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp14_4 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oClearWorkScreen);
 
             newExp14_4["Operand"] = mirafenDoc.GetItemLink(bPerformCheckOut);
             newExp14_4["Enable"] = 0;
 
-            IIDEAMItem newExp14_5 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp14_5 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oClearWorkScreen);
 
             newExp14_5["Operand"] = mirafenDoc.GetItemLink(bPerformMove);
             newExp14_5["Enable"] = 0;
 
-            IIDEAMItem newExp14_6 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp14_6 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oClearWorkScreen);
 
             newExp14_6["Operand"] = mirafenDoc.GetItemLink(bPerformAdd);
             newExp14_6["Enable"] = 0;
 
-            IIDEAMItem newExp14_7 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp14_7 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oClearWorkScreen);
 
             newExp14_7["Operand"] = mirafenDoc.GetItemLink(bPerformPhysical);
             newExp14_7["Enable"] = 0;
 
-            IIDEAMItem newExp15 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp15 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oClearWorkScreen);
 
             newExp15["Operand"] = mirafenDoc.GetItemLink(rLocationRect);
             newExp15["Visible"] = 1;
 
-            IIDEAMItem newExp16 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp16 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oClearWorkScreen);
 
             newExp16["Operand"] = mirafenDoc.GetItemLink(bLocationList);
             newExp16["Visible"] = 1;
 
-            IIDEAMItem newExp17 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp17 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oClearWorkScreen);
 
             newExp17["Operand"] = mirafenDoc.GetItemLink(bLocationList);
             newExp17["Enable"] = 0;
 
-            IIDEAMItem newExp18 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp18 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oClearWorkScreen);
 
             newExp18["Operand"] = mirafenDoc.GetItemLink(cLocationEdit);
             newExp18["Visible"] = 1;
 
-            IIDEAMItem newExp19 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp19 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oClearWorkScreen);
 
             newExp19["Operand"] = mirafenDoc.GetItemLink(cLocationEdit);
             newExp19["Enable"] = 0;
 
-            IIDEAMItem newExp20 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp20 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oClearWorkScreen);
 
             newExp20["Operand"] = mirafenDoc.GetItemLink(cLocationLabel);
             newExp20["Visible"] = 1;
 
-            IIDEAMItem newExp21 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp21 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oClearWorkScreen);
 
             newExp21["Operand"] = mirafenDoc.GetItemLink(cLocationLabel);
             newExp21["Enable"] = 1;
 
-            IIDEAMItem newExp22 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp22 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oClearWorkScreen);
 
             newExp22["Operand"] = mirafenDoc.GetItemLink(bSLocationList);
             newExp22["Visible"] = 1;
 
-            IIDEAMItem newExp23 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp23 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oClearWorkScreen);
 
             newExp23["Operand"] = mirafenDoc.GetItemLink(bSLocationList);
             newExp23["Enable"] = 0;
 
-            IIDEAMItem newExp24 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp24 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oClearWorkScreen);
 
             newExp24["Operand"] = mirafenDoc.GetItemLink(cSLocationEdit);
             newExp24["Visible"] = 1;
 
-            IIDEAMItem newExp25 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp25 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oClearWorkScreen);
 
             newExp25["Operand"] = mirafenDoc.GetItemLink(cSLocationEdit);
             newExp25["Enable"] = 0;
 
-            IIDEAMItem newExp26 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp26 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oClearWorkScreen);
 
             newExp26["Operand"] = mirafenDoc.GetItemLink(cSLocationLabel);
             newExp26["Visible"] = 1;
 
-            IIDEAMItem newExp27 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp27 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oClearWorkScreen);
 
             newExp27["Operand"] = mirafenDoc.GetItemLink(cSLocationLabel);
             newExp27["Enable"] = 1;
 
-            IIDEAMItem newExp28 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp28 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oClearWorkScreen);
 
             newExp28["Visible"] = 1;
             newExp28["Operand"] = mirafenDoc.GetItemLink(bItemList);
 
-            IIDEAMItem newExp40 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp40 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oClearWorkScreen);
             newExp40["AssignTo"] = mirafenDoc.GetItemLink(cUserIDEdit);
             newExp40["Operand1"] = mirafenDoc.GetItemLink(vEmptyStr);
 
-            IIDEAMItem newExp41 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp41 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oClearWorkScreen);
             newExp41["AssignTo"] = mirafenDoc.GetItemLink(cUserDetailsLabel2);
             newExp41["Operand1"] = mirafenDoc.GetItemLink(vEmptyStr);
 
-            IIDEAMItem newExp42 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp42 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oClearWorkScreen);
             newExp42["AssignTo"] = mirafenDoc.GetItemLink(cItemIDEdit);
             newExp42["Operand1"] = mirafenDoc.GetItemLink(vEmptyStr);
 
-            IIDEAMItem newExp43 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp43 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oClearWorkScreen);
             newExp43["AssignTo"] = mirafenDoc.GetItemLink(cItemDetailsLabel2);
             newExp43["Operand1"] = mirafenDoc.GetItemLink(vEmptyStr);
 
-            IIDEAMItem newExp44 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp44 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oClearWorkScreen);
             newExp44["AssignTo"] = mirafenDoc.GetItemLink(cSLocationLabelM);
             newExp44["Operand1"] = mirafenDoc.GetItemLink(vEmptyStr);
 
-            IIDEAMItem newExp45 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp45 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oClearWorkScreen);
             newExp45["AssignTo"] = mirafenDoc.GetItemLink(cLocationLabelM);
             newExp45["Operand1"] = mirafenDoc.GetItemLink(vEmptyStr);
 
-            IIDEAMItem newExp29 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp29 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oClearWorkScreen);
 
             newExp29["Operand"] = mirafenDoc.GetItemLink(bItemList);
             newExp29["Enable"] = 0;
 
-            IIDEAMItem newExp30 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp30 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oClearWorkScreen);
 
             newExp30["Operand"] = mirafenDoc.GetItemLink(cItemIDEdit);
             newExp30["Enable"] = 0;
 
-            IIDEAMItem newExp46 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp46 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oClearWorkScreen);
             newExp46["AssignTo"] = mirafenDoc.GetItemLink(cLocationEdit);
             newExp46["Operand1"] = mirafenDoc.GetItemLink(vEmptyStr);
 
-            IIDEAMItem newExp46_1 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oClearWorkScreen);
+            IIDEAMItem newExp46_1 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oClearWorkScreen);
             newExp46_1["AssignTo"] = mirafenDoc.GetItemLink(cSLocationEdit);
             newExp46_1["Operand1"] = mirafenDoc.GetItemLink(vEmptyStr);
             // In inventory mode the quantity field is reset to "1" on each clear.
             if (invMode)
             {
-                IIDEAMItem newExp47 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oClearWorkScreen);
+                IIDEAMItem newExp47 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oClearWorkScreen);
 
                 newExp47["AssignTo"] = mirafenDoc.GetItemLink(eItemQuantity);
                 newExp47["Operand1"] = mirafenDoc.GetItemLink(vConst1);
@@ -1131,7 +1131,7 @@ namespace MIRAFEN.OBRENEX
             // user is pre-filled.
             if (use_keepuser)
             {
-                IIDEAMItem newExp48 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oClearWorkScreen);
+                IIDEAMItem newExp48 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oClearWorkScreen);
 
                 newExp48["AssignTo"] = mirafenDoc.GetItemLink(cUserIDEdit);
                 newExp48["Operand1"] = mirafenDoc.GetItemLink(vKeepUser);
@@ -1140,41 +1140,41 @@ namespace MIRAFEN.OBRENEX
             //
             // 12) создать oActionCheckIn Script
             //
-            IIDEAMItem oActionCheckIn = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oActionCheckIn" + appl_no, appl_group);
+            IIDEAMItem oActionCheckIn = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oActionCheckIn" + appl_no, appl_group);
 
-            IIDEAMItem newExp49 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oActionCheckIn);
+            IIDEAMItem newExp49 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oActionCheckIn);
 
             newExp49["Action"] = mirafenDoc.GetItemLink(oClearWorkScreen);
 
-            IIDEAMItem newExp50 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionCheckIn);
+            IIDEAMItem newExp50 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionCheckIn);
 
             newExp50["Operand"] = mirafenDoc.GetItemLink(bPerformCheckIn);
             newExp50["Visible"] = 1;
 
-            IIDEAMItem newExp51 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oActionCheckIn);
+            IIDEAMItem newExp51 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oActionCheckIn);
             newExp51["AssignTo"] = mirafenDoc.GetItemLink(vActionCode);
             newExp51["Operand1"] = mirafenDoc.GetItemLink(vConst2);
 
-            IIDEAMItem newExp52 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oActionCheckIn);
+            IIDEAMItem newExp52 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oActionCheckIn);
             newExp52["AssignTo"] = mirafenDoc.GetItemLink(vUseLocation);
             newExp52["Operand1"] = mirafenDoc.GetItemLink(vFalse);
 
-            IIDEAMItem newExp53 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionCheckIn);
+            IIDEAMItem newExp53 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionCheckIn);
 
             newExp53["Visible"] = 0;
             newExp53["Operand"] = mirafenDoc.GetItemLink(bSLocationList);
 
-            IIDEAMItem newExp54 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionCheckIn);
+            IIDEAMItem newExp54 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionCheckIn);
 
             newExp54["Visible"] = 0;
             newExp54["Operand"] = mirafenDoc.GetItemLink(cSLocationEdit);
 
-            IIDEAMItem newExp55 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionCheckIn);
+            IIDEAMItem newExp55 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionCheckIn);
 
             newExp55["Visible"] = 0;
             newExp55["Operand"] = mirafenDoc.GetItemLink(cSLocationLabel);
 
-            IIDEAMItem newExp56 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionCheckIn);
+            IIDEAMItem newExp56 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionCheckIn);
 
             newExp56["Visible"] = 1;
             newExp56["Operand"] = mirafenDoc.GetItemLink(rLocationRect);
@@ -1183,22 +1183,22 @@ namespace MIRAFEN.OBRENEX
             // for user and item. The frame is made visible just above and hidden again here.
             if (!invMode)
             {
-                IIDEAMItem newExp57 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionCheckIn);
+                IIDEAMItem newExp57 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionCheckIn);
 
                 newExp57["Visible"] = 0;
                 newExp57["Operand"] = mirafenDoc.GetItemLink(bLocationList);
 
-                IIDEAMItem newExp58 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionCheckIn);
+                IIDEAMItem newExp58 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionCheckIn);
 
                 newExp58["Visible"] = 0;
                 newExp58["Operand"] = mirafenDoc.GetItemLink(cLocationEdit);
 
-                IIDEAMItem newExp59 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionCheckIn);
+                IIDEAMItem newExp59 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionCheckIn);
 
                 newExp59["Visible"] = 0;
                 newExp59["Operand"] = mirafenDoc.GetItemLink(cLocationLabel);
 
-                IIDEAMItem newExp60 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionCheckIn);
+                IIDEAMItem newExp60 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionCheckIn);
 
                 newExp60["Visible"] = 0;
                 newExp60["Operand"] = mirafenDoc.GetItemLink(rLocationRect);
@@ -1206,42 +1206,42 @@ namespace MIRAFEN.OBRENEX
             //
             // 13) Create oActionCheckOut Script
             //
-            IIDEAMItem oActionCheckOut = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oActionCheckOut" + appl_no, appl_group);
+            IIDEAMItem oActionCheckOut = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oActionCheckOut" + appl_no, appl_group);
 
-            IIDEAMItem newExp61 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oActionCheckOut);
+            IIDEAMItem newExp61 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oActionCheckOut);
 
             newExp61["Action"] = mirafenDoc.GetItemLink(oClearWorkScreen);
 
-            IIDEAMItem newExp62 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionCheckOut);
+            IIDEAMItem newExp62 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionCheckOut);
 
             newExp62["Operand"] = mirafenDoc.GetItemLink(bPerformCheckOut);
             newExp62["Visible"] = 1;
 
-            IIDEAMItem newExp65 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oActionCheckOut);
+            IIDEAMItem newExp65 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oActionCheckOut);
             newExp65["AssignTo"] = mirafenDoc.GetItemLink(vUseLocation);
             newExp65["Operand1"] = mirafenDoc.GetItemLink(vFalse);
 
-            IIDEAMItem newExp66 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionCheckOut);
+            IIDEAMItem newExp66 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionCheckOut);
 
             newExp66["Visible"] = 0;
             newExp66["Operand"] = mirafenDoc.GetItemLink(bSLocationList);
 
-            IIDEAMItem newExp67 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionCheckOut);
+            IIDEAMItem newExp67 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionCheckOut);
 
             newExp67["Visible"] = 0;
             newExp67["Operand"] = mirafenDoc.GetItemLink(cSLocationEdit);
 
-            IIDEAMItem newExp68 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionCheckOut);
+            IIDEAMItem newExp68 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionCheckOut);
 
             newExp68["Visible"] = 0;
             newExp68["Operand"] = mirafenDoc.GetItemLink(cSLocationLabel);
 
-            IIDEAMItem newExp69 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionCheckOut);
+            IIDEAMItem newExp69 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionCheckOut);
 
             newExp69["Visible"] = 1;
             newExp69["Operand"] = mirafenDoc.GetItemLink(rLocationRect);
 
-            IIDEAMItem newExp105 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oActionCheckOut);
+            IIDEAMItem newExp105 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oActionCheckOut);
             newExp105["AssignTo"] = mirafenDoc.GetItemLink(vActionCode);
             newExp105["Operand1"] = mirafenDoc.GetItemLink(vConst1);
 
@@ -1249,21 +1249,21 @@ namespace MIRAFEN.OBRENEX
             IIDEAMItem newspr101 = null;
             if (!invMode)
             {
-                newspr101 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionCheckOut);
+                newspr101 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionCheckOut);
                 newspr101["Visible"] = 0;
                 newspr101["Operand"] = mirafenDoc.GetItemLink(bLocationList);
 
-                IIDEAMItem newExp102 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionCheckOut);
+                IIDEAMItem newExp102 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionCheckOut);
 
                 newExp102["Visible"] = 0;
                 newExp102["Operand"] = mirafenDoc.GetItemLink(cLocationEdit);
 
-                IIDEAMItem newExp103 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionCheckOut);
+                IIDEAMItem newExp103 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionCheckOut);
 
                 newExp103["Visible"] = 0;
                 newExp103["Operand"] = mirafenDoc.GetItemLink(cLocationLabel);
 
-                IIDEAMItem newExp104 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionCheckOut);
+                IIDEAMItem newExp104 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionCheckOut);
 
                 newExp104["Visible"] = 0;
                 newExp104["Operand"] = mirafenDoc.GetItemLink(rLocationRect);
@@ -1272,24 +1272,24 @@ namespace MIRAFEN.OBRENEX
             //
             // 14) Create oActionMove Script
             //
-            IIDEAMItem oActionMove = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oActionMove" + appl_no, appl_group);
+            IIDEAMItem oActionMove = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oActionMove" + appl_no, appl_group);
 
-            IIDEAMItem newExp106 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oActionMove);
+            IIDEAMItem newExp106 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oActionMove);
 
             newExp106["Action"] = mirafenDoc.GetItemLink(oClearWorkScreen);
 
-            IIDEAMItem newExp107 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionMove);
+            IIDEAMItem newExp107 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionMove);
 
             newExp107["Operand"] = mirafenDoc.GetItemLink(bPerformMove);
             newExp107["Visible"] = 1;
 
             // Move needs a source location, so vUseLocation = 1 sends the user to the source field
             // first.
-            IIDEAMItem newExp108 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oActionMove);
+            IIDEAMItem newExp108 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oActionMove);
             newExp108["AssignTo"] = mirafenDoc.GetItemLink(vUseLocation);
             newExp108["Operand1"] = mirafenDoc.GetItemLink(vTrue);
 
-            IIDEAMItem newExp109 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oActionMove);
+            IIDEAMItem newExp109 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oActionMove);
             newExp109["AssignTo"] = mirafenDoc.GetItemLink(vActionCode);
             newExp109["Operand1"] = mirafenDoc.GetItemLink(vConst3);
 
@@ -1297,21 +1297,21 @@ namespace MIRAFEN.OBRENEX
             // and keeps only the visible destination row.
             if (!invMode)
             {
-                IIDEAMItem newspr11 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionMove);
+                IIDEAMItem newspr11 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionMove);
                 newspr11["Visible"] = 0;
                 newspr11["Operand"] = mirafenDoc.GetItemLink(bSLocationList);
 
-                IIDEAMItem newExp110 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionMove);
+                IIDEAMItem newExp110 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionMove);
 
                 newExp110["Visible"] = 0;
                 newExp110["Operand"] = mirafenDoc.GetItemLink(cSLocationEdit);
 
-                IIDEAMItem newExp111 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionMove);
+                IIDEAMItem newExp111 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionMove);
 
                 newExp111["Visible"] = 0;
                 newExp111["Operand"] = mirafenDoc.GetItemLink(cSLocationLabel);
 
-                IIDEAMItem newExp112 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionMove);
+                IIDEAMItem newExp112 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionMove);
 
                 newExp112["Visible"] = 1;
                 newExp112["Operand"] = mirafenDoc.GetItemLink(rLocationRect);
@@ -1319,61 +1319,61 @@ namespace MIRAFEN.OBRENEX
             //
             // 15) Create oActionAdd Script
             //
-            IIDEAMItem oActionAdd = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oActionAdd" + appl_no, appl_group);
+            IIDEAMItem oActionAdd = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oActionAdd" + appl_no, appl_group);
 
             // The serialize-mode flag is shared outside this application and is cleared only for
             // Add.
-            IIDEAMItem newAssign201 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oActionAdd);
+            IIDEAMItem newAssign201 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oActionAdd);
             newAssign201["AssignTo"] = varSerializeModeLink;
             newAssign201["Operand1"] = varFalseLink;
 
-            IIDEAMItem newExp113 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oActionAdd);
+            IIDEAMItem newExp113 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oActionAdd);
 
             newExp113["Action"] = mirafenDoc.GetItemLink(oClearWorkScreen);
 
-            IIDEAMItem newExp114 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionAdd);
+            IIDEAMItem newExp114 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionAdd);
 
             newExp114["Operand"] = mirafenDoc.GetItemLink(bPerformAdd);
             newExp114["Visible"] = 1;
 
-            IIDEAMItem newExp116 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oActionAdd);
+            IIDEAMItem newExp116 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oActionAdd);
             newExp116["AssignTo"] = mirafenDoc.GetItemLink(vActionCode);
             newExp116["Operand1"] = mirafenDoc.GetItemLink(vConst5);
             // Add asks for a source location only outside inventory mode.
             if (invMode)
             {
-                IIDEAMItem newExp117 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oActionAdd);
+                IIDEAMItem newExp117 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oActionAdd);
                 newExp117["AssignTo"] = mirafenDoc.GetItemLink(vUseLocation);
                 newExp117["Operand1"] = mirafenDoc.GetItemLink(vFalse);
             }
             else
             {
-                IIDEAMItem newExp117 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oActionAdd);
+                IIDEAMItem newExp117 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oActionAdd);
                 newExp117["AssignTo"] = mirafenDoc.GetItemLink(vUseLocation);
                 newExp117["Operand1"] = mirafenDoc.GetItemLink(vTrue);
             }
 
-            IIDEAMItem newspr12 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionAdd);
+            IIDEAMItem newspr12 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionAdd);
             newspr12["Visible"] = 0;
             newspr12["Operand"] = mirafenDoc.GetItemLink(bSLocationList);
 
-            IIDEAMItem newExp119 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionAdd);
+            IIDEAMItem newExp119 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionAdd);
 
             newExp119["Visible"] = 0;
             newExp119["Operand"] = mirafenDoc.GetItemLink(cSLocationEdit);
 
-            IIDEAMItem newExp120 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionAdd);
+            IIDEAMItem newExp120 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionAdd);
 
             newExp120["Visible"] = 0;
             newExp120["Operand"] = mirafenDoc.GetItemLink(cSLocationLabel);
 
-            IIDEAMItem newExp121 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionAdd);
+            IIDEAMItem newExp121 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionAdd);
 
             newExp121["Visible"] = 1;
             newExp121["Operand"] = mirafenDoc.GetItemLink(rLocationRect);
 
             // Add takes a new item number typed by hand, so the item list button is hidden.
-            IIDEAMItem _newspr9__ = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionAdd);
+            IIDEAMItem _newspr9__ = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionAdd);
 
             _newspr9__["Visible"] = 0;
             _newspr9__["Operand"] = mirafenDoc.GetItemLink(bItemList);
@@ -1381,13 +1381,13 @@ namespace MIRAFEN.OBRENEX
             //
             // 16) Create oActionPhysical Script
             //
-            IIDEAMItem oActionPhysical = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oActionPhysical" + appl_no, appl_group);
+            IIDEAMItem oActionPhysical = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oActionPhysical" + appl_no, appl_group);
 
-            IIDEAMItem newExp122 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oActionPhysical);
+            IIDEAMItem newExp122 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oActionPhysical);
 
             newExp122["Action"] = mirafenDoc.GetItemLink(oClearWorkScreen);
 
-            IIDEAMItem newExp123 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionPhysical);
+            IIDEAMItem newExp123 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionPhysical);
 
             newExp123["Operand"] = mirafenDoc.GetItemLink(bPerformPhysical);
             newExp123["Visible"] = 1;
@@ -1395,46 +1395,46 @@ namespace MIRAFEN.OBRENEX
             // Physical follows the same source-location rule as Add.
             if (invMode)
             {
-                IIDEAMItem newExp125 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oActionPhysical);
+                IIDEAMItem newExp125 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oActionPhysical);
                 newExp125["AssignTo"] = mirafenDoc.GetItemLink(vUseLocation);
                 newExp125["Operand1"] = mirafenDoc.GetItemLink(vFalse);
             }
             else
             {
-                IIDEAMItem newExp125 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oActionPhysical);
+                IIDEAMItem newExp125 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oActionPhysical);
                 newExp125["AssignTo"] = mirafenDoc.GetItemLink(vUseLocation);
                 newExp125["Operand1"] = mirafenDoc.GetItemLink(vTrue);
             }
-            IIDEAMItem newExp126 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionPhysical);
+            IIDEAMItem newExp126 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionPhysical);
 
             newExp126["Visible"] = 0;
             newExp126["Operand"] = mirafenDoc.GetItemLink(bSLocationList);
 
-            IIDEAMItem newExp127 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionPhysical);
+            IIDEAMItem newExp127 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionPhysical);
 
             newExp127["Visible"] = 0;
             newExp127["Operand"] = mirafenDoc.GetItemLink(cSLocationEdit);
 
-            IIDEAMItem newExp128 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionPhysical);
+            IIDEAMItem newExp128 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionPhysical);
 
             newExp128["Visible"] = 0;
             newExp128["Operand"] = mirafenDoc.GetItemLink(cSLocationLabel);
 
-            IIDEAMItem newExp129 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oActionPhysical);
+            IIDEAMItem newExp129 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionPhysical);
 
             newExp129["Visible"] = 1;
             newExp129["Operand"] = mirafenDoc.GetItemLink(rLocationRect);
 
-            IIDEAMItem newExp130 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oActionPhysical);
+            IIDEAMItem newExp130 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oActionPhysical);
             newExp130["AssignTo"] = mirafenDoc.GetItemLink(vActionCode);
             newExp130["Operand1"] = mirafenDoc.GetItemLink(vConst6);
 
             //
             // 18) Создать oActionChooseApplication
             //
-            IIDEAMItem oActionChooseApplication = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oActionChooseApplication" + appl_no, appl_group);
+            IIDEAMItem oActionChooseApplication = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oActionChooseApplication" + appl_no, appl_group);
 
-            IIDEAMItem newExp132 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oActionChooseApplication);
+            IIDEAMItem newExp132 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oActionChooseApplication);
             newExp132["AssignTo"] = mirafenDoc.GetItemLink(vActionCode);
             newExp132["Operand1"] = mirafenDoc.GetItemLink(vConst7);
 
@@ -1446,32 +1446,32 @@ namespace MIRAFEN.OBRENEX
             if (pdtPass.ContainsKey("IN"))
             {
                 oActionCheckIn["OnExit"] = mirafenDoc.GetItemLink(ePassActionEdit);
-                IIDEAMItem spr18 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oCheckActionPass);
+                IIDEAMItem spr18 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);
 
                 spr18["Expression"] = "=";
                 spr18["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
                 spr18["Operand2"] = mirafenDoc.GetItemLink(vConst2);
                 // These password variables have no parent and no appl_no suffix. Building a second
                 // application in the same document creates a second item with the same name.
-                newExp133 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "INPass");
+                newExp133 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "INPass");
                 newExp133["DataType"] = 0;
                 newExp133["Data"] = pdtPass["IN"];
-                IIDEAMItem spr19 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oCheckActionPass);
+                IIDEAMItem spr19 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);
 
                 spr19["Expression"] = "=";
                 spr19["Operand1"] = mirafenDoc.GetItemLink(ePassActionEdit);
                 spr19["Operand2"] = mirafenDoc.GetItemLink(newExp133);
-                IIDEAMItem spr20 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oCheckActionPass);
+                IIDEAMItem spr20 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oCheckActionPass);
 
                 spr20["GoTo"] = mirafenDoc.GetItemLink(cUserIDEdit);
-                IIDEAMItem spr21 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Else, string.Empty, oCheckActionPass);
+                IIDEAMItem spr21 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE, string.Empty, oCheckActionPass);
 
-                IIDEAMItem spr22 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oCheckActionPass);
+                IIDEAMItem spr22 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oCheckActionPass);
 
                 spr22["Action"] = mirafenDoc.GetItemLink(mInvPassMessage);
-                IIDEAMItem spr23 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oCheckActionPass);
+                IIDEAMItem spr23 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oCheckActionPass);
 
-                IIDEAMItem newExp134 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oCheckActionPass);
+                IIDEAMItem newExp134 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oCheckActionPass);
 
             }
             else
@@ -1482,30 +1482,30 @@ namespace MIRAFEN.OBRENEX
             if (pdtPass.ContainsKey("OUT"))
             {
                 oActionCheckOut["OnExit"] = mirafenDoc.GetItemLink(ePassActionEdit);
-                IIDEAMItem spr24 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oCheckActionPass);
+                IIDEAMItem spr24 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);
 
                 spr24["Expression"] = "=";
                 spr24["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
                 spr24["Operand2"] = mirafenDoc.GetItemLink(vConst1);
-                newExp138 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "OUTPass");
+                newExp138 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "OUTPass");
                 newExp138["DataType"] = 0;
                 newExp138["Data"] = pdtPass["OUT"];
-                IIDEAMItem newExp139 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oCheckActionPass);
+                IIDEAMItem newExp139 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);
 
                 newExp139["Expression"] = "=";
                 newExp139["Operand1"] = mirafenDoc.GetItemLink(ePassActionEdit);
                 newExp139["Operand2"] = mirafenDoc.GetItemLink(newExp138);
-                IIDEAMItem newExp140 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oCheckActionPass);
+                IIDEAMItem newExp140 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oCheckActionPass);
 
                 newExp140["GoTo"] = mirafenDoc.GetItemLink(cUserIDEdit);
-                IIDEAMItem newExp141 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Else, string.Empty, oCheckActionPass);
+                IIDEAMItem newExp141 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE, string.Empty, oCheckActionPass);
 
-                IIDEAMItem newExp142 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oCheckActionPass);
+                IIDEAMItem newExp142 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oCheckActionPass);
 
                 newExp142["Action"] = mirafenDoc.GetItemLink(mInvPassMessage);
-                IIDEAMItem newExp143 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oCheckActionPass);
+                IIDEAMItem newExp143 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oCheckActionPass);
 
-                IIDEAMItem newExp144 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oCheckActionPass);
+                IIDEAMItem newExp144 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oCheckActionPass);
 
             }
             else
@@ -1516,30 +1516,30 @@ namespace MIRAFEN.OBRENEX
             if (pdtPass.ContainsKey("ADD"))
             {
                 oActionAdd["OnExit"] = mirafenDoc.GetItemLink(ePassActionEdit);
-                IIDEAMItem newspr34 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oCheckActionPass);
+                IIDEAMItem newspr34 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);
 
                 newspr34["Expression"] = "=";
                 newspr34["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
                 newspr34["Operand2"] = mirafenDoc.GetItemLink(vConst5);
-                newExp145 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "ADDPass");
+                newExp145 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "ADDPass");
                 newExp145["DataType"] = 0;
                 newExp145["Data"] = pdtPass["ADD"];
-                IIDEAMItem newspr35 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oCheckActionPass);
+                IIDEAMItem newspr35 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);
 
                 newspr35["Expression"] = "=";
                 newspr35["Operand1"] = mirafenDoc.GetItemLink(ePassActionEdit);
                 newspr35["Operand2"] = mirafenDoc.GetItemLink(newExp145);
-                IIDEAMItem newspr36 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oCheckActionPass);
+                IIDEAMItem newspr36 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oCheckActionPass);
 
                 newspr36["GoTo"] = mirafenDoc.GetItemLink(cUserIDEdit);
-                IIDEAMItem newspr37 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Else, string.Empty, oCheckActionPass);
+                IIDEAMItem newspr37 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE, string.Empty, oCheckActionPass);
 
-                IIDEAMItem newspr38 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oCheckActionPass);
+                IIDEAMItem newspr38 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oCheckActionPass);
 
                 newspr38["Action"] = mirafenDoc.GetItemLink(mInvPassMessage);
-                IIDEAMItem newspr39 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oCheckActionPass);
+                IIDEAMItem newspr39 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oCheckActionPass);
 
-                IIDEAMItem newspr40 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oCheckActionPass);
+                IIDEAMItem newspr40 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oCheckActionPass);
 
             }
             else
@@ -1550,30 +1550,30 @@ namespace MIRAFEN.OBRENEX
             if (pdtPass.ContainsKey("MOVE"))
             {
                 oActionMove["OnExit"] = mirafenDoc.GetItemLink(ePassActionEdit);
-                IIDEAMItem spr44 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oCheckActionPass);
+                IIDEAMItem spr44 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);
 
                 spr44["Expression"] = "=";
                 spr44["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
                 spr44["Operand2"] = mirafenDoc.GetItemLink(vConst3);
-                newExp150 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "MOVEPass");
+                newExp150 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "MOVEPass");
                 newExp150["DataType"] = 0;
                 newExp150["Data"] = pdtPass["MOVE"];
-                IIDEAMItem spr45 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oCheckActionPass);
+                IIDEAMItem spr45 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);
 
                 spr45["Expression"] = "=";
                 spr45["Operand1"] = mirafenDoc.GetItemLink(ePassActionEdit);
                 spr45["Operand2"] = mirafenDoc.GetItemLink(newExp150);
-                IIDEAMItem spr46 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oCheckActionPass);
+                IIDEAMItem spr46 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oCheckActionPass);
 
                 spr46["GoTo"] = mirafenDoc.GetItemLink(cUserIDEdit);
-                IIDEAMItem spr47 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Else, string.Empty, oCheckActionPass);
+                IIDEAMItem spr47 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE, string.Empty, oCheckActionPass);
 
-                IIDEAMItem spr48 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oCheckActionPass);
+                IIDEAMItem spr48 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oCheckActionPass);
 
                 spr48["Action"] = mirafenDoc.GetItemLink(mInvPassMessage);
-                IIDEAMItem spr49 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oCheckActionPass);
+                IIDEAMItem spr49 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oCheckActionPass);
 
-                IIDEAMItem newExp154 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oCheckActionPass);
+                IIDEAMItem newExp154 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oCheckActionPass);
 
             }
             else
@@ -1584,30 +1584,30 @@ namespace MIRAFEN.OBRENEX
             if (pdtPass.ContainsKey("PHYS"))
             {
                 oActionPhysical["OnExit"] = mirafenDoc.GetItemLink(ePassActionEdit);
-                IIDEAMItem spr50 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oCheckActionPass);
+                IIDEAMItem spr50 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);
 
                 spr50["Expression"] = "=";
                 spr50["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
                 spr50["Operand2"] = mirafenDoc.GetItemLink(vConst6);
-                newExp155 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "PHYSPass");
+                newExp155 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "PHYSPass");
                 newExp155["DataType"] = 0;
                 newExp155["Data"] = pdtPass["PHYS"];
-                IIDEAMItem spr51 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oCheckActionPass);
+                IIDEAMItem spr51 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);
 
                 spr51["Expression"] = "=";
                 spr51["Operand1"] = mirafenDoc.GetItemLink(ePassActionEdit);
                 spr51["Operand2"] = mirafenDoc.GetItemLink(newExp155);
-                IIDEAMItem spr52 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oCheckActionPass);
+                IIDEAMItem spr52 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oCheckActionPass);
 
                 spr52["GoTo"] = mirafenDoc.GetItemLink(cUserIDEdit);
-                IIDEAMItem spr53 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Else, string.Empty, oCheckActionPass);
+                IIDEAMItem spr53 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE, string.Empty, oCheckActionPass);
 
-                IIDEAMItem spr54 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oCheckActionPass);
+                IIDEAMItem spr54 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oCheckActionPass);
 
                 spr54["Action"] = mirafenDoc.GetItemLink(mInvPassMessage);
-                IIDEAMItem spr55 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oCheckActionPass);
+                IIDEAMItem spr55 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oCheckActionPass);
 
-                IIDEAMItem newExp156 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oCheckActionPass);
+                IIDEAMItem newExp156 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oCheckActionPass);
 
             }
             else
@@ -1622,30 +1622,30 @@ namespace MIRAFEN.OBRENEX
             {
                 oActionChooseApplication["OnExit"] = mirafenDoc.GetItemLink(ePassActionEdit);
                 cSelectChangeApplication["OnPress"] = mirafenDoc.GetItemLink(sSelectAppl);
-                IIDEAMItem spr56 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oCheckActionPass);
+                IIDEAMItem spr56 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);
 
                 spr56["Expression"] = "=";
                 spr56["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
                 spr56["Operand2"] = mirafenDoc.GetItemLink(vConst7);
-                newExp157 = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "SETAPPPass");
+                newExp157 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "SETAPPPass");
                 newExp157["DataType"] = 0;
                 newExp157["Data"] = pdtPass["SETAPP"];
-                IIDEAMItem spr58 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oCheckActionPass);
+                IIDEAMItem spr58 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);
 
                 spr58["Expression"] = "=";
                 spr58["Operand1"] = mirafenDoc.GetItemLink(ePassActionEdit);
                 spr58["Operand2"] = mirafenDoc.GetItemLink(newExp157);
-                IIDEAMItem spr59 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oCheckActionPass);
+                IIDEAMItem spr59 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oCheckActionPass);
 
                 spr59["GoTo"] = mirafenDoc.GetItemLink(sSelectAppl);
-                IIDEAMItem spr60 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Else, string.Empty, oCheckActionPass);
+                IIDEAMItem spr60 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE, string.Empty, oCheckActionPass);
 
-                IIDEAMItem spr61 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oCheckActionPass);
+                IIDEAMItem spr61 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oCheckActionPass);
 
                 spr61["Action"] = mirafenDoc.GetItemLink(mInvPassMessage);
-                IIDEAMItem spr62 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oCheckActionPass);
+                IIDEAMItem spr62 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oCheckActionPass);
 
-                IIDEAMItem newExp159 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oCheckActionPass);
+                IIDEAMItem newExp159 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oCheckActionPass);
 
             }
             else
@@ -1670,38 +1670,38 @@ namespace MIRAFEN.OBRENEX
             //
             // 19) создать oEndTransaction
             //
-            IIDEAMItem oEndTransaction = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oEndTransaction" + appl_no, appl_group);
+            IIDEAMItem oEndTransaction = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oEndTransaction" + appl_no, appl_group);
 
-            IIDEAMItem newExp162 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oEndTransaction);
+            IIDEAMItem newExp162 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oEndTransaction);
 
             newExp162["Operand"] = mirafenDoc.GetItemLink(bPerformCheckIn);
             newExp162["Enable"] = 0;
 
-            IIDEAMItem newExp163 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oEndTransaction);
+            IIDEAMItem newExp163 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oEndTransaction);
 
             newExp163["Operand"] = mirafenDoc.GetItemLink(bPerformCheckOut);
             newExp163["Enable"] = 0;
 
-            IIDEAMItem newExp164 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oEndTransaction);
+            IIDEAMItem newExp164 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oEndTransaction);
 
             newExp164["Operand"] = mirafenDoc.GetItemLink(bPerformPhysical);
             newExp164["Enable"] = 0;
 
-            IIDEAMItem newExp165 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oEndTransaction);
+            IIDEAMItem newExp165 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oEndTransaction);
 
             newExp165["Operand"] = mirafenDoc.GetItemLink(bPerformMove);
             newExp165["Enable"] = 0;
 
-            IIDEAMItem newExp166 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oEndTransaction);
+            IIDEAMItem newExp166 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oEndTransaction);
 
             newExp166["Operand"] = mirafenDoc.GetItemLink(bPerformAdd);
             newExp166["Enable"] = 0;
 
-            IIDEAMItem newExp167 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oEndTransaction);
+            IIDEAMItem newExp167 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oEndTransaction);
             newExp167["AssignTo"] = mirafenDoc.GetItemLink(cItemIDEdit);
             newExp167["Operand1"] = mirafenDoc.GetItemLink(vEmptyStr);
 
-            IIDEAMItem newExp168 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oEndTransaction);
+            IIDEAMItem newExp168 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oEndTransaction);
             newExp168["AssignTo"] = mirafenDoc.GetItemLink(cItemDetailsLabel2);
             newExp168["Operand1"] = mirafenDoc.GetItemLink(vEmptyStr);
 
@@ -1709,7 +1709,7 @@ namespace MIRAFEN.OBRENEX
             //
             // 20) создать SQL-запросы
             //
-            IIDEAMItem oGetRecUserEmpty = mirafenDoc.CreateItem(MIRAFENItemTypes.sqlQuery, "oGetRecUserEmpty" + appl_no, appl_group);
+            IIDEAMItem oGetRecUserEmpty = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecUserEmpty" + appl_no, appl_group);
 
             oGetRecUserEmpty["Table"] = mirafenDoc.GetItemLink(dUserTable);
             oGetRecUserEmpty["GoToRecord"] = "Query";
@@ -1717,7 +1717,7 @@ namespace MIRAFEN.OBRENEX
             oGetRecUserEmpty["OnError"] = mirafenDoc.GetItemLink(sSelectItemScreen);
             oGetRecUserEmpty["RecCount"] = mirafenDoc.GetItemLink(vCounter);
 
-            IIDEAMItem oGetRecUserList = mirafenDoc.CreateItem(MIRAFENItemTypes.sqlQuery, "oGetRecUserList" + appl_no, appl_group);
+            IIDEAMItem oGetRecUserList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecUserList" + appl_no, appl_group);
 
             oGetRecUserList["Table"] = mirafenDoc.GetItemLink(dUserTable);
             oGetRecUserList["GoToRecord"] = "Query To List";
@@ -1752,7 +1752,7 @@ namespace MIRAFEN.OBRENEX
             }
             oGetRecUserList["Parameters"] = uspr_string;
 
-            IIDEAMItem oGetRecItemList = mirafenDoc.CreateItem(MIRAFENItemTypes.sqlQuery, "oGetRecItemList" + appl_no, appl_group);
+            IIDEAMItem oGetRecItemList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecItemList" + appl_no, appl_group);
 
             oGetRecItemList["Table"] = mirafenDoc.GetItemLink(dItemTable);
             oGetRecItemList["GoToRecord"] = "Query To List";
@@ -1783,7 +1783,7 @@ namespace MIRAFEN.OBRENEX
             }
             oGetRecItemList["Parameters"] = uspr_string;
 
-            IIDEAMItem oGetRecLocationList = mirafenDoc.CreateItem(MIRAFENItemTypes.sqlQuery, "oGetRecLocationList" + appl_no, appl_group);
+            IIDEAMItem oGetRecLocationList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecLocationList" + appl_no, appl_group);
 
             oGetRecLocationList["Table"] = mirafenDoc.GetItemLink(dLocationTable);
             oGetRecLocationList["GoToRecord"] = "Query To List";
@@ -1814,14 +1814,14 @@ namespace MIRAFEN.OBRENEX
             }
             oGetRecLocationList["Parameters"] = uspr_string;
 
-            IIDEAMItem oGetRecUserFirst = mirafenDoc.CreateItem(MIRAFENItemTypes.sqlQuery, "oGetRecUserFirst" + appl_no, appl_group);
+            IIDEAMItem oGetRecUserFirst = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecUserFirst" + appl_no, appl_group);
 
             oGetRecUserFirst["Table"] = mirafenDoc.GetItemLink(dUserTable);
             oGetRecUserFirst["GoToRecord"] = "First";
             oGetRecUserFirst["OnOK"] = mirafenDoc.GetItemLink(sSelectItemScreen);
             oGetRecUserFirst["OnError"] = mirafenDoc.GetItemLink(sSelectItemScreen);
 
-            IIDEAMItem oGetRecUserNext = mirafenDoc.CreateItem(MIRAFENItemTypes.sqlQuery, "oGetRecUserNext" + appl_no, appl_group);
+            IIDEAMItem oGetRecUserNext = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecUserNext" + appl_no, appl_group);
 
             oGetRecUserNext["Table"] = mirafenDoc.GetItemLink(dUserTable);
             oGetRecUserNext["GoToRecord"] = "Next";
@@ -1829,7 +1829,7 @@ namespace MIRAFEN.OBRENEX
             oGetRecUserNext["OnError"] = mirafenDoc.GetItemLink(sSelectItemScreen);
             oGetRecUserNext["Parameters"] = mirafenDoc.GetItemLink(vStringResult) + "," + mirafenDoc.GetItemLink(vTempString);
 
-            IIDEAMItem oGetRecItemEmpty = mirafenDoc.CreateItem(MIRAFENItemTypes.sqlQuery, "oGetRecItemEmpty" + appl_no, appl_group);
+            IIDEAMItem oGetRecItemEmpty = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecItemEmpty" + appl_no, appl_group);
 
             oGetRecItemEmpty["Table"] = mirafenDoc.GetItemLink(dItemTable);
             oGetRecItemEmpty["GoToRecord"] = "Query";
@@ -1837,14 +1837,14 @@ namespace MIRAFEN.OBRENEX
             oGetRecItemEmpty["OnError"] = mirafenDoc.GetItemLink(sSelectItemScreen);
             oGetRecItemEmpty["RecCount"] = mirafenDoc.GetItemLink(vCounter);
 
-            IIDEAMItem oGetRecItemFirst = mirafenDoc.CreateItem(MIRAFENItemTypes.sqlQuery, "oGetRecItemFirst" + appl_no, appl_group);
+            IIDEAMItem oGetRecItemFirst = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecItemFirst" + appl_no, appl_group);
 
             oGetRecItemFirst["Table"] = mirafenDoc.GetItemLink(dItemTable);
             oGetRecItemFirst["GoToRecord"] = "First";
             oGetRecItemFirst["OnOK"] = mirafenDoc.GetItemLink(sSelectItemScreen);
             oGetRecItemFirst["OnError"] = mirafenDoc.GetItemLink(sSelectItemScreen);
 
-            IIDEAMItem oGetRecItemNext = mirafenDoc.CreateItem(MIRAFENItemTypes.sqlQuery, "oGetRecItemNext" + appl_no, appl_group);
+            IIDEAMItem oGetRecItemNext = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecItemNext" + appl_no, appl_group);
 
             // Uses "First", the same as oGetRecItemFirst.
             oGetRecItemNext["Table"] = mirafenDoc.GetItemLink(dItemTable);
@@ -1853,7 +1853,7 @@ namespace MIRAFEN.OBRENEX
             oGetRecItemNext["OnError"] = mirafenDoc.GetItemLink(sSelectItemScreen);
             oGetRecItemNext["Parameters"] = mirafenDoc.GetItemLink(vStringResult) + ",-1";
 
-            IIDEAMItem oGetRecUserDetails = mirafenDoc.CreateItem(MIRAFENItemTypes.sqlQuery, "oGetRecUserDetails" + appl_no, appl_group);
+            IIDEAMItem oGetRecUserDetails = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecUserDetails" + appl_no, appl_group);
 
             oGetRecUserDetails["Table"] = mirafenDoc.GetItemLink(dUserTable);
             oGetRecUserDetails["GoToRecord"] = "Query";
@@ -1891,7 +1891,7 @@ namespace MIRAFEN.OBRENEX
             }
             oGetRecUserDetails["Parameters"] = uspr_string;
 
-            IIDEAMItem oGetRecItemDetails = mirafenDoc.CreateItem(MIRAFENItemTypes.sqlQuery, "oGetRecItemDetails" + appl_no, appl_group);
+            IIDEAMItem oGetRecItemDetails = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecItemDetails" + appl_no, appl_group);
 
             oGetRecItemDetails["Table"] = mirafenDoc.GetItemLink(dItemTable);
             oGetRecItemDetails["GoToRecord"] = "Query";
@@ -1927,7 +1927,7 @@ namespace MIRAFEN.OBRENEX
                 sep21 = ",";
             }
             oGetRecItemDetails["Parameters"] = uspr_string;
-            IIDEAMItem oGetRecItemLocation = mirafenDoc.CreateItem(MIRAFENItemTypes.sqlQuery, "oGetRecItemLocation" + appl_no, appl_group);
+            IIDEAMItem oGetRecItemLocation = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecItemLocation" + appl_no, appl_group);
 
             oGetRecItemLocation["Table"] = mirafenDoc.GetItemLink(dItemTable);
             oGetRecItemLocation["GoToRecord"] = "Query";
@@ -1989,7 +1989,7 @@ namespace MIRAFEN.OBRENEX
                 addItems.Add(row2["field_name"].ToString().Trim());
             }
 
-            IIDEAMItem oClearAdd = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oClearAdd" + appl_no, appl_group);
+            IIDEAMItem oClearAdd = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oClearAdd" + appl_no, appl_group);
             oClearAdd["OnExit"] = mirafenDoc.GetItemLink(sWorkScreen);
             // addVars and addParams are class fields. AddTransScreen fills them, and each action
             // resets them before its own screen is built.
@@ -1999,7 +1999,7 @@ namespace MIRAFEN.OBRENEX
             //
             // 20b) создать скрипт oCheckIn для выполнения действия CHECK_IN
             //
-            IIDEAMItem oCheckIn = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oCheckIn" + appl_no, appl_group);
+            IIDEAMItem oCheckIn = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oCheckIn" + appl_no, appl_group);
 
             // AddTransScreen returns an extra input screen for transaction fields, or null. When
             // it returns a screen, the perform button opens that screen instead of running the
@@ -2013,14 +2013,14 @@ namespace MIRAFEN.OBRENEX
             //
             // 20c) создать скрипт oWriteCheckIn для записи действия CHECK_IN
             //
-            IIDEAMItem oWriteCheckIn = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oWriteCheckIn" + appl_no, appl_group);
+            IIDEAMItem oWriteCheckIn = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oWriteCheckIn" + appl_no, appl_group);
             string vPick;
             // vPick is set only here but reused by every later record. In inventory mode it holds
             // the entered quantity; otherwise it is the constant "1".
             if (invMode)
             {
                 vPick = AddFormatVar(eItemQuantity);
-                IIDEAMItem newExp185 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oWriteCheckIn);
+                IIDEAMItem newExp185 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oWriteCheckIn);
                 newExp185["AssignTo"] = mirafenDoc.GetItemLink(eItemQuantity);
                 newExp185["Operand1"] = mirafenDoc.GetItemLink(vTrue);
             }
@@ -2105,7 +2105,7 @@ namespace MIRAFEN.OBRENEX
             addVars = new SortedList<string, IIDEAMItem>();
             addParams = new SortedList<string, string>();
 
-            IIDEAMItem oCheckOut = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oCheckOut" + appl_no, appl_group);
+            IIDEAMItem oCheckOut = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oCheckOut" + appl_no, appl_group);
 
             IIDEAMItem addCheckOut = AddTransScreen(pkey, "O", addVars, addParams, oCheckOut, sWorkScreen, appl_group, appl_no);
             if (addCheckOut != null)
@@ -2116,12 +2116,12 @@ namespace MIRAFEN.OBRENEX
             //
             // 22) создать скрипт oWriteCheckOut для записи действия CHECK_OUT
             //
-            IIDEAMItem oWriteCheckOut = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oWriteCheckOut" + appl_no, appl_group);
+            IIDEAMItem oWriteCheckOut = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oWriteCheckOut" + appl_no, appl_group);
 
             if (invMode)
             {
                 vQty = AddFormatVar(cLocationEdit) + vseparator;
-                IIDEAMItem newExp185 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oWriteCheckOut);
+                IIDEAMItem newExp185 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oWriteCheckOut);
                 newExp185["AssignTo"] = mirafenDoc.GetItemLink(eItemQuantity);
                 newExp185["Operand1"] = mirafenDoc.GetItemLink(vTrue);
             }
@@ -2189,7 +2189,7 @@ namespace MIRAFEN.OBRENEX
             addVars = new SortedList<string, IIDEAMItem>();
             addParams = new SortedList<string, string>();
 
-            IIDEAMItem oMove = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oMove" + appl_no, appl_group);
+            IIDEAMItem oMove = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oMove" + appl_no, appl_group);
 
             IIDEAMItem addMove = AddTransScreen(pkey, "M", addVars, addParams, oMove, sWorkScreen, appl_group, appl_no);
             if (addMove != null)
@@ -2199,11 +2199,11 @@ namespace MIRAFEN.OBRENEX
             //
             // 24) создать скрипт oWriteMove для записи действия MOVE
             //
-            IIDEAMItem oWriteMove = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oWriteMove" + appl_no, appl_group);
+            IIDEAMItem oWriteMove = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oWriteMove" + appl_no, appl_group);
             if (invMode)
             {
                 vQty = AddFormatVar(cSLocationEdit) + vseparator;
-                IIDEAMItem newExp185 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oWriteMove);
+                IIDEAMItem newExp185 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oWriteMove);
                 newExp185["AssignTo"] = mirafenDoc.GetItemLink(eItemQuantity);
                 newExp185["Operand1"] = mirafenDoc.GetItemLink(vTrue);
             }
@@ -2259,7 +2259,7 @@ namespace MIRAFEN.OBRENEX
             addVars = new SortedList<string, IIDEAMItem>();
             addParams = new SortedList<string, string>();
 
-            IIDEAMItem oPhysical = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oPhysical" + appl_no, appl_group);
+            IIDEAMItem oPhysical = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oPhysical" + appl_no, appl_group);
 
             IIDEAMItem addPhysical = AddTransScreen(pkey, "P", addVars, addParams, oPhysical, sWorkScreen, appl_group, appl_no);
             if (addPhysical != null)
@@ -2269,7 +2269,7 @@ namespace MIRAFEN.OBRENEX
             //
             // 26) создать скрипт oWritePhysical для записи действия PHYSICAL
             //
-            IIDEAMItem oWritePhysical = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oWritePhysical" + appl_no, appl_group);
+            IIDEAMItem oWritePhysical = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oWritePhysical" + appl_no, appl_group);
             sprBody206 = AddFormatConst("0") + vseparator + AddFormatConst(string.Empty) + vseparator +
                                AddFormatConst(ApplNumber) + vseparator + AddFormatConst(pkey) + vseparator +
                                AddFormatVar(cUserIDEdit) + vseparator + AddFormatConst(string.Empty) + vseparator +
@@ -2279,7 +2279,7 @@ namespace MIRAFEN.OBRENEX
                                AddFormatVar(vFullDate) + vseparator + AddFormatVar(vFullTime);
             if (invMode)
             {
-                IIDEAMItem newExp185 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oWritePhysical);
+                IIDEAMItem newExp185 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oWritePhysical);
                 newExp185["AssignTo"] = mirafenDoc.GetItemLink(eItemQuantity);
                 newExp185["Operand1"] = mirafenDoc.GetItemLink(vTrue);
             }
@@ -2324,11 +2324,11 @@ namespace MIRAFEN.OBRENEX
             //
             // 27) создать сценарий oReserveMessage (online mode only!)
             //
-            IIDEAMItem vReserveMessage = mirafenDoc.CreateItem(MIRAFENItemTypes.agrVar, "vReserveMessage" + appl_no, appl_group);
+            IIDEAMItem vReserveMessage = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vReserveMessage" + appl_no, appl_group);
             vReserveMessage["DataType"] = 0;
             vReserveMessage["Data"] = "This operation is available only in online mode";
 
-            IIDEAMItem mReserveMessage = mirafenDoc.CreateItem(MIRAFENItemTypes.agrMsgBox, "mReserveMessage" + appl_no, appl_group);
+            IIDEAMItem mReserveMessage = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_MSG_ACTION, "mReserveMessage" + appl_no, appl_group);
             mReserveMessage["Message"] = mirafenDoc.GetItemLink(vReserveMessage);
             mReserveMessage["BoxIcon"] = 3;
             mReserveMessage["OnOK(Yes)"] = mirafenDoc.GetItemLink(sSelectActionScreen);
@@ -2336,8 +2336,8 @@ namespace MIRAFEN.OBRENEX
             mReserveMessage["BoxTitle"] = mirafenDoc.GetItemLink("vMsgTitle");
 
             // The fourth menu button only shows the online-only message and returns to the menu.
-            IIDEAMItem oGotoReserve = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oGotoReserve" + appl_no, appl_group);
-            IIDEAMItem cs2001 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oGotoReserve);
+            IIDEAMItem oGotoReserve = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oGotoReserve" + appl_no, appl_group);
+            IIDEAMItem cs2001 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oGotoReserve);
             cs2001["Action"] = mirafenDoc.GetItemLink(mReserveMessage);
             oGotoReserve["OnExit"] = mirafenDoc.GetItemLink(sSelectActionScreen);
 
@@ -2353,7 +2353,7 @@ namespace MIRAFEN.OBRENEX
             addVars = new SortedList<string, IIDEAMItem>();
             addParams = new SortedList<string, string>();
 
-            IIDEAMItem oAdd = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oAdd" + appl_no, appl_group);
+            IIDEAMItem oAdd = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oAdd" + appl_no, appl_group);
 
             IIDEAMItem addA = AddTransScreen(pkey, "A", addVars, addParams, oAdd, sWorkScreen, appl_group, appl_no);
             if (addA != null)
@@ -2378,10 +2378,10 @@ namespace MIRAFEN.OBRENEX
             //
             // 28) создать сценарий oWriteAdd для записи действия ADD
             //
-            IIDEAMItem oWriteAdd = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oWriteAdd" + appl_no, appl_group);
+            IIDEAMItem oWriteAdd = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oWriteAdd" + appl_no, appl_group);
             if (invMode)
             {
-                IIDEAMItem newExp185 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oWriteAdd);
+                IIDEAMItem newExp185 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oWriteAdd);
                 newExp185["AssignTo"] = mirafenDoc.GetItemLink(eItemQuantity);
                 newExp185["Operand1"] = mirafenDoc.GetItemLink(vTrue);
             }
@@ -2437,90 +2437,90 @@ namespace MIRAFEN.OBRENEX
             //
             // 29) создать сценарий oShowLocationList
             //
-            IIDEAMItem oShowLocationList = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oShowLocationList" + appl_no, appl_group);
+            IIDEAMItem oShowLocationList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oShowLocationList" + appl_no, appl_group);
 
             oShowLocationList["OnExit"] = mirafenDoc.GetItemLink(sSelectItemScreen);
-            IIDEAMItem newExp202 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oShowLocationList);
+            IIDEAMItem newExp202 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oShowLocationList);
             newExp202["Action"] = mirafenDoc.GetItemLink(oGetRecLocationList);
 
-            IIDEAMItem newExp203 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oShowLocationList);
+            IIDEAMItem newExp203 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oShowLocationList);
             newExp203["Operand"] = mirafenDoc.GetItemLink(cSelectLocationButton);
             newExp203["Visible"] = 1;
 
-            IIDEAMItem newExp204 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oShowLocationList);
+            IIDEAMItem newExp204 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oShowLocationList);
             newExp204["Operand"] = mirafenDoc.GetItemLink(cSelectUserButton);
             newExp204["Visible"] = 0;
 
-            IIDEAMItem newExp205 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oShowLocationList);
+            IIDEAMItem newExp205 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oShowLocationList);
             newExp205["Operand"] = mirafenDoc.GetItemLink(cSelectItemButton);
             newExp205["Visible"] = 0;
 
-            IIDEAMItem newExp206 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oShowLocationList);
+            IIDEAMItem newExp206 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oShowLocationList);
             newExp206["AssignTo"] = mirafenDoc.GetItemLink(vSLoc);
             newExp206["Operand1"] = mirafenDoc.GetItemLink(vFalse);
 
-            IIDEAMItem oShowSLocationList = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oShowSLocationList" + appl_no, appl_group);
+            IIDEAMItem oShowSLocationList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oShowSLocationList" + appl_no, appl_group);
 
             oShowSLocationList["OnExit"] = mirafenDoc.GetItemLink(sSelectItemScreen);
-            IIDEAMItem newExp208 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oShowSLocationList);
+            IIDEAMItem newExp208 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oShowSLocationList);
             newExp208["Action"] = mirafenDoc.GetItemLink(oGetRecLocationList);
 
-            IIDEAMItem newExp210 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oShowSLocationList);
+            IIDEAMItem newExp210 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oShowSLocationList);
             newExp210["Operand"] = mirafenDoc.GetItemLink(cSelectLocationButton);
             newExp210["Visible"] = 1;
 
-            IIDEAMItem newExp211 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oShowSLocationList);
+            IIDEAMItem newExp211 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oShowSLocationList);
             newExp211["AssignTo"] = mirafenDoc.GetItemLink(vSLoc);
             newExp211["Operand1"] = mirafenDoc.GetItemLink(vTrue);
 
-            IIDEAMItem newExp212 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oShowSLocationList);
+            IIDEAMItem newExp212 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oShowSLocationList);
             newExp212["Operand"] = mirafenDoc.GetItemLink(cSelectUserButton);
             newExp212["Visible"] = 0;
 
-            IIDEAMItem newExp213 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oShowSLocationList);
+            IIDEAMItem newExp213 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oShowSLocationList);
             newExp213["Operand"] = mirafenDoc.GetItemLink(cSelectItemButton);
             newExp213["Visible"] = 0;
 
-            IIDEAMItem oShowItemList = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oShowItemList" + appl_no, appl_group);
+            IIDEAMItem oShowItemList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oShowItemList" + appl_no, appl_group);
 
             oShowItemList["OnExit"] = mirafenDoc.GetItemLink(bItemListBox);
-            IIDEAMItem newExp214 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oShowItemList);
+            IIDEAMItem newExp214 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oShowItemList);
             newExp214["Action"] = mirafenDoc.GetItemLink(oGetRecItemList);
 
-            IIDEAMItem newExp215 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oShowItemList);
+            IIDEAMItem newExp215 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oShowItemList);
             newExp215["Operand"] = mirafenDoc.GetItemLink(cSelectItemButton);
             newExp215["Visible"] = 1;
 
-            IIDEAMItem newExp216 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oShowItemList);
+            IIDEAMItem newExp216 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oShowItemList);
             newExp216["Operand"] = mirafenDoc.GetItemLink(cSelectUserButton);
             newExp216["Visible"] = 0;
 
-            IIDEAMItem newExp217 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oShowItemList);
+            IIDEAMItem newExp217 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oShowItemList);
             newExp217["Operand"] = mirafenDoc.GetItemLink(cSelectLocationButton);
             newExp217["Visible"] = 0;
 
-            IIDEAMItem oShowUserList = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oShowUserList" + appl_no, appl_group);
+            IIDEAMItem oShowUserList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oShowUserList" + appl_no, appl_group);
 
             oShowUserList["OnExit"] = mirafenDoc.GetItemLink(bItemListBox);
-            IIDEAMItem newExp218 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oShowUserList);
+            IIDEAMItem newExp218 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oShowUserList);
             newExp218["Action"] = mirafenDoc.GetItemLink(oGetRecUserList);
 
-            IIDEAMItem newExp219 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oShowUserList);
+            IIDEAMItem newExp219 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oShowUserList);
             newExp219["Operand"] = mirafenDoc.GetItemLink(cSelectItemButton);
             newExp219["Visible"] = 0;
 
-            IIDEAMItem newExp220 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oShowUserList);
+            IIDEAMItem newExp220 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oShowUserList);
             newExp220["Operand"] = mirafenDoc.GetItemLink(cSelectLocationButton);
             newExp220["Visible"] = 0;
 
-            IIDEAMItem newExp221 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentVisible, string.Empty, oShowUserList);
+            IIDEAMItem newExp221 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oShowUserList);
             newExp221["Operand"] = mirafenDoc.GetItemLink(cSelectUserButton);
             newExp221["Visible"] = 1;
 
-            IIDEAMItem oGetSLocationDetails = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oGetSLocationDetails" + appl_no, appl_group);
+            IIDEAMItem oGetSLocationDetails = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oGetSLocationDetails" + appl_no, appl_group);
             if (loc_lookup)
             {
-                IIDEAMItem oGetRecSLocationExist = mirafenDoc.CreateItem(MIRAFENItemTypes.sqlQuery, "oGetRecSLocationExist" + appl_no, appl_group);
+                IIDEAMItem oGetRecSLocationExist = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecSLocationExist" + appl_no, appl_group);
 
                 oGetRecSLocationExist["Table"] = mirafenDoc.GetItemLink(dLocationTable);
                 oGetRecSLocationExist["GoToRecord"] = "Query";
@@ -2554,12 +2554,12 @@ namespace MIRAFEN.OBRENEX
                 oGetRecSLocationExist["Query"] = string.Format("0, -1, {0}, 0, {1}, 0", usprd2.ToString(),
                                                                mirafenDoc.GetItemLink(cSLocationEdit));
 
-                newExp202 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oGetSLocationDetails);
+                newExp202 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oGetSLocationDetails);
                 newExp202["Action"] = mirafenDoc.GetItemLink(oGetRecSLocationExist);
             }
             else
             {
-                IIDEAMItem newExp202_2 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Calculate, string.Empty, oGetSLocationDetails);
+                IIDEAMItem newExp202_2 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_LEN, string.Empty, oGetSLocationDetails);
                 newExp202_2["AssignTo"] = mirafenDoc.GetItemLink(vCounter);
                 newExp202_2["Operand"] = mirafenDoc.GetItemLink(cSLocationEdit);
             }
@@ -2567,75 +2567,75 @@ namespace MIRAFEN.OBRENEX
             // vCounter holds the match count from the lookup query, or the typed value when lookup
             // is off. Zero or empty counts as not found: that locks everything after this field,
             // shows "Not in lookup" and keeps focus on the field.
-            newExp218 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oGetSLocationDetails);
+            newExp218 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oGetSLocationDetails);
             newExp218["Expression"] = "<>";
             newExp218["Operand1"] = mirafenDoc.GetItemLink(vCounter);
             newExp218["Operand2"] = mirafenDoc.GetItemLink(vFalse);
 
-            IIDEAMItem newExp22Z = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetSLocationDetails);
+            IIDEAMItem newExp22Z = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetSLocationDetails);
             newExp22Z["Operand"] = mirafenDoc.GetItemLink(bLocationList);
             newExp22Z["Enable"] = 1;
-            newExp22Z = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetSLocationDetails);
+            newExp22Z = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetSLocationDetails);
             newExp22Z["Operand"] = mirafenDoc.GetItemLink(cLocationEdit);
             newExp22Z["Enable"] = 1;
 
-            IIDEAMItem newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oGetSLocationDetails);
+            IIDEAMItem newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oGetSLocationDetails);
             newExp222["GoTo"] = mirafenDoc.GetItemLink(cLocationEdit);
 
-            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Else, string.Empty, oGetSLocationDetails);
+            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE, string.Empty, oGetSLocationDetails);
 
-            IIDEAMItem newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetSLocationDetails);
+            IIDEAMItem newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetSLocationDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformCheckIn);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetSLocationDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetSLocationDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformCheckOut);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetSLocationDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetSLocationDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformMove);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetSLocationDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetSLocationDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformAdd);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetSLocationDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetSLocationDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformPhysical);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetSLocationDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetSLocationDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(cLocationEdit);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetSLocationDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetSLocationDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bLocationList);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetSLocationDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetSLocationDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bItemList);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetSLocationDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetSLocationDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(cItemIDEdit);
             newExp223["Enable"] = 0;
 
-            IIDEAMItem newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oGetSLocationDetails);
+            IIDEAMItem newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oGetSLocationDetails);
             newExp224["AssignTo"] = mirafenDoc.GetItemLink(cSLocationLabelM);
             newExp224["Operand1"] = mirafenDoc.GetItemLink(vStringNotIn);
 
-            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oGetSLocationDetails);
+            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oGetSLocationDetails);
             newExp222["GoTo"] = mirafenDoc.GetItemLink(cSLocationEdit);
 
-            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oGetSLocationDetails);
+            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oGetSLocationDetails);
 
             oGetSLocationDetails["OnExit"] = mirafenDoc.GetItemLink(cSLocationEdit);
             cSLocationEdit["GoOnEnter"] = mirafenDoc.GetItemLink(oGetSLocationDetails);
 
-            IIDEAMItem oGetLocationDetails = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oGetLocationDetails" + appl_no, appl_group);
+            IIDEAMItem oGetLocationDetails = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oGetLocationDetails" + appl_no, appl_group);
             if (loc_lookup)
             {
-                IIDEAMItem oGetRecLocationExist = mirafenDoc.CreateItem(MIRAFENItemTypes.sqlQuery, "oGetRecLocationExist" + appl_no, appl_group);
+                IIDEAMItem oGetRecLocationExist = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecLocationExist" + appl_no, appl_group);
 
                 oGetRecLocationExist["Table"] = mirafenDoc.GetItemLink(dLocationTable);
                 oGetRecLocationExist["GoToRecord"] = "Query";
@@ -2669,69 +2669,69 @@ namespace MIRAFEN.OBRENEX
                 oGetRecLocationExist["Query"] = string.Format("0, -1, {0}, 0, {1}, 0", usprd2.ToString(),
                                                               mirafenDoc.GetItemLink(cLocationEdit));
 
-                newExp202 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oGetLocationDetails);
+                newExp202 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oGetLocationDetails);
                 newExp202["Action"] = mirafenDoc.GetItemLink(oGetRecLocationExist);
             }
             else
             {
-                IIDEAMItem newExp202_2 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Calculate, string.Empty, oGetLocationDetails);
+                IIDEAMItem newExp202_2 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_LEN, string.Empty, oGetLocationDetails);
                 newExp202_2["AssignTo"] = mirafenDoc.GetItemLink(vCounter);
                 newExp202_2["Operand"] = mirafenDoc.GetItemLink(cLocationEdit);
             }
 
-            newExp218 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oGetLocationDetails);
+            newExp218 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oGetLocationDetails);
             newExp218["Expression"] = "<>";
             newExp218["Operand1"] = mirafenDoc.GetItemLink(vCounter);
             newExp218["Operand2"] = mirafenDoc.GetItemLink(vFalse);
 
-            newExp22Z = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetLocationDetails);
+            newExp22Z = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetLocationDetails);
             newExp22Z["Operand"] = mirafenDoc.GetItemLink(bItemList);
             newExp22Z["Enable"] = 1;
-            newExp22Z = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetLocationDetails);
+            newExp22Z = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetLocationDetails);
             newExp22Z["Operand"] = mirafenDoc.GetItemLink(cItemIDEdit);
             newExp22Z["Enable"] = 1;
 
-            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oGetLocationDetails);
+            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oGetLocationDetails);
             newExp222["GoTo"] = mirafenDoc.GetItemLink(cItemIDEdit);
 
-            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Else, string.Empty, oGetLocationDetails);
+            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE, string.Empty, oGetLocationDetails);
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetLocationDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetLocationDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformCheckIn);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetLocationDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetLocationDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformCheckOut);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetLocationDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetLocationDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformMove);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetLocationDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetLocationDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformAdd);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetLocationDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetLocationDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformPhysical);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetLocationDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetLocationDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(cItemIDEdit);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetLocationDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetLocationDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bItemList);
             newExp223["Enable"] = 0;
 
-            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oGetLocationDetails);
+            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oGetLocationDetails);
             newExp224["AssignTo"] = mirafenDoc.GetItemLink(cLocationLabelM);
             newExp224["Operand1"] = mirafenDoc.GetItemLink(vStringNotIn);
 
-            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oGetLocationDetails);
+            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oGetLocationDetails);
             newExp222["GoTo"] = mirafenDoc.GetItemLink(cLocationEdit);
 
-            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oGetLocationDetails);
+            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oGetLocationDetails);
 
             oGetLocationDetails["OnExit"] = mirafenDoc.GetItemLink(cItemIDEdit);
             cLocationEdit["GoOnEnter"] = mirafenDoc.GetItemLink(oGetLocationDetails);
@@ -2739,146 +2739,146 @@ namespace MIRAFEN.OBRENEX
             //
             // 30) создать сценарий oGetItemDetails
             //
-            IIDEAMItem oGetItemDetails = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oGetItemDetails" + appl_no, appl_group);
+            IIDEAMItem oGetItemDetails = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oGetItemDetails" + appl_no, appl_group);
 
-            newExp218 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oGetItemDetails);
+            newExp218 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oGetItemDetails);
             // Add is for new item numbers, so instead of querying the item table it only requires
             // the field to be non-empty.
             newExp218["Expression"] = "=";
             newExp218["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
             newExp218["Operand2"] = mirafenDoc.GetItemLink(vConst5);
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Calculate, string.Empty, oGetItemDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_LEN, string.Empty, oGetItemDetails);
             newExp223["AssignTo"] = mirafenDoc.GetItemLink(vCounter);
             newExp223["Operand"] = mirafenDoc.GetItemLink(cItemIDEdit);
 
-            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Else, string.Empty, oGetItemDetails);
+            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE, string.Empty, oGetItemDetails);
 
-            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oGetItemDetails);
+            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oGetItemDetails);
             newExp224["Action"] = mirafenDoc.GetItemLink(oGetRecItemDetails);
 
             // Without Force_Pick, vCounter is overwritten with the typed item, so any non-empty
             // value passes even when the query found nothing.
             if (!force_pick)
             {
-                newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Calculate, string.Empty, oGetItemDetails);
+                newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_LEN, string.Empty, oGetItemDetails);
                 newExp223["AssignTo"] = mirafenDoc.GetItemLink(vCounter);
                 newExp223["Operand"] = mirafenDoc.GetItemLink(cItemIDEdit);
             }
-            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oGetItemDetails);
+            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oGetItemDetails);
 
-            newExp218 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oGetItemDetails);
+            newExp218 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oGetItemDetails);
             newExp218["Expression"] = "<>";
             newExp218["Operand1"] = mirafenDoc.GetItemLink(vCounter);
             newExp218["Operand2"] = mirafenDoc.GetItemLink(vFalse);
 
-            newExp22Z = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetItemDetails);
+            newExp22Z = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetItemDetails);
             newExp22Z["Operand"] = mirafenDoc.GetItemLink(bPerformCheckIn);
             newExp22Z["Enable"] = 1;
 
-            newExp22Z = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetItemDetails);
+            newExp22Z = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetItemDetails);
             newExp22Z["Operand"] = mirafenDoc.GetItemLink(bPerformCheckOut);
             newExp22Z["Enable"] = 1;
 
-            newExp22Z = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetItemDetails);
+            newExp22Z = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetItemDetails);
             newExp22Z["Operand"] = mirafenDoc.GetItemLink(bPerformMove);
             newExp22Z["Enable"] = 1;
 
-            newExp22Z = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetItemDetails);
+            newExp22Z = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetItemDetails);
             newExp22Z["Operand"] = mirafenDoc.GetItemLink(bPerformAdd);
             newExp22Z["Enable"] = 1;
 
-            newExp22Z = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetItemDetails);
+            newExp22Z = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetItemDetails);
             newExp22Z["Operand"] = mirafenDoc.GetItemLink(bPerformPhysical);
             newExp22Z["Enable"] = 1;
 
             // Focus moves to the one perform button that matches the current action.
-            newExp217 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oGetItemDetails);
+            newExp217 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oGetItemDetails);
             newExp217["Expression"] = "=";
             newExp217["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
             newExp217["Operand2"] = mirafenDoc.GetItemLink(vConst1);
 
-            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oGetItemDetails);
+            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oGetItemDetails);
             newExp224["GoTo"] = mirafenDoc.GetItemLink(bPerformCheckOut);
 
-            newExp217 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_ElseIf, string.Empty, oGetItemDetails);
+            newExp217 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE_IF, string.Empty, oGetItemDetails);
             newExp217["Expression"] = "=";
             newExp217["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
             newExp217["Operand2"] = mirafenDoc.GetItemLink(vConst2);
-            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oGetItemDetails);
+            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oGetItemDetails);
             newExp224["GoTo"] = mirafenDoc.GetItemLink(bPerformCheckIn);
 
-            newExp217 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_ElseIf, string.Empty, oGetItemDetails);
+            newExp217 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE_IF, string.Empty, oGetItemDetails);
             newExp217["Expression"] = "=";
             newExp217["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
             newExp217["Operand2"] = mirafenDoc.GetItemLink(vConst3);
-            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oGetItemDetails);
+            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oGetItemDetails);
             newExp224["GoTo"] = mirafenDoc.GetItemLink(bPerformMove);
 
-            newExp217 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_ElseIf, string.Empty, oGetItemDetails);
+            newExp217 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE_IF, string.Empty, oGetItemDetails);
             newExp217["Expression"] = "=";
             newExp217["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
             newExp217["Operand2"] = mirafenDoc.GetItemLink(vConst5);
-            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oGetItemDetails);
+            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oGetItemDetails);
             newExp224["GoTo"] = mirafenDoc.GetItemLink(bPerformAdd);
 
-            newExp217 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_ElseIf, string.Empty, oGetItemDetails);
+            newExp217 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE_IF, string.Empty, oGetItemDetails);
             newExp217["Expression"] = "=";
             newExp217["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
             newExp217["Operand2"] = mirafenDoc.GetItemLink(vConst6);
-            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oGetItemDetails);
+            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oGetItemDetails);
             newExp224["GoTo"] = mirafenDoc.GetItemLink(bPerformPhysical);
 
-            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oGetItemDetails);
+            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oGetItemDetails);
 
-            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Else, string.Empty, oGetItemDetails);
+            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE, string.Empty, oGetItemDetails);
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetItemDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetItemDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformCheckIn);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetItemDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetItemDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformCheckOut);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetItemDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetItemDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformMove);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetItemDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetItemDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformAdd);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetItemDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetItemDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformPhysical);
             newExp223["Enable"] = 0;
 
-            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oGetItemDetails);
+            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oGetItemDetails);
             newExp224["AssignTo"] = mirafenDoc.GetItemLink(cItemDetailsLabel2);
             newExp224["Operand1"] = mirafenDoc.GetItemLink(vStringNotIn);
 
-            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oGetItemDetails);
+            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oGetItemDetails);
 
             oGetItemDetails["OnExit"] = mirafenDoc.GetItemLink(cItemIDEdit);
             cItemIDEdit["GoOnEnter"] = mirafenDoc.GetItemLink(oGetItemDetails);
             //
             // 31) создать сценарий oSelectItemFromList
             //
-            IIDEAMItem oSelectItemFromList = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oSelectItemFromList" + appl_no, appl_group);
+            IIDEAMItem oSelectItemFromList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oSelectItemFromList" + appl_no, appl_group);
 
             oSelectItemFromList["OnExit"] = mirafenDoc.GetItemLink(sWorkScreen);
 
             IIDEAMItem newExp243;
             if (!item_lookup)
             {
-                IIDEAMItem newSprit1459 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty,
+                IIDEAMItem newSprit1459 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty,
                                                    oSelectItemFromList);
                 newSprit1459["AssignTo"] = mirafenDoc.GetItemLink(cItemIDEdit);
                 newSprit1459["Operand1"] = mirafenDoc.GetItemLink(bItemListBox);
             }
             else
             {
-                IIDEAMItem oGetRecItemFromDesc = mirafenDoc.CreateItem(MIRAFENItemTypes.sqlQuery, "oGetRecItemFromDesc" + appl_no, appl_group);
+                IIDEAMItem oGetRecItemFromDesc = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecItemFromDesc" + appl_no, appl_group);
                 oGetRecItemFromDesc["Table"] = mirafenDoc.GetItemLink(dItemTable);
                 oGetRecItemFromDesc["GoToRecord"] = "Query";
                 oGetRecItemFromDesc["RecCount"] = mirafenDoc.GetItemLink(vCounter);
@@ -2914,28 +2914,28 @@ namespace MIRAFEN.OBRENEX
                 }
                 oGetRecItemFromDesc["Parameters"] = uspr_string;
 
-                newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oSelectItemFromList);
+                newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oSelectItemFromList);
                 newExp243["Action"] = mirafenDoc.GetItemLink(oGetRecItemFromDesc);
             }
 
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oSelectItemFromList);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oSelectItemFromList);
             newExp243["Action"] = mirafenDoc.GetItemLink(oGetItemDetails);
             //
             // 33) создать сценарий oGetUserDetails
             //
-            IIDEAMItem oGetUserDetails = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oGetUserDetails" + appl_no, appl_group);
+            IIDEAMItem oGetUserDetails = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oGetUserDetails" + appl_no, appl_group);
 
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oGetUserDetails);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oGetUserDetails);
             newExp243["Action"] = mirafenDoc.GetItemLink(oGetRecUserDetails);
 
             // When LUSRLOOK is off, any non-empty user ID is accepted whatever the query found.
             if (!user_lookup)
             {
-                newExp218 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Calculate, string.Empty, oGetUserDetails);
+                newExp218 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_LEN, string.Empty, oGetUserDetails);
                 newExp218["AssignTo"] = mirafenDoc.GetItemLink(vCounter);
                 newExp218["Operand"] = mirafenDoc.GetItemLink(cUserIDEdit);
             }
-            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oGetUserDetails);
+            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oGetUserDetails);
             newExp222["Expression"] = "<>";
             newExp222["Operand1"] = mirafenDoc.GetItemLink(vCounter);
             newExp222["Operand2"] = mirafenDoc.GetItemLink(vFalse);
@@ -2944,12 +2944,12 @@ namespace MIRAFEN.OBRENEX
             // pre-filled.
             if (use_keepuser)
             {
-                newExp218 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oGetUserDetails);
+                newExp218 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oGetUserDetails);
                 newExp218["AssignTo"] = mirafenDoc.GetItemLink(vKeepUser);
                 newExp218["Operand1"] = mirafenDoc.GetItemLink(cUserIDEdit);
             }
 
-            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oGetUserDetails);
+            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oGetUserDetails);
             newExp222["Expression"] = "<>";
             newExp222["Operand1"] = mirafenDoc.GetItemLink(vUseLocation);
             newExp222["Operand2"] = mirafenDoc.GetItemLink(vFalse);
@@ -2957,131 +2957,131 @@ namespace MIRAFEN.OBRENEX
             // goes to the destination.
             if (invMode)
             {
-                newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+                newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
                 newExp223["Operand"] = mirafenDoc.GetItemLink(cSLocationEdit);
                 newExp223["Enable"] = 1;
 
-                newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+                newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
                 newExp223["Operand"] = mirafenDoc.GetItemLink(bSLocationList);
                 newExp223["Enable"] = 1;
 
-                newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oGetUserDetails);
+                newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oGetUserDetails);
                 newExp224["GoTo"] = mirafenDoc.GetItemLink(cSLocationEdit);
 
-                newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Else, string.Empty, oGetUserDetails);
+                newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE, string.Empty, oGetUserDetails);
 
-                newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+                newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
                 newExp223["Operand"] = mirafenDoc.GetItemLink(cLocationEdit);
                 newExp223["Enable"] = 1;
 
-                newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+                newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
                 newExp223["Operand"] = mirafenDoc.GetItemLink(bLocationList);
                 newExp223["Enable"] = 1;
 
-                newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oGetUserDetails);
+                newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oGetUserDetails);
                 newExp224["GoTo"] = mirafenDoc.GetItemLink(cLocationEdit);
             }
             else
             {
-                newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+                newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
                 newExp223["Operand"] = mirafenDoc.GetItemLink(cLocationEdit);
                 newExp223["Enable"] = 1;
 
-                newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+                newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
                 newExp223["Operand"] = mirafenDoc.GetItemLink(bLocationList);
                 newExp223["Enable"] = 1;
 
-                newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oGetUserDetails);
+                newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oGetUserDetails);
                 newExp224["GoTo"] = mirafenDoc.GetItemLink(cLocationEdit);
 
                 // In normal mode actions without a location skip straight to the item field.
-                newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Else, string.Empty, oGetUserDetails);
+                newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE, string.Empty, oGetUserDetails);
 
-                newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+                newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
                 newExp223["Operand"] = mirafenDoc.GetItemLink(cItemIDEdit);
                 newExp223["Enable"] = 1;
 
-                newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+                newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
                 newExp223["Operand"] = mirafenDoc.GetItemLink(bItemList);
                 newExp223["Enable"] = 1;
 
-                newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oGetUserDetails);
+                newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oGetUserDetails);
                 newExp224["GoTo"] = mirafenDoc.GetItemLink(cItemIDEdit);
             }
 
-            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oGetUserDetails);
+            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oGetUserDetails);
 
-            newExp218 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_ElseIf, string.Empty, oGetUserDetails);
+            newExp218 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE_IF, string.Empty, oGetUserDetails);
             newExp218["Expression"] = "=";
             newExp218["Operand1"] = mirafenDoc.GetItemLink(vCounter);
             newExp218["Operand2"] = mirafenDoc.GetItemLink(vFalse);
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(cItemIDEdit);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bItemList);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformCheckIn);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformCheckOut);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformMove);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformAdd);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bPerformPhysical);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bLocationList);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(cLocationEdit);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(bSLocationList);
             newExp223["Enable"] = 0;
 
-            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oGetUserDetails);
+            newExp223 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oGetUserDetails);
             newExp223["Operand"] = mirafenDoc.GetItemLink(cSLocationEdit);
             newExp223["Enable"] = 0;
 
-            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oGetUserDetails);
+            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oGetUserDetails);
             newExp224["AssignTo"] = mirafenDoc.GetItemLink(cUserDetailsLabel2);
             newExp224["Operand1"] = mirafenDoc.GetItemLink(vStringNotIn);
 
-            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oGetUserDetails);
+            newExp222 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oGetUserDetails);
 
             oGetUserDetails["OnExit"] = mirafenDoc.GetItemLink(cUserIDEdit);
             //
             // 34) создать сценарий oSelectUserFromList
             //
-            IIDEAMItem oSelectUserFromList = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oSelectUserFromList" + appl_no, appl_group);
+            IIDEAMItem oSelectUserFromList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oSelectUserFromList" + appl_no, appl_group);
 
             if (!user_lookup2)
             {
-                IIDEAMItem newSprit1459 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty,
+                IIDEAMItem newSprit1459 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty,
                                                    oSelectUserFromList);
                 newSprit1459["AssignTo"] = mirafenDoc.GetItemLink(cUserIDEdit);
                 newSprit1459["Operand1"] = mirafenDoc.GetItemLink(bItemListBox);
             }
             else
             {
-                IIDEAMItem oGetRecUserFromName = mirafenDoc.CreateItem(MIRAFENItemTypes.sqlQuery, "oGetRecUserFromName" + appl_no, appl_group);
+                IIDEAMItem oGetRecUserFromName = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecUserFromName" + appl_no, appl_group);
                 oGetRecUserFromName["Table"] = mirafenDoc.GetItemLink(dUserTable);
                 oGetRecUserFromName["GoToRecord"] = "Query";
                 oGetRecUserFromName["RecCount"] = mirafenDoc.GetItemLink(vCounter);
@@ -3117,38 +3117,38 @@ namespace MIRAFEN.OBRENEX
                 }
                 oGetRecUserFromName["Parameters"] = uspr_string;
 
-                newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oSelectUserFromList);
+                newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oSelectUserFromList);
                 newExp243["Action"] = mirafenDoc.GetItemLink(oGetRecUserFromName);
             }
 
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oSelectUserFromList);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oSelectUserFromList);
             newExp243["Action"] = mirafenDoc.GetItemLink(oGetUserDetails);
 
             oSelectUserFromList["OnExit"] = mirafenDoc.GetItemLink(cItemIDEdit);
             //
             // 35) создать сценарий oSelectLocationFromList
             //
-            IIDEAMItem oSelectLocationFromList = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oSelectLocationFromList" + appl_no, appl_group);
+            IIDEAMItem oSelectLocationFromList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oSelectLocationFromList" + appl_no, appl_group);
 
             oSelectLocationFromList["OnExit"] = mirafenDoc.GetItemLink(sWorkScreen);
 
             // vSLoc, set by the show-list script, says whether the pick goes to the source or the
             // destination field.
-            IIDEAMItem newExp283 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_If, string.Empty, oSelectLocationFromList);
+            IIDEAMItem newExp283 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oSelectLocationFromList);
             newExp283["Expression"] = "=";
             newExp283["Operand1"] = mirafenDoc.GetItemLink(vSLoc);
             newExp283["Operand2"] = mirafenDoc.GetItemLink(vTrue);
 
             if (sublocation_field.Length == 0)
             {
-                IIDEAMItem newSprit1459 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty,
+                IIDEAMItem newSprit1459 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty,
                                                    oSelectLocationFromList);
                 newSprit1459["AssignTo"] = mirafenDoc.GetItemLink(cSLocationEdit);
                 newSprit1459["Operand1"] = mirafenDoc.GetItemLink(bItemListBox);
             }
             else
             {
-                IIDEAMItem oGetRecSLocationFromField = mirafenDoc.CreateItem(MIRAFENItemTypes.sqlQuery, "oGetRecSLocationFromField" + appl_no, appl_group);
+                IIDEAMItem oGetRecSLocationFromField = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecSLocationFromField" + appl_no, appl_group);
                 oGetRecSLocationFromField["Table"] = mirafenDoc.GetItemLink(dLocationTable);
                 oGetRecSLocationFromField["GoToRecord"] = "Query";
                 oGetRecSLocationFromField["RecCount"] = mirafenDoc.GetItemLink(vCounter);
@@ -3188,29 +3188,29 @@ namespace MIRAFEN.OBRENEX
                 }
                 oGetRecSLocationFromField["Parameters"] = uspr_string;
 
-                newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oSelectLocationFromList);
+                newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oSelectLocationFromList);
                 newExp243["Action"] = mirafenDoc.GetItemLink(oGetRecSLocationFromField);
             }
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oSelectLocationFromList);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oSelectLocationFromList);
             newExp243["Operand"] = mirafenDoc.GetItemLink(bLocationList);
             newExp243["Enable"] = 1;
 
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oSelectLocationFromList);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oSelectLocationFromList);
             newExp243["Operand"] = mirafenDoc.GetItemLink(cLocationEdit);
             newExp243["Enable"] = 1;
 
-            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oSelectLocationFromList);
+            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oSelectLocationFromList);
             newExp224["GoTo"] = mirafenDoc.GetItemLink(bPerformCheckOut);
 
-            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Else, string.Empty, oSelectLocationFromList);
+            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE, string.Empty, oSelectLocationFromList);
 
-            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, oSelectLocationFromList);
+            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oSelectLocationFromList);
             newExp224["AssignTo"] = mirafenDoc.GetItemLink(cLocationEdit);
             newExp224["Operand1"] = mirafenDoc.GetItemLink(bItemListBox);
 
             // This query runs even when sublocation_field is empty. The column search then matches
             // nothing, so the index becomes the column count.
-            IIDEAMItem oGetRecLocationFromField = mirafenDoc.CreateItem(MIRAFENItemTypes.sqlQuery, "oGetRecLocationFromField" + appl_no, appl_group);
+            IIDEAMItem oGetRecLocationFromField = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecLocationFromField" + appl_no, appl_group);
             oGetRecLocationFromField["Table"] = mirafenDoc.GetItemLink(dLocationTable);
             oGetRecLocationFromField["GoToRecord"] = "Query";
             oGetRecLocationFromField["RecCount"] = mirafenDoc.GetItemLink(vCounter);
@@ -3250,54 +3250,54 @@ namespace MIRAFEN.OBRENEX
             }
             oGetRecLocationFromField["Parameters"] = uspr_string;
 
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oSelectLocationFromList);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oSelectLocationFromList);
             newExp243["Action"] = mirafenDoc.GetItemLink(oGetRecLocationFromField);
 
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oSelectLocationFromList);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oSelectLocationFromList);
             newExp243["Operand"] = mirafenDoc.GetItemLink(bItemList);
             newExp243["Enable"] = 1;
 
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_SetComponentProperty, string.Empty, oSelectLocationFromList);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_EN_DIS, string.Empty, oSelectLocationFromList);
             newExp243["Operand"] = mirafenDoc.GetItemLink(cItemIDEdit);
             newExp243["Enable"] = 1;
 
-            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_GoTo, string.Empty, oSelectLocationFromList);
+            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oSelectLocationFromList);
             newExp224["GoTo"] = mirafenDoc.GetItemLink(cItemIDEdit);
 
-            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_EndIf, string.Empty, oSelectLocationFromList);
+            newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oSelectLocationFromList);
 
             // oGetTran_seq... computes vTranSeq as the compact date plus seconds since midnight:
             // (h*60 + n)*60 + s. For example, 14:05:09 gives (840 + 5)*60 + 9 = 50709.
-            IIDEAMItem s10 = mirafenDoc.CreateItem(MIRAFENItemTypes.obrenexScript, "oGetTran_seq" + appl_no + "-L", appl_group);
+            IIDEAMItem s10 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oGetTran_seq" + appl_no + "-L", appl_group);
 
             s10["OnExit"] = mirafenDoc.GetItemLink(sWorkScreen);
-            IIDEAMItem s1001 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Arithmetic, string.Empty, s10);
+            IIDEAMItem s1001 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_OPERATION, string.Empty, s10);
             s1001["AssignTo"] = mirafenDoc.GetItemLink(vAllSeconds);
             s1001["Operand1"] = mirafenDoc.GetItemLink(vHours);
             s1001["Operand2"] = mirafenDoc.GetItemLink(vConst60);
             s1001["Operator"] = "*";
-            s1001 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, s10);
+            s1001 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, s10);
             s1001["AssignTo"] = mirafenDoc.GetItemLink(vTemp);
             s1001["Operand1"] = mirafenDoc.GetItemLink(vMinutes);
-            s1001 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Arithmetic, string.Empty, s10);
+            s1001 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_OPERATION, string.Empty, s10);
             s1001["AssignTo"] = mirafenDoc.GetItemLink(vAllSeconds);
             s1001["Operand1"] = mirafenDoc.GetItemLink(vAllSeconds);
             s1001["Operand2"] = mirafenDoc.GetItemLink(vTemp);
             s1001["Operator"] = "+";
-            s1001 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Arithmetic, string.Empty, s10);
+            s1001 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_OPERATION, string.Empty, s10);
             s1001["AssignTo"] = mirafenDoc.GetItemLink(vAllSeconds);
             s1001["Operand1"] = mirafenDoc.GetItemLink(vAllSeconds);
             s1001["Operand2"] = mirafenDoc.GetItemLink(vConst60);
             s1001["Operator"] = "*";
-            s1001 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Assignment_String, string.Empty, s10);
+            s1001 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, s10);
             s1001["AssignTo"] = mirafenDoc.GetItemLink(vTemp);
             s1001["Operand1"] = mirafenDoc.GetItemLink(vSeconds);
-            s1001 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Arithmetic, string.Empty, s10);
+            s1001 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_OPERATION, string.Empty, s10);
             s1001["AssignTo"] = mirafenDoc.GetItemLink(vAllSeconds);
             s1001["Operand1"] = mirafenDoc.GetItemLink(vAllSeconds);
             s1001["Operand2"] = mirafenDoc.GetItemLink(vTemp);
             s1001["Operator"] = "+";
-            s1001 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_Arithmetic, string.Empty, s10);
+            s1001 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_OPERATION, string.Empty, s10);
             s1001["AssignTo"] = mirafenDoc.GetItemLink(vTranSeq);
             s1001["Operand1"] = mirafenDoc.GetItemLink(vFullDate2);
             s1001["Operand2"] = mirafenDoc.GetItemLink(vAllSeconds);
@@ -3306,43 +3306,43 @@ namespace MIRAFEN.OBRENEX
             // Each action runs in the same order: sequence number, write record, end transaction.
             // The write step needs vTranSeq and the fields, and oEndTransaction must come last
             // because it clears the item.
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oCheckIn);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oCheckIn);
             newExp243["Action"] = mirafenDoc.GetItemLink(s10);
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oCheckIn);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oCheckIn);
             newExp243["Action"] = mirafenDoc.GetItemLink(oWriteCheckIn);
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oCheckIn);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oCheckIn);
             newExp243["Action"] = mirafenDoc.GetItemLink(oEndTransaction);
             oCheckIn["OnExit"] = mirafenDoc.GetItemLink(cItemIDEdit);
 
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oCheckOut);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oCheckOut);
             newExp243["Action"] = mirafenDoc.GetItemLink(s10);
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oCheckOut);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oCheckOut);
             newExp243["Action"] = mirafenDoc.GetItemLink(oWriteCheckOut);
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oCheckOut);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oCheckOut);
             newExp243["Action"] = mirafenDoc.GetItemLink(oEndTransaction);
             oCheckOut["OnExit"] = mirafenDoc.GetItemLink(cItemIDEdit);
 
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oMove);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oMove);
             newExp243["Action"] = mirafenDoc.GetItemLink(s10);
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oMove);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oMove);
             newExp243["Action"] = mirafenDoc.GetItemLink(oWriteMove);
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oMove);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oMove);
             newExp243["Action"] = mirafenDoc.GetItemLink(oEndTransaction);
             oMove["OnExit"] = mirafenDoc.GetItemLink(cItemIDEdit);
 
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oPhysical);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oPhysical);
             newExp243["Action"] = mirafenDoc.GetItemLink(s10);
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oPhysical);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oPhysical);
             newExp243["Action"] = mirafenDoc.GetItemLink(oWritePhysical);
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oPhysical);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oPhysical);
             newExp243["Action"] = mirafenDoc.GetItemLink(oEndTransaction);
             oPhysical["OnExit"] = mirafenDoc.GetItemLink(cItemIDEdit);
 
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oAdd);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oAdd);
             newExp243["Action"] = mirafenDoc.GetItemLink(s10);
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oAdd);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oAdd);
             newExp243["Action"] = mirafenDoc.GetItemLink(oWriteAdd);
-            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IDC_CallScript, string.Empty, oAdd);
+            newExp243 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, oAdd);
             newExp243["Action"] = mirafenDoc.GetItemLink(oEndTransaction);
             oAdd["OnExit"] = mirafenDoc.GetItemLink(cItemIDEdit);
 

@@ -46,7 +46,7 @@ namespace MIRAFEN.OBRENEX
 
             //projectitem
             prjItm = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_PROJECT,
+                MIRAFENItemTypes.IT_PROJECT,
                 projectName);
             // ConnectWith is set twice, and "ActiveSync" below is the value that remains.
             prjItm["Active"] = 1;
@@ -57,7 +57,7 @@ namespace MIRAFEN.OBRENEX
             prjItm["UseDefaultFont"] = 1;
             //workport
             oWorkPort = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_WORK_PORT,
+                MIRAFENItemTypes.IT_PORT,
                 "oWorkPort");
             oWorkPort["Configuration"] = "NET,127.0.0.1,9100";
 
@@ -66,25 +66,25 @@ namespace MIRAFEN.OBRENEX
             prjItm["Server Port"] = mirafenDoc.GetItemLink(oWorkPort);
             //integer
             vTrue = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                MIRAFENItemTypes.IT_VARIABLE,
                 "vTrue");
             vTrue["DataType"] = 1;
             vTrue["Data"] = 1;
             //integer
             vFalse = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                MIRAFENItemTypes.IT_VARIABLE,
                 "vFalse");
             vFalse["DataType"] = 1;
             vFalse["Data"] = 0;
             //integer
             vRefCode = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                MIRAFENItemTypes.IT_VARIABLE,
                 "vRefCode");
             vRefCode["DataType"] = 1;
             vRefCode["Data"] = 0;
             //string
             vRefResult = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                MIRAFENItemTypes.IT_VARIABLE,
                 "vRefResult");
             vRefResult["DataType"] = 0;
             vRefResult["Data"] = string.Empty;
@@ -93,74 +93,74 @@ namespace MIRAFEN.OBRENEX
             for (int i = 0; i < 10; i++ )
             {
                 vOperConst0 = mirafenDoc.CreateItem(
-                    MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                    MIRAFENItemTypes.IT_VARIABLE,
                     "vOperConst" + i.ToString());
                 vOperConst0["DataType"] = 0;
                 vOperConst0["Data"] = i.ToString();
             }
             //string
             vOperDot = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                MIRAFENItemTypes.IT_VARIABLE,
                 "vOperDot");
             vOperDot["DataType"] = 0;
             vOperDot["Data"] = ".";
             //integer
             vOperCounter = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                MIRAFENItemTypes.IT_VARIABLE,
                 "vOperCounter");
             vOperCounter["DataType"] = 1;
             vOperCounter["Data"] = "";
             //string
             vOperString = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                MIRAFENItemTypes.IT_VARIABLE,
                 "vOperString");
             vOperString["DataType"] = 0;
             vOperString["Data"] = "";
             vEmptyString = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                MIRAFENItemTypes.IT_VARIABLE,
                 "vEmptyString");
             vEmptyString["DataType"] = 0;
             vEmptyString["Data"] = "";
             //string
             vOperChar = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                MIRAFENItemTypes.IT_VARIABLE,
                 "vOperChar");
             vOperChar["DataType"] = 0;
             vOperChar["Data"] = "";
             //integer
             vOperError = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                MIRAFENItemTypes.IT_VARIABLE,
                 "vOperError");
             vOperError["DataType"] = 1;
             vOperError["Data"] = "0";
             //integer
             vDotCounter = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                MIRAFENItemTypes.IT_VARIABLE,
                 "vDotCounter");
             vDotCounter["DataType"] = 1;
             vDotCounter["Data"] = "0";
             //string
             vInvalidDecimalMsg = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                MIRAFENItemTypes.IT_VARIABLE,
                 "vInvalidDecimalMsg");
             vInvalidDecimalMsg["DataType"] = 0;
             vInvalidDecimalMsg["Data"] = "Invalid decimal value.";
             //string
             vInvalidLogicalMsg = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                MIRAFENItemTypes.IT_VARIABLE,
                 "vInvalidLogicalMsg");
             vInvalidLogicalMsg["DataType"] = 0;
             vInvalidLogicalMsg["Data"] = "Invalid logical value.";
 
             //string
             vMsgTitle = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                MIRAFENItemTypes.IT_VARIABLE,
                 "vMsgTitle");
             vMsgTitle["DataType"] = 0;
             vMsgTitle["Data"] = sysName;
             //integer
             vSerializeMode = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                MIRAFENItemTypes.IT_VARIABLE,
                 "vSerializeMode");
             vSerializeMode["DataType"] = 1;
             vSerializeMode["Data"] = "0";
@@ -177,21 +177,21 @@ namespace MIRAFEN.OBRENEX
             // array would throw here.
             string[] strParam = GetTableParamList("common", "userstru");
             dUserTable = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_TABLE,
+                MIRAFENItemTypes.IT_DB,
                 "dUserTable");
             dUserTable["Provider"] = string.Format("{0}{1}\\{2}.cdb", this.DownloadPath, "common", "user");
             dUserTable["Parameters"] = strParam[0];
 
             strParam = GetTableParamList("common", "locstru");
             dLocationTable = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_TABLE,
+                MIRAFENItemTypes.IT_DB,
                 "dLocationTable");
             dLocationTable["Provider"] = string.Format("{0}{1}\\{2}.cdb", this.DownloadPath, "common", "location");
             dLocationTable["Parameters"] = strParam[0];
 
             //--screen
             IIDEAMItem sSplashScreen = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_SCREEN,
+                MIRAFENItemTypes.IT_SCREEN,
                 "sSplashScreen");
             sSplashScreen["MaxSizeX"] = this.BTFormWidth;
             sSplashScreen["MaxSizeY"] = this.BTFormHeight;
@@ -199,7 +199,7 @@ namespace MIRAFEN.OBRENEX
             sSplashScreen["SizeY"] = this.BTFormHeight;
             //integer
             IIDEAMItem vSplashTimeout = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                MIRAFENItemTypes.IT_VARIABLE,
                 "vSplashTimeout");
             vSplashTimeout["DataType"] = 1;
             vSplashTimeout["Data"] = 3;
@@ -208,7 +208,7 @@ namespace MIRAFEN.OBRENEX
             if (this.demoMode)
             {
                 cDemoLabel = mirafenDoc.CreateItem(
-                    MIRAFENItemTypes.MIRAFEN_ITEM_WIDGET,
+                    MIRAFENItemTypes.IT_STATIC,
                     "cDemoLabel",
                     sSplashScreen);
                 cDemoLabel["OriginX"] = 0;
@@ -223,16 +223,16 @@ namespace MIRAFEN.OBRENEX
             }
             //timer
             IIDEAMItem tSplashTimer = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_TIMER,
+                MIRAFENItemTypes.IT_TIMER,
                 "tSplashTimer");
             //check operation
             IIDEAMItem oStopTimer = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_OPERATION,
+                MIRAFENItemTypes.IT_OPER_ACTION,
                 "oStopTimer");
             // oStopTimer runs when the splash timer fires and then leaves for whatever its OnExit
             // is set to further down. tSplashTimer["Run"] below ties the timer to this operation.
             vTemp = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_TIMER,
+                MIRAFENItemTypes.IT_SUB_ACTION_START_STOP_TIMER,
                 "",
                 oStopTimer);
             vTemp["Operand"] = mirafenDoc.GetItemLink(tSplashTimer);
@@ -243,25 +243,25 @@ namespace MIRAFEN.OBRENEX
             tSplashTimer["Timeout(sec)"] = mirafenDoc.GetItemLink(vSplashTimeout);
             //on times out operation
             IIDEAMItem oSplash = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_OPERATION,
+                MIRAFENItemTypes.IT_OPER_ACTION,
                 "oSplash");
             // oSplash is the project's OnStart operation. Its timer sentence has a different
             // Operation code (1) from the one in oStopTimer (0), and it then goes to the splash
             // screen.
             vTemp = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_TIMER,
+                MIRAFENItemTypes.IT_SUB_ACTION_START_STOP_TIMER,
                 "",
                 oSplash);
             vTemp["Operand"] = mirafenDoc.GetItemLink(tSplashTimer);
             vTemp["Operation"] = 1;
             vTemp = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_GO_TO,
+                MIRAFENItemTypes.IT_SUB_ACTION_GOTO,
                 "",
                 oSplash);
             vTemp["GoTo"] = mirafenDoc.GetItemLink(sSplashScreen);
             //trial label
             IIDEAMItem cTrialLabel = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_WIDGET,
+                MIRAFENItemTypes.IT_STATIC,
                 "cTrialLabel",
                 sSplashScreen);
             cTrialLabel["OriginX"] = RecalcX("26");
@@ -274,7 +274,7 @@ namespace MIRAFEN.OBRENEX
             // start sheet /////////////////////////////////////////////////////
             //refscreen
             IIDEAMItem sRefScreen = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_SCREEN,
+                MIRAFENItemTypes.IT_SCREEN,
                 "sRefScreen");
             sRefScreen["MaxSizeX"] = this.BTFormWidth;
             sRefScreen["MaxSizeY"] = this.BTFormHeight;
@@ -282,7 +282,7 @@ namespace MIRAFEN.OBRENEX
             sRefScreen["SizeY"] = this.BTFormHeight;
             //label
             IIDEAMItem cRefLabel = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_WIDGET,
+                MIRAFENItemTypes.IT_STATIC,
                 "cRefLabel",
                 sRefScreen);
             cRefLabel["OriginX"] = 10;
@@ -294,17 +294,17 @@ namespace MIRAFEN.OBRENEX
             cRefLabel["Align"] = 2;
             //refselect
             IIDEAMItem oRefSelect = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_OPERATION,
+                MIRAFENItemTypes.IT_OPER_ACTION,
                 "oRefSelect");
             oRefSelect["OnExit"] = mirafenDoc.GetItemLink(sRefScreen);
             //refcancel
             IIDEAMItem oRefCancel = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_OPERATION,
+                MIRAFENItemTypes.IT_OPER_ACTION,
                 "oRefCancel");
             oRefCancel["OnExit"] = mirafenDoc.GetItemLink(sRefScreen);
             //okbutton
             IIDEAMItem cRefOKButton = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_COMMAND_BUTTON,
+                MIRAFENItemTypes.IT_BUTTON,
                 "cRefOKButton",
                 sRefScreen);
             cRefOKButton["OriginX"] = EditBoxHeight;
@@ -315,7 +315,7 @@ namespace MIRAFEN.OBRENEX
             cRefOKButton["OnPress"] = mirafenDoc.GetItemLink(oRefSelect);
             //cancelbutton
             IIDEAMItem cRefCancelButton = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_COMMAND_BUTTON,
+                MIRAFENItemTypes.IT_BUTTON,
                 "cRefCancelButton",
                 sRefScreen);
             cRefCancelButton["OriginX"] = btFormWidth - ButtonWidth - EditBoxHeight;
@@ -326,7 +326,7 @@ namespace MIRAFEN.OBRENEX
             cRefCancelButton["OnPress"] = mirafenDoc.GetItemLink(oRefCancel);
             //bRefListBox
             IIDEAMItem bRefListBox = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_LIST_BOX,
+                MIRAFENItemTypes.IT_LIST_BOX,
                 "bRefListBox",
                 sRefScreen);
             bRefListBox["OriginX"] = 10;
@@ -340,7 +340,7 @@ namespace MIRAFEN.OBRENEX
 
             // main sheet /////////////////////////////////////////////////////
             IIDEAMItem sSelectApplicationScreen = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_SCREEN,
+                MIRAFENItemTypes.IT_SCREEN,
                 "sSelectApplicationScreen");
             sSelectApplicationScreen["MaxSizeX"] = this.BTFormWidth;
             sSelectApplicationScreen["MaxSizeY"] = this.BTFormHeight;
@@ -348,7 +348,7 @@ namespace MIRAFEN.OBRENEX
             sSelectApplicationScreen["SizeY"] = this.BTFormHeight;
             //label
             IIDEAMItem cBacktrackLabel = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_WIDGET,
+                MIRAFENItemTypes.IT_STATIC,
                 "cBacktrackLabel",
                 sSelectApplicationScreen);
             cBacktrackLabel["OriginX"] = 10;
@@ -360,7 +360,7 @@ namespace MIRAFEN.OBRENEX
             cBacktrackLabel["Align"] = "2";
             //cSelectApplicationLabel
             IIDEAMItem cSelectLabel = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_WIDGET,
+                MIRAFENItemTypes.IT_STATIC,
                 "cSelectLabel",
                 sSelectApplicationScreen);
             cSelectLabel["OriginX"] = 10;
@@ -372,7 +372,7 @@ namespace MIRAFEN.OBRENEX
             cSelectLabel["Align"] = 2;
             //cSelectButton
             IIDEAMItem cSelectButton = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_COMMAND_BUTTON,
+                MIRAFENItemTypes.IT_BUTTON,
                 "cSelectButton",
                 sSelectApplicationScreen);
             cSelectButton["OriginX"] = EditBoxHeight;
@@ -382,7 +382,7 @@ namespace MIRAFEN.OBRENEX
             cSelectButton["Button"] = "OK";
             //cExit
             IIDEAMItem cExit = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_COMMAND_BUTTON,
+                MIRAFENItemTypes.IT_BUTTON,
                 "cExit",
                 sSelectApplicationScreen);
             cExit["OriginX"] = btFormWidth - ButtonWidth - EditBoxHeight;
@@ -393,7 +393,7 @@ namespace MIRAFEN.OBRENEX
             cExit["OnPress"] = -1;
             //bApplicationListBox
             IIDEAMItem bApplicationListBox = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_LIST_BOX,
+                MIRAFENItemTypes.IT_LIST_BOX,
                 "bApplicationListBox",
                 sSelectApplicationScreen);
             bApplicationListBox["OriginX"] = 10;
@@ -407,7 +407,7 @@ namespace MIRAFEN.OBRENEX
             string sAppData = string.Empty;
 
             IIDEAMItem sSelectApplication = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_OPERATION,
+                MIRAFENItemTypes.IT_OPER_ACTION,
                 "sSelectApplication");
             sSelectApplication["OnExit"] = mirafenDoc.GetItemLink(sSelectApplicationScreen);
 
@@ -425,7 +425,7 @@ namespace MIRAFEN.OBRENEX
                     // The variable is named "ApplName" plus "appl_id", so two rows with the same
                     // "appl_id" would ask CreateItem for two items with the same name.
                     IIDEAMItem varAppName = mirafenDoc.CreateItem(
-                        MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                        MIRAFENItemTypes.IT_VARIABLE,
                         "ApplName" + application["appl_id"].ToString());
                     varAppName["DataType"] = 0;
                     varAppName["Data"] = application["appl_desc"].ToString().Trim();
@@ -435,7 +435,7 @@ namespace MIRAFEN.OBRENEX
                     // endif. The EQUAL, GO_TO and ENDIF sentences must be created in that order
                     // under sSelectApplication.
                     vTemp = mirafenDoc.CreateItem(
-                        MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_EQUAL,
+                        MIRAFENItemTypes.IT_SUB_ACTION_IF,
                         string.Empty,
                         sSelectApplication);
                     vTemp["Operand1"] = mirafenDoc.GetItemLink(varAppName);
@@ -476,7 +476,7 @@ namespace MIRAFEN.OBRENEX
                     if (application["appl_sets"].ToString()[21] == 'I')
                     {
                         vTemp = mirafenDoc.CreateItem(
-                            MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_GO_TO,
+                            MIRAFENItemTypes.IT_SUB_ACTION_GOTO,
                             string.Empty,
                             sSelectApplication);
                         vTemp["GoTo"] = mirafenDoc.GetItemLink(AddLocalAppl(application["appl_no"].ToString() + "-L", sSelectApplicationScreen,
@@ -485,7 +485,7 @@ namespace MIRAFEN.OBRENEX
                     else
                     {
                         vTemp = mirafenDoc.CreateItem(
-                            MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_GO_TO,
+                            MIRAFENItemTypes.IT_SUB_ACTION_GOTO,
                             string.Empty,
                             sSelectApplication);
                         vTemp["GoTo"] = mirafenDoc.GetItemLink(AddLocalAppl(application["appl_no"].ToString() + "-L", sSelectApplicationScreen,
@@ -495,7 +495,7 @@ namespace MIRAFEN.OBRENEX
                     // This closes the conditional opened by the EQUAL sentence above. Without it,
                     // the next application's test would be nested inside this one.
                     vTemp = mirafenDoc.CreateItem(
-                        MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_ENDIF,
+                        MIRAFENItemTypes.IT_SUB_ACTION_END_IF,
                         string.Empty,
                         sSelectApplication);
                 }
@@ -517,7 +517,7 @@ namespace MIRAFEN.OBRENEX
             //ActionPassScreen 
             //action startup sheet
             IIDEAMItem sActionPassScreenSU = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_SCREEN,
+                MIRAFENItemTypes.IT_SCREEN,
                 "sActionPassScreenSU");
             sActionPassScreenSU["MaxSizeX"] = this.BTFormWidth;
             sActionPassScreenSU["MaxSizeY"] = this.BTFormHeight;
@@ -525,7 +525,7 @@ namespace MIRAFEN.OBRENEX
             sActionPassScreenSU["SizeY"] = this.BTFormHeight;
             //startup
             IIDEAMItem cPassActionLabelSU = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_WIDGET,
+                MIRAFENItemTypes.IT_STATIC,
                 "cPassActionLabelSU",
                 sActionPassScreenSU);
             cPassActionLabelSU["OriginX"] = "16";
@@ -536,7 +536,7 @@ namespace MIRAFEN.OBRENEX
             cPassActionLabelSU["BkColor"] = 1;
             //password edit
             IIDEAMItem ePassActionEditSU = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_WIDGET_EDIT_BOX,
+                MIRAFENItemTypes.IT_EDIT,
                 "ePassActionEditSU",
                 sActionPassScreenSU);
             ePassActionEditSU["OriginX"] = "128";
@@ -555,7 +555,7 @@ namespace MIRAFEN.OBRENEX
 
             //OkButton
             IIDEAMItem bActionPassOKSU = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_COMMAND_BUTTON,
+                MIRAFENItemTypes.IT_BUTTON,
                 "bActionPassOKSU",
                 sActionPassScreenSU);
             bActionPassOKSU["OriginX"] = "24";
@@ -565,7 +565,7 @@ namespace MIRAFEN.OBRENEX
             bActionPassOKSU["Button"] = "OK";
             //CancelButton
             IIDEAMItem bActionPassCancelSU = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_COMMAND_BUTTON,
+                MIRAFENItemTypes.IT_BUTTON,
                 "bActionPassCancelSU",
                 sActionPassScreenSU);
             bActionPassCancelSU["OriginX"] = "128";
@@ -578,13 +578,13 @@ namespace MIRAFEN.OBRENEX
 
             //vInvPasswordSU
             IIDEAMItem vInvPasswordSU = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                MIRAFENItemTypes.IT_VARIABLE,
                 "vInvPasswordSU");
             vInvPasswordSU["DataType"] = 0;
             vInvPasswordSU["Data"] = "Invalid password!!!";
             //Check Action Pass message
             IIDEAMItem mInvPassMessageSU = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_MESSAGE_BOX,
+                MIRAFENItemTypes.IT_MSG_ACTION,
                 "mInvPassMessageSU");
             mInvPassMessageSU["Message"] = mirafenDoc.GetItemLink(vInvPasswordSU);
             mInvPassMessageSU["BoxIcon"] = 3;
@@ -593,14 +593,14 @@ namespace MIRAFEN.OBRENEX
             mInvPassMessageSU["BoxTitle"] = mirafenDoc.GetItemLink("vMsgTitle");
             //startup
             IIDEAMItem oCheckActionPassSU = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_OPERATION,
+                MIRAFENItemTypes.IT_OPER_ACTION,
                 "oCheckActionPassSU");
             oCheckActionPassSU["OnExit"] = mirafenDoc.GetItemLink(ePassActionEditSU);
             bActionPassOKSU["OnPress"] = mirafenDoc.GetItemLink(oCheckActionPassSU);
 
             //action refresh application sheet
             IIDEAMItem sActionPassScreenCA = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_SCREEN,
+                MIRAFENItemTypes.IT_SCREEN,
                 "sActionPassScreenCA");
             sActionPassScreenCA["MaxSizeX"] = this.BTFormWidth;
             sActionPassScreenCA["MaxSizeY"] = this.BTFormHeight;
@@ -609,7 +609,7 @@ namespace MIRAFEN.OBRENEX
 
             //refresh application actions
             IIDEAMItem cPassActionLabelCA = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_WIDGET,
+                MIRAFENItemTypes.IT_STATIC,
                 "cPassActionLabelCA",
                 sActionPassScreenCA);
             cPassActionLabelCA["OriginX"] = "16";
@@ -620,7 +620,7 @@ namespace MIRAFEN.OBRENEX
             cPassActionLabelCA["BkColor"] = 1;
             //password edit
             IIDEAMItem ePassActionEditCA = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_WIDGET_EDIT_BOX,
+                MIRAFENItemTypes.IT_EDIT,
                 "ePassActionEditCA",
                 sActionPassScreenCA);
             ePassActionEditCA["OriginX"] = "128";
@@ -633,7 +633,7 @@ namespace MIRAFEN.OBRENEX
             ePassActionEditCA["MaxLength"] = drow[0]["field_len"].ToString().Trim();
             //OkButton
             IIDEAMItem bActionPassOKCA = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_COMMAND_BUTTON,
+                MIRAFENItemTypes.IT_BUTTON,
                 "bActionPassOKCA",
                 sActionPassScreenCA);
             bActionPassOKCA["OriginX"] = "24";
@@ -643,7 +643,7 @@ namespace MIRAFEN.OBRENEX
             bActionPassOKCA["Button"] = "OK";
             //CancelButton
             IIDEAMItem bActionPassCancelCA = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_COMMAND_BUTTON,
+                MIRAFENItemTypes.IT_BUTTON,
                 "bActionPassCancelCA",
                 sActionPassScreenCA);
             bActionPassCancelCA["OriginX"] = "128";
@@ -658,13 +658,13 @@ namespace MIRAFEN.OBRENEX
 
             //vInvPasswordCA
             IIDEAMItem vInvPasswordCA = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                MIRAFENItemTypes.IT_VARIABLE,
                 "vInvPasswordCA");
             vInvPasswordCA["DataType"] = 0;
             vInvPasswordCA["Data"] = "Invalid password!!!";
             //Check Action Pass message
             IIDEAMItem mInvPassMessageCA = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_MESSAGE_BOX,
+                MIRAFENItemTypes.IT_MSG_ACTION,
                 "mInvPassMessageCA");
             mInvPassMessageCA["Message"] = mirafenDoc.GetItemLink(vInvPasswordCA);
             mInvPassMessageCA["BoxIcon"] = 3;
@@ -673,7 +673,7 @@ namespace MIRAFEN.OBRENEX
             mInvPassMessageCA["BoxTitle"] = mirafenDoc.GetItemLink("vMsgTitle");
             //refresh application actions
             IIDEAMItem oCheckActionPassCA = mirafenDoc.CreateItem(
-                MIRAFENItemTypes.MIRAFEN_ITEM_OPERATION,
+                MIRAFENItemTypes.IT_OPER_ACTION,
                 "oCheckActionPassCA");
             oCheckActionPassCA["OnExit"] = mirafenDoc.GetItemLink(ePassActionEditCA);
             bActionPassOKCA["OnPress"] = mirafenDoc.GetItemLink(oCheckActionPassCA);
@@ -687,18 +687,18 @@ namespace MIRAFEN.OBRENEX
 
                 //start of p.actions ************************************
                 IIDEAMItem vActionCode1 = mirafenDoc.CreateItem(
-                    MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                    MIRAFENItemTypes.IT_VARIABLE,
                     "vActionCode1");
                 vActionCode1["DataType"] = 0;
                 vActionCode1["Data"] = "0";
                 IIDEAMItem vConst1 = mirafenDoc.CreateItem(
-                    MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                    MIRAFENItemTypes.IT_VARIABLE,
                     "vConst1");
                 vConst1["DataType"] = 0;
                 vConst1["Data"] = "0";
                 //VariableAction1 = 0
                 IIDEAMItem pvParentEqual1 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_EQUAL,
+                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_IF,
                     string.Empty,
                     oCheckActionPassSU);
                 pvParentEqual1["Expression"] = "=";
@@ -706,13 +706,13 @@ namespace MIRAFEN.OBRENEX
                 pvParentEqual1["Operand2"] = mirafenDoc.GetItemLink(vConst1);
                 //VariableStartupPasswordstrCOD
                 IIDEAMItem vStartupPassstrCOD = mirafenDoc.CreateItem(
-                    MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                    MIRAFENItemTypes.IT_VARIABLE,
                     "STARTUPPass");
                 vStartupPassstrCOD["DataType"] = 0;
                 vStartupPassstrCOD["Data"] = this.pdtPass["STARTUP"];
                 //ePassActionEdit1 = varStartupPasswordstrCOD
                 IIDEAMItem pvParentEqual2 = mirafenDoc.CreateItem(
-                    MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_EQUAL,
+                    MIRAFENItemTypes.IT_SUB_ACTION_IF,
                     string.Empty,
                     oCheckActionPassSU);
                 pvParentEqual2["Expression"] = "=";
@@ -720,29 +720,29 @@ namespace MIRAFEN.OBRENEX
                 pvParentEqual2["Operand2"] = mirafenDoc.GetItemLink(vStartupPassstrCOD);
                 //if pvParentEqual2 then
                 IIDEAMItem pvParentActionGoTo1 = mirafenDoc.CreateItem(
-                    MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_GO_TO,
+                    MIRAFENItemTypes.IT_SUB_ACTION_GOTO,
                     string.Empty,
                     oCheckActionPassSU);
                 pvParentActionGoTo1["GoTo"] = mirafenDoc.GetItemLink(sSelectApplicationScreen);
                 //else
                 IIDEAMItem pvParentelse1 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_ELSE,
+                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ELSE,
                     string.Empty,
                     oCheckActionPassSU);
                 //mInvPassMessageSU
                 IIDEAMItem mPopUpPassMessage1 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_POPUP,
+                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ACTION,
                     string.Empty,
                     oCheckActionPassSU);
                 mPopUpPassMessage1["Action"] = mirafenDoc.GetItemLink(mInvPassMessageSU);
                 //endif
                 IIDEAMItem pendif1 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_ENDIF,
+                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_END_IF,
                     string.Empty,
                     oCheckActionPassSU);
                 //endif
                 IIDEAMItem pendif2 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_ENDIF,
+                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_END_IF,
                     string.Empty,
                     oCheckActionPassSU);
                 // This makes pressing Enter in the edit box run the same check as the OK button.
@@ -761,18 +761,18 @@ namespace MIRAFEN.OBRENEX
                 cSelectButton["OnPress"] = mirafenDoc.GetItemLink(ePassActionEditCA);
                 //start of p.actions ************************************
                 IIDEAMItem vActionCode2 = mirafenDoc.CreateItem(
-                    MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                    MIRAFENItemTypes.IT_VARIABLE,
                     "vActionCode2");
                 vActionCode2["DataType"] = 0;
                 vActionCode2["Data"] = "0";
                 IIDEAMItem vConst2 = mirafenDoc.CreateItem(
-                    MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                    MIRAFENItemTypes.IT_VARIABLE,
                     "vConst2");
                 vConst2["DataType"] = 0;
                 vConst2["Data"] = "0";
                 //VariableAction2 = 0
                 IIDEAMItem pvParentEqual3 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_EQUAL,
+                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_IF,
                     string.Empty,
                     oCheckActionPassCA);
                 pvParentEqual3["Expression"] = "=";
@@ -780,13 +780,13 @@ namespace MIRAFEN.OBRENEX
                 pvParentEqual3["Operand2"] = mirafenDoc.GetItemLink(vConst2);
                 //SetAppPassstrCOD
                 IIDEAMItem vSetPassstrCOD = mirafenDoc.CreateItem(
-                    MIRAFENItemTypes.MIRAFEN_ITEM_VARIABLE,
+                    MIRAFENItemTypes.IT_VARIABLE,
                     "SETAPPPass");
                 vSetPassstrCOD["DataType"] = 0;
                 vSetPassstrCOD["Data"] = this.pdtPass["SETAPP"];
                 //ePassActionEdit1 = varSetPasswordstrCOD
                 IIDEAMItem pvParentEqual4 = mirafenDoc.CreateItem(
-                    MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_EQUAL,
+                    MIRAFENItemTypes.IT_SUB_ACTION_IF,
                     string.Empty,
                     oCheckActionPassCA);
                 pvParentEqual4["Expression"] = "=";
@@ -794,7 +794,7 @@ namespace MIRAFEN.OBRENEX
                 pvParentEqual4["Operand2"] = mirafenDoc.GetItemLink(vSetPassstrCOD);
                 //if pvParentEqual4 then
                 IIDEAMItem pvParentActionGoTo2 = mirafenDoc.CreateItem(
-                    MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_GO_TO,
+                    MIRAFENItemTypes.IT_SUB_ACTION_GOTO,
                     string.Empty,
                     oCheckActionPassCA);
                 // On a match, control goes to the selection operation, so the application chosen
@@ -802,23 +802,23 @@ namespace MIRAFEN.OBRENEX
                 pvParentActionGoTo2["GoTo"] = mirafenDoc.GetItemLink(sSelectApplication);
                 //else
                 IIDEAMItem pvParentelse2 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_ELSE,
+                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ELSE,
                     string.Empty,
                     oCheckActionPassCA);
                 //mInvPassMessageCA
                 IIDEAMItem mPopUpPassMessage2 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_POPUP,
+                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ACTION,
                     string.Empty,
                     oCheckActionPassCA);
                 mPopUpPassMessage2["Action"] = mirafenDoc.GetItemLink(mInvPassMessageCA);
                 //endif
                 IIDEAMItem pendif3 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_ENDIF,
+                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_END_IF,
                     string.Empty,
                     oCheckActionPassCA);
                 //endif
                 IIDEAMItem pendif4 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.MIRAFEN_ITEM_SENTENCE_ENDIF,
+                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_END_IF,
                     string.Empty,
                     oCheckActionPassCA);
                 ePassActionEditCA["GoOnEnter"] = mirafenDoc.GetItemLink(oCheckActionPassCA);

@@ -173,7 +173,7 @@ namespace MIRAFEN.OBRENEX
       {
          IIDEAMDoc importDoc = MIRAFENDocFactory.CreateObject();
 
-         IIDEAMItem projectItem = importDoc.CreateItem(MIRAFENItemTypes.APPLICATION, ImportFileName);
+         IIDEAMItem projectItem = importDoc.CreateItem(MIRAFENItemTypes.IT_PROJECT, ImportFileName);
          projectItem["Active"] = 1;
          projectItem["Platform"] = deviceCode.ToString();
          projectItem["Download"] = DownloadPath;
@@ -220,14 +220,14 @@ namespace MIRAFEN.OBRENEX
                   // table name read the same text file name from different folders.
                   if (lTableOptionItem == null)
                   {
-                     lTableOptionItem = importDoc.CreateItem(MIRAFENItemTypes.OPTIONS, lTableOptionName);
+                     lTableOptionItem = importDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, lTableOptionName);
                      lTableOptionItem["DataType"] = "0";
                      lTableOptionItem["Data"] = tableName + ".txt";
                   }
 
                   // creating the import Odbc Table
                   lTableOptionName = "v" + dbName + tableName;
-                  IIDEAMItem lTableOptionItem2 = importDoc.CreateItem(MIRAFENItemTypes.ODBCTABLE, lTableOptionName);
+                  IIDEAMItem lTableOptionItem2 = importDoc.CreateItem(MIRAFENItemTypes.IT_DB, lTableOptionName);
                   lTableOptionItem2["Provider"] = DownloadPath + dbName + @"\" + tableName + ".cdb";
                   lTableOptionItem2["Parameters"] = parameters;
 
@@ -238,7 +238,7 @@ namespace MIRAFEN.OBRENEX
 
                   // creating the operation to update
                   option = "o" + dbName + tableName;
-                  IIDEAMItem lOption = importDoc.CreateItem(MIRAFENItemTypes.TEXTFILE, option);
+                  IIDEAMItem lOption = importDoc.CreateItem(MIRAFENItemTypes.IT_IMPORT_TABLE_ACTION, option);
                   lOption["DBTable"] = importDoc.GetItemLink(lTableOptionItem2);
                   lOption["DelimiterChar"] = "~";
                   lOption["TextFileDir"] = DownloadPath + dbName + @"\";
@@ -302,20 +302,20 @@ namespace MIRAFEN.OBRENEX
 
                if (lTableOptionItem == null)
                {
-                  lTableOptionItem = importDoc.CreateItem(MIRAFENItemTypes.OPTIONS, lTableOptionName);
+                  lTableOptionItem = importDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, lTableOptionName);
                   lTableOptionItem["DataType"] = "0";
                   lTableOptionItem["Data"] = optionSuffix + ".txt";
                }
 
                // creating the import Odbc Table
                lTableOptionName = "v" + dbName + optionSuffix + "Table";
-               IIDEAMItem lTableOptionItem2 = importDoc.CreateItem(MIRAFENItemTypes.ODBCTABLE, lTableOptionName);
+               IIDEAMItem lTableOptionItem2 = importDoc.CreateItem(MIRAFENItemTypes.IT_DB, lTableOptionName);
                lTableOptionItem2["Provider"] = DownloadPath + dbName + @"\" + optionSuffix + ".cdb";
                lTableOptionItem2["Parameters"] = parameterLists[0];
 
                // creating the operation to update
                option = "o" + dbName + optionSuffix;
-               IIDEAMItem lOption = importDoc.CreateItem(MIRAFENItemTypes.TEXTFILE, option);
+               IIDEAMItem lOption = importDoc.CreateItem(MIRAFENItemTypes.IT_IMPORT_TABLE_ACTION, option);
                lOption["DBTable"] = importDoc.GetItemLink(lTableOptionItem2);
                lOption["DelimiterChar"] = "~";
                lOption["TextFileDir"] = DownloadPath + dbName + @"\";
@@ -333,7 +333,7 @@ namespace MIRAFEN.OBRENEX
 
          }
 
-         IIDEAMItem lImpCall = importDoc.CreateItem(MIRAFENItemTypes.ACTION, "oCallImport");
+         IIDEAMItem lImpCall = importDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oCallImport");
          lImpCall["OnExit"] = -1;
          IIDEAMItem lImprAction = null;
 
@@ -341,7 +341,7 @@ namespace MIRAFEN.OBRENEX
          // imports for a database run before its structure table.
          for (int arrPointer = 0; arrPointer < taskItems.Count; arrPointer++)
          {
-            lImprAction = importDoc.CreateItem(MIRAFENItemTypes.CALL, string.Empty, lImpCall);
+            lImprAction = importDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, lImpCall);
             lImprAction["Action"] = importDoc.GetItemLink((IIDEAMItem)taskItems[arrPointer]);
          }
 
@@ -479,21 +479,21 @@ namespace MIRAFEN.OBRENEX
       {
          if (checkEdit["DataType"].ToString() == "1") // logical data type check
          {
-            IIDEAMItem errLogMsgItem = mirafenDoc.CreateItem(MIRAFENItemTypes.MSGBOX, "LogicError" + nameSuffix);
+            IIDEAMItem errLogMsgItem = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_MSG_ACTION, "LogicError" + nameSuffix);
             errLogMsgItem["Message"] = mirafenDoc.GetItemLink("vInvalidLogicalMsg");
             errLogMsgItem["BoxIcon"] = 0;
             errLogMsgItem["OnOK(Yes)"] = mirafenDoc.GetItemLink(checkEdit);
             errLogMsgItem["OnNo"] = mirafenDoc.GetItemLink(checkEdit);
             errLogMsgItem["BoxTitle"] = mirafenDoc.GetItemLink("vMsgTitle");
 
-            IIDEAMItem checkLogBlock = mirafenDoc.CreateItem(MIRAFENItemTypes.ACTION, "EditCheckLogic" + nameSuffix);
+            IIDEAMItem checkLogBlock = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "EditCheckLogic" + nameSuffix);
             checkLogBlock["OnExit"] = mirafenDoc.GetItemLink(finishItem);
 
-            IIDEAMItem action = mirafenDoc.CreateItem(MIRAFENItemTypes.ASSIGNMENT, string.Empty, checkLogBlock);
+            IIDEAMItem action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, checkLogBlock);
             action["AssignTo"] = mirafenDoc.GetItemLink("vOperError");
             action["Operand1"] = mirafenDoc.GetItemLink("vFalse");
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.COMPARE, string.Empty, checkLogBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, checkLogBlock);
             action["Expression"] = "=";
             action["Operand1"] = mirafenDoc.GetItemLink(checkEdit);
             action["Operand2"] = mirafenDoc.GetItemLink("vEmptyString");
@@ -501,99 +501,99 @@ namespace MIRAFEN.OBRENEX
             // The empty-string compare and the two LOGIC items combine into one condition;
             // together with NAND this makes the error branch run when the value is none of empty,
             // 0 or 1.
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.LOGIC, string.Empty, checkLogBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE_IF, string.Empty, checkLogBlock);
             action["Expression"] = "=";
             action["Operand1"] = mirafenDoc.GetItemLink(checkEdit);
             action["Operand2"] = mirafenDoc.GetItemLink("vOperConst0");
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.LOGIC, string.Empty, checkLogBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE_IF, string.Empty, checkLogBlock);
             action["Expression"] = "=";
             action["Operand1"] = mirafenDoc.GetItemLink(checkEdit);
             action["Operand2"] = mirafenDoc.GetItemLink("vOperConst1");
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.NAND, string.Empty, checkLogBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE, string.Empty, checkLogBlock);
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.ASSIGNMENT, string.Empty, checkLogBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, checkLogBlock);
             action["AssignTo"] = mirafenDoc.GetItemLink("vOperError");
             action["Operand1"] = mirafenDoc.GetItemLink("vTrue");
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.CALL, string.Empty, checkLogBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, checkLogBlock);
 
             action["Action"] = mirafenDoc.GetItemLink(errLogMsgItem);
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.EXIT, string.Empty, checkLogBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, checkLogBlock);
             action["GoTo"] = mirafenDoc.GetItemLink(checkEdit);
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.ENDIF, string.Empty, checkLogBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, checkLogBlock);
 
             // allCheck is shared by reference across calls, so every checked field of a screen
             // ends up in one oScreenCheck action, which starts by clearing vOperError.
             if (allCheck == null)
             {
                // Creating an screen check code
-               allCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.ACTION, "oScreenCheck" + nameSuffix);
+               allCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oScreenCheck" + nameSuffix);
 
-               action = mirafenDoc.CreateItem(MIRAFENItemTypes.ASSIGNMENT, string.Empty, allCheck);
+               action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, allCheck);
                action["AssignTo"] = mirafenDoc.GetItemLink("vOperError");
                action["Operand1"] = mirafenDoc.GetItemLink("vFalse");
             }
 
             // Each field check runs only while no earlier check has set vOperError, so the first
             // invalid field stops the rest.
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.COMPARE, string.Empty, allCheck);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, allCheck);
             action["Expression"] = "=";
             action["Operand1"] = mirafenDoc.GetItemLink("vOperError");
             action["Operand2"] = mirafenDoc.GetItemLink("vFalse");
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.CALL, string.Empty, allCheck);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, allCheck);
             action["Action"] = mirafenDoc.GetItemLink(checkLogBlock);
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.ENDIF, string.Empty, allCheck);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, allCheck);
 
             return checkLogBlock;
          }
          else if (checkEdit["DataType"].ToString() == "0") // decimal
          {
-            IIDEAMItem errDecMsgItem = mirafenDoc.CreateItem(MIRAFENItemTypes.MSGBOX, "MsgDecimalError" + nameSuffix);
+            IIDEAMItem errDecMsgItem = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_MSG_ACTION, "MsgDecimalError" + nameSuffix);
             errDecMsgItem["Message"] = mirafenDoc.GetItemLink("vInvalidDecimalMsg");
             errDecMsgItem["BoxIcon"] = 0;
             errDecMsgItem["OnOK(Yes)"] = mirafenDoc.GetItemLink(checkEdit);
             errDecMsgItem["OnNo"] = mirafenDoc.GetItemLink(checkEdit);
             errDecMsgItem["BoxTitle"] = mirafenDoc.GetItemLink("vMsgTitle");
 
-            IIDEAMItem strippCheckBlock = mirafenDoc.CreateItem(MIRAFENItemTypes.ACTION, "oEditCheckDec" + nameSuffix);
+            IIDEAMItem strippCheckBlock = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oEditCheckDec" + nameSuffix);
             strippCheckBlock["OnExit"] = mirafenDoc.GetItemLink(finishItem);
 
-            IIDEAMItem action = mirafenDoc.CreateItem(MIRAFENItemTypes.LENGTH, string.Empty, strippCheckBlock);
+            IIDEAMItem action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_LEN, string.Empty, strippCheckBlock);
             action["AssignTo"] = mirafenDoc.GetItemLink("vOperCounter");
             action["Operand"] = mirafenDoc.GetItemLink(checkEdit);
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.ASSIGNMENT, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, strippCheckBlock);
             action["AssignTo"] = mirafenDoc.GetItemLink("vOperError");
             action["Operand1"] = mirafenDoc.GetItemLink("vFalse");
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.ASSIGNMENT, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, strippCheckBlock);
             action["AssignTo"] = mirafenDoc.GetItemLink("vDotCounter");
             action["Operand1"] = mirafenDoc.GetItemLink("vFalse");
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.ASSIGNMENT, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, strippCheckBlock);
             action["AssignTo"] = mirafenDoc.GetItemLink("vOperString");
             action["Operand1"] = mirafenDoc.GetItemLink(checkEdit);
 
             // The loop walks the text one character at a time: the counter starts at the length,
             // the first character is tested, then dropped. "12.5" takes four passes.
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.WHILE, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_WHILE, string.Empty, strippCheckBlock);
             action["Operand1"] = mirafenDoc.GetItemLink("vOperCounter");
             action["Operand2"] = mirafenDoc.GetItemLink("vFalse");
             action["Expression"] = ">";
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.SUBSTRING, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_MID, string.Empty, strippCheckBlock);
             action["AssignTo"] = mirafenDoc.GetItemLink("vOperChar");
             action["String"] = mirafenDoc.GetItemLink("vOperString");
             action["Start"] = "1";
             action["Length"] = "1";
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.COMPARE, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, strippCheckBlock);
             action["Expression"] = "=";
             action["Operand1"] = mirafenDoc.GetItemLink("vOperChar");
             action["Operand2"] = mirafenDoc.GetItemLink("vOperConst0");
@@ -602,34 +602,34 @@ namespace MIRAFEN.OBRENEX
             // through vOperConst9 existing in the document.
             for (int countDec = 1; countDec < 10; countDec++)
             {
-               action = mirafenDoc.CreateItem(MIRAFENItemTypes.LOGIC, string.Empty, strippCheckBlock);
+               action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE_IF, string.Empty, strippCheckBlock);
                action["Expression"] = "=";
                action["Operand1"] = mirafenDoc.GetItemLink("vOperChar");
                action["Operand2"] = mirafenDoc.GetItemLink("vOperConst" + countDec);
             }
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.LOGIC, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE_IF, string.Empty, strippCheckBlock);
             action["Expression"] = "=";
             action["Operand1"] = mirafenDoc.GetItemLink("vOperChar");
             action["Operand2"] = mirafenDoc.GetItemLink("vOperDot");
 
             // A dot is counted in vDotCounter; vTrue is used as the increment value and vFalse as
             // zero.
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.CALC, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_OPERATION, string.Empty, strippCheckBlock);
             action["Operand1"] = mirafenDoc.GetItemLink("vDotCounter");
             action["Operator"] = "+";
             action["Operand2"] = mirafenDoc.GetItemLink("vTrue");
             action["AssignTo"] = mirafenDoc.GetItemLink("vDotCounter");
 
             // Any character that is neither a digit nor a dot sets the error flag.
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.NAND, string.Empty, strippCheckBlock);
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.ASSIGNMENT, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, strippCheckBlock);
             action["AssignTo"] = mirafenDoc.GetItemLink("vOperError");
             action["Operand1"] = mirafenDoc.GetItemLink("vTrue");
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.ENDIF, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, strippCheckBlock);
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.SUBSTRING, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_MID, string.Empty, strippCheckBlock);
             action["AssignTo"] = mirafenDoc.GetItemLink("vOperString");
             action["String"] = mirafenDoc.GetItemLink("vOperString");
             action["Start"] = "2";
@@ -637,58 +637,58 @@ namespace MIRAFEN.OBRENEX
             // no longer than that.
             action["Length"] = "100";
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.CALC, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_OPERATION, string.Empty, strippCheckBlock);
             action["Operand1"] = mirafenDoc.GetItemLink("vOperCounter");
             action["Operator"] = "-";
             action["Operand2"] = mirafenDoc.GetItemLink("vTrue");
             action["AssignTo"] = mirafenDoc.GetItemLink("vOperCounter");
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.ENDWHILE, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_WHILE, string.Empty, strippCheckBlock);
 
             // More than one dot is an error, so "1.2.3" fails while "1.5" and "15" pass.
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.COMPARE, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, strippCheckBlock);
             action["Expression"] = ">";
             action["Operand1"] = mirafenDoc.GetItemLink("vDotCounter");
             action["Operand2"] = mirafenDoc.GetItemLink("vTrue");
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.ASSIGNMENT, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, strippCheckBlock);
             action["AssignTo"] = mirafenDoc.GetItemLink("vOperError");
             action["Operand1"] = mirafenDoc.GetItemLink("vTrue");
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.ENDIF, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, strippCheckBlock);
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.COMPARE, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, strippCheckBlock);
             action["Expression"] = "=";
             action["Operand1"] = mirafenDoc.GetItemLink("vOperError");
             action["Operand2"] = mirafenDoc.GetItemLink("vTrue");
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.CALL, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, strippCheckBlock);
             action["Action"] = mirafenDoc.GetItemLink(errDecMsgItem);
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.EXIT, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, strippCheckBlock);
             action["GoTo"] = mirafenDoc.GetItemLink(checkEdit);
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.ENDIF, string.Empty, strippCheckBlock);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, strippCheckBlock);
 
             if (allCheck == null)
             {
                // Creating an screen check code
-               allCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.ACTION, "oScreenCheck" + nameSuffix);
+               allCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oScreenCheck" + nameSuffix);
 
-               action = mirafenDoc.CreateItem(MIRAFENItemTypes.ASSIGNMENT, string.Empty, allCheck);
+               action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, allCheck);
                action["AssignTo"] = mirafenDoc.GetItemLink("vOperError");
                action["Operand1"] = mirafenDoc.GetItemLink("vFalse");
             }
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.COMPARE, string.Empty, allCheck);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, allCheck);
             action["Expression"] = "=";
             action["Operand1"] = mirafenDoc.GetItemLink("vOperError");
             action["Operand2"] = mirafenDoc.GetItemLink("vFalse");
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.CALL, string.Empty, allCheck);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, allCheck);
             action["Action"] = mirafenDoc.GetItemLink(strippCheckBlock);
 
-            action = mirafenDoc.CreateItem(MIRAFENItemTypes.ENDIF, string.Empty, allCheck);
+            action = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, allCheck);
 
             return strippCheckBlock;
          }

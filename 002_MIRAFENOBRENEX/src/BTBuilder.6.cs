@@ -5,9 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.Resources;
 using MIRAFEN;
-using MIRAFEN.Exceptions;
 using MIRAFEN.Interfaces;
-using MIRAFEN.Utilities;
 
 namespace MIRAFEN.OBRENEX
 {
@@ -30,7 +28,7 @@ namespace MIRAFEN.OBRENEX
             {
             // The form is created before the structure checks below, so it exists even when the
             // method returns null.
-            IIDEAMItem addScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.ItForm, "AdditionalAddScreen" + nameSuffix, folder);
+            IIDEAMItem addScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SCREEN, "AdditionalAddScreen" + nameSuffix, folder);
 
             addScreen["MaxSizeX"] = BTFormWidth;
             addScreen["MaxSizeY"] = BTFormHeight;
@@ -132,7 +130,7 @@ namespace MIRAFEN.OBRENEX
                 // previous edit, and the edit sits 16 below the label. With an EditBoxHeight of
                 // 20, the first label is at 8, the first edit at 24, and the next label at 52.
                 fieldOriginY += 8;
-                IIDEAMItem eLabel = mirafenDoc.CreateItem(MIRAFENItemTypes.ItLabel,
+                IIDEAMItem eLabel = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_STATIC,
                      fieldName + "Label" + nameSuffix, addScreen);
                 eLabel["OriginX"] = (object)fieldOriginX;
                 eLabel["OriginY"] = (object)fieldOriginY;
@@ -142,7 +140,7 @@ namespace MIRAFEN.OBRENEX
                 eLabel["Width"] = (object)fieldWidth;
 
                 fieldOriginY += 16;
-                IIDEAMItem eEdit = mirafenDoc.CreateItem(MIRAFENItemTypes.ItEditBox,
+                IIDEAMItem eEdit = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_EDIT,
                     fieldName + "Edit" + nameSuffix, addScreen);
                 eEdit["OriginX"] = (object)fieldOriginX;
                 eEdit["OriginY"] = (object)fieldOriginY;
@@ -203,17 +201,17 @@ namespace MIRAFEN.OBRENEX
                     if (firstDAExitPress == null)
                     {
                         //Экшн: If vSerializedMode = vFalse then
-                        setIsSerializedActualAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItCheckCondition, string.Empty, oClearAdd);
+                        setIsSerializedActualAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oClearAdd);
                         setIsSerializedActualAct["Operand1"] = varSerializeModeLink;
                         setIsSerializedActualAct["Operand2"] = varFalseLink;
                     }
                     //Экшн: "edit" = vEmptyStr
-                    setIsSerializedActualAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItSetVariable, string.Empty, oClearAdd);
+                    setIsSerializedActualAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, oClearAdd);
                     setIsSerializedActualAct["AssignTo"] = mirafenDoc.GetItemLink(eEdit);
                     setIsSerializedActualAct["Operand1"] = mirafenDoc.GetItemLink("vEmptyStr" + nameSuffix);
                     if (firstDAExitPress == null)
                         //Экшн: End
-                        mirafenDoc.CreateItem(MIRAFENItemTypes.ItEndIf, string.Empty, oClearAdd);
+                        mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, oClearAdd);
                 }
 
                 // firstAEnterGo is the first edit. It is the target for starting a new record when
@@ -224,7 +222,7 @@ namespace MIRAFEN.OBRENEX
                 if (i == 5)
                 {
                     //Экшн: If vFalse = "vOperError" then
-                    IIDEAMItem operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.ItCheckCondition,
+                    IIDEAMItem operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF,
                         string.Empty, firstAnotherStepCheck);
                     operErrorCheck["Expression"] = "=";
                     operErrorCheck["Operand1"] = mirafenDoc.GetItemLink("vFalse");
@@ -235,11 +233,11 @@ namespace MIRAFEN.OBRENEX
                     if (firstAnotherStepCheck != null)
                     {
                         //Экшн: End
-                        operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.ItEndIf, string.Empty, 
+                        operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, 
                             firstAnotherStepCheck);
 
                         //Экшн: GotoItem "edit"
-                        operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.ItGotoItem,
+                        operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO,
                             string.Empty, firstAnotherStepCheck);
                         operErrorCheck["GoTo"] = mirafenDoc.GetItemLink(eEdit);
 
@@ -274,7 +272,7 @@ namespace MIRAFEN.OBRENEX
                                 // action names unique. It is also the value stored in vRefConst,
                                 // which identifies which list is open.
                                 refCounter++;
-                                IIDEAMItem refTable = mirafenDoc.CreateItem(MIRAFENItemTypes.ItTable, refTableName,
+                                IIDEAMItem refTable = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_DB, refTableName,
                                     mirafenDoc.GetItem(dbName + "-L"));
                                 refTable["Provider"] = refMirafenTables[refTableName]["Provider"];
                                 refTable["Parameters"] = refMirafenTables[refTableName]["Parameters"];
@@ -282,7 +280,7 @@ namespace MIRAFEN.OBRENEX
                                 // the List button fits on the same row.
                                 eEdit["Width"] = (object)(fieldWidth - ListButtonWidth - 3);
 
-                                IIDEAMItem oButtonList = mirafenDoc.CreateItem(MIRAFENItemTypes.ItButton,
+                                IIDEAMItem oButtonList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON,
                                     fieldName + "Button" + refCounter.ToString(), addScreen);
                                 oButtonList["OriginX"] = (object)(fieldOriginX + fieldWidth - ListButtonWidth);
                                 // fieldOriginY has already moved past the edit box, so
@@ -293,12 +291,12 @@ namespace MIRAFEN.OBRENEX
                                 oButtonList["Height"] = (object)22;
                                 oButtonList["Width"] = (object)ListButtonWidth;
 
-                                IIDEAMItem refConst = mirafenDoc.CreateItem(MIRAFENItemTypes.ItVariable,
+                                IIDEAMItem refConst = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE,
                                     "vRefConst-" + refCounter.ToString() + "-");
                                 refConst["DataType"] = (object)0;
                                 refConst["Data"] = (object)refCounter;
 
-                                IIDEAMItem getRefList = mirafenDoc.CreateItem(MIRAFENItemTypes.ItTableAction,
+                                IIDEAMItem getRefList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION,
                                     "oGetRefList - " + refCounter.ToString() + dbName);
                                 getRefList["Table"] = mirafenDoc.GetItemLink(refTable);
                                 getRefList["GoToRecord"] = "Query To List";
@@ -314,14 +312,14 @@ namespace MIRAFEN.OBRENEX
                                     getRefList["Parameters"] = "-1," + mirafenDoc.GetItemLink("bRefListBox");
 
                                 //Экшн: oGotoRef
-                                IIDEAMItem gotoRefAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItSerie,
+                                IIDEAMItem gotoRefAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION,
                                     "oGotoRef" + refCounter.ToString() + dbName);
                                 //Экшн: vRefCode = vRefConst
-                                IIDEAMItem refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItSetVariable, string.Empty, gotoRefAct);
+                                IIDEAMItem refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, gotoRefAct);
                                 refAct["AssignTo"] = mirafenDoc.GetItemLink("vRefCode");
                                 refAct["Operand1"] = mirafenDoc.GetItemLink(refConst);
                                 //Экшн: oGetRefList
-                                refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItDoAction, string.Empty, gotoRefAct);
+                                refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, gotoRefAct);
                                 refAct["Action"] = mirafenDoc.GetItemLink(getRefList);
                                 gotoRefAct["OnExit"] = mirafenDoc.GetItemLink("sRefScreen");
                                 oButtonList["OnPress"] = mirafenDoc.GetItemLink(gotoRefAct);
@@ -332,19 +330,19 @@ namespace MIRAFEN.OBRENEX
                                 // the focus back.
                                 IIDEAMItem refSelect = mirafenDoc.GetItem("oRefSelect");
                                 //Экшн: If vRefConst = vRefCode then
-                                refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItCheckCondition, string.Empty, refSelect);
+                                refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, refSelect);
                                 refAct["Expression"] = "=";
                                 refAct["Operand1"] = mirafenDoc.GetItemLink(refConst);
                                 refAct["Operand2"] = mirafenDoc.GetItemLink("vRefCode");
                                 //Экшн: vRefResult = bRefListBox
-                                refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItSetVariable, string.Empty, mirafenDoc.GetItem("oRefSelect"));
+                                refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, mirafenDoc.GetItem("oRefSelect"));
                                 refAct["AssignTo"] = mirafenDoc.GetItemLink("vRefResult");
                                 refAct["Operand1"] = mirafenDoc.GetItemLink("bRefListBox");
                                 // Resolves the chosen description back to the stored value before
                                 // the value is copied into the edit.
                                 if (linkRow["Relfld"].ToString().Trim() != linkRow["Reldescfld"].ToString().Trim())
                                 {
-                                    IIDEAMItem getRecRelfld = mirafenDoc.CreateItem(MIRAFENItemTypes.ItTableAction,
+                                    IIDEAMItem getRecRelfld = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION,
                                         "oGetRecRelfld - " + refCounter.ToString() + dbName);
                                     getRecRelfld["Table"] = mirafenDoc.GetItemLink(refTable);
                                     getRecRelfld["GoToRecord"] = "Query";
@@ -353,30 +351,30 @@ namespace MIRAFEN.OBRENEX
                                     getRecRelfld["Parameters"] = mirafenDoc.GetItemLink("vRefResult") + ",-1";
                                     getRecRelfld["Query"] = string.Format("0,-1,1,0,{0},0)", mirafenDoc.GetItemLink("vRefResult"));
                                     //Экшн: oGetRecRelfld
-                                    refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItDoAction, string.Empty, mirafenDoc.GetItem("oRefSelect"));
+                                    refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, mirafenDoc.GetItem("oRefSelect"));
                                     refAct["Action"] = mirafenDoc.GetItemLink(getRecRelfld);
                                 }
                                 //Экшн: "edit" = vRefResult
-                                refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItSetVariable, string.Empty, mirafenDoc.GetItem("oRefSelect"));
+                                refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, mirafenDoc.GetItem("oRefSelect"));
                                 refAct["AssignTo"] = mirafenDoc.GetItemLink(eEdit);
                                 refAct["Operand1"] = mirafenDoc.GetItemLink("vRefResult");
                                 //Экшн: GotoItem "edit"
-                                refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItGotoItem, string.Empty, mirafenDoc.GetItem("oRefSelect"));
+                                refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, mirafenDoc.GetItem("oRefSelect"));
                                 refAct["GoTo"] = mirafenDoc.GetItemLink(eEdit);
                                 //Экшн: End
-                                refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItEndIf, string.Empty, mirafenDoc.GetItem("oRefSelect"));
+                                refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, mirafenDoc.GetItem("oRefSelect"));
 
                                 IIDEAMItem refCancel = mirafenDoc.GetItem("oRefCancel");
                                 //Экшн: If vRefConst = vRefCode then
-                                refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItCheckCondition, string.Empty, refCancel);
+                                refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, refCancel);
                                 refAct["Expression"] = "=";
                                 refAct["Operand1"] = mirafenDoc.GetItemLink(refConst);
                                 refAct["Operand2"] = mirafenDoc.GetItemLink("vRefCode");
                                 //Экшн: GotoItem "edit"
-                                refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItGotoItem, string.Empty, mirafenDoc.GetItem("oRefCancel"));
+                                refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, mirafenDoc.GetItem("oRefCancel"));
                                 refAct["GoTo"] = mirafenDoc.GetItemLink(eEdit);
                                 //Экшн: End
-                                refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItEndIf, string.Empty, mirafenDoc.GetItem("oRefCancel"));
+                                refAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, mirafenDoc.GetItem("oRefCancel"));
                             }
                         }
                     }
@@ -452,7 +450,7 @@ namespace MIRAFEN.OBRENEX
                     }
 
                     //Finish Button
-                    IIDEAMItem oButtonFinish = mirafenDoc.CreateItem(MIRAFENItemTypes.ItButton,
+                    IIDEAMItem oButtonFinish = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON,
                         "FinishCancelAddButton" + nameSuffix, addScreen);
 
                     oButtonFinish["OriginY"] = (object)(btFormHeight - ButtonHeight - 8);
@@ -464,22 +462,22 @@ namespace MIRAFEN.OBRENEX
                     oButtonFinish["Button"] = "Cancel";
 
                     //Экшн: oCancelAdd_{0}
-                    IIDEAMItem cancelAddActAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItSerie, "oCancelAdd_" + nameSuffix, folder);
+                    IIDEAMItem cancelAddActAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oCancelAdd_" + nameSuffix, folder);
                     // Goto отмена добавления в иерархию
                     //Экшн: GotoItem "cItemIDCancel"
                     cancelAddActAct["OnExit"] = mirafenDoc.GetItemLink(cancelItem);
                     // скидка значения переменной vSerializedMode в False означает отмену добавления подчиненных объектов иерархии
                     //Экшн: vSerializedMode = False
-                    IIDEAMItem setIsSerializedAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItSetVariable, string.Empty, cancelAddActAct);
+                    IIDEAMItem setIsSerializedAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, cancelAddActAct);
                     setIsSerializedAct["AssignTo"] = varSerializeModeLink;
                     setIsSerializedAct["Operand1"] = varFalseLink;
                     //Экшн: oClearAdd
-                    IIDEAMItem pressKeyForCancelAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItDoAction, string.Empty, cancelAddActAct);
+                    IIDEAMItem pressKeyForCancelAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty, cancelAddActAct);
                     pressKeyForCancelAct["Action"] = mirafenDoc.GetItemLink(oClearAdd);
                     oButtonFinish["OnPress"] = mirafenDoc.GetItemLink(cancelAddActAct);
 
                     //Finish Button Screen
-                    IIDEAMItem oButtonFinishA = mirafenDoc.CreateItem(MIRAFENItemTypes.ItButton,
+                    IIDEAMItem oButtonFinishA = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON,
                         "FinishAddScreenButton" + nameSuffix, addScreen);
 
                     oButtonFinishA["OriginY"] = (object)(btFormHeight - ButtonHeight - 8);
@@ -502,23 +500,23 @@ namespace MIRAFEN.OBRENEX
                     else
                     {
                         //Экшн: gotoItem "gotoFinishButtonAdd"
-                        gotoOnFinishAdd = mirafenDoc.CreateItem(MIRAFENItemTypes.ItSerie, 
+                        gotoOnFinishAdd = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, 
                             "oGotoOnFinishAdd_" + nameSuffix, folder);
 
                         //Экшн: gotoItem он выходе "first edit"
                         gotoOnFinishAdd["OnExit"] = mirafenDoc.GetItemLink(firstAEnterGo);
                         
                         //Экшн: if vSerializedMode = vTrue then GotoItem key field else GotoItem first edit
-                        IIDEAMItem checkifIsSerializedAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItCheckCondition,
+                        IIDEAMItem checkifIsSerializedAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF,
                             string.Empty, gotoOnFinishAdd);
                         checkifIsSerializedAct["Operand1"] = varSerializeModeLink;
                         checkifIsSerializedAct["Operand2"] = varTrueLink;
-                        checkifIsSerializedAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItGotoItem, string.Empty, gotoOnFinishAdd);
+                        checkifIsSerializedAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, gotoOnFinishAdd);
                         checkifIsSerializedAct["GoTo"] = mirafenDoc.GetItemLink(firstDAExitPress);
-                        mirafenDoc.CreateItem(MIRAFENItemTypes.ItElse, string.Empty, gotoOnFinishAdd);
-                        checkifIsSerializedAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItGotoItem, string.Empty, gotoOnFinishAdd);
+                        mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE, string.Empty, gotoOnFinishAdd);
+                        checkifIsSerializedAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, gotoOnFinishAdd);
                         checkifIsSerializedAct["GoTo"] = mirafenDoc.GetItemLink(firstAEnterGo);
-                        mirafenDoc.CreateItem(MIRAFENItemTypes.ItEndIf, string.Empty, gotoOnFinishAdd);
+                        mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, gotoOnFinishAdd);
                     }
 
                     // Enter on the last edit always moves to OK.
@@ -530,13 +528,13 @@ namespace MIRAFEN.OBRENEX
                     if (firstAnotherStepCheck != null)
                     {
                         //Экшн: If "vOperError" = vFalse then
-                        IIDEAMItem operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.ItCheckCondition,
+                        IIDEAMItem operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF,
                             string.Empty, firstAnotherStepCheck);
                         operErrorCheck["Expression"] = "=";
                         operErrorCheck["Operand1"] = mirafenDoc.GetItemLink("vOperError");
                         operErrorCheck["Operand2"] = varFalseLink;
                         //Экшн: assign value vSerializedMode = vTrue
-                        operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.ItSetVariable, string.Empty, firstAnotherStepCheck);
+                        operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, firstAnotherStepCheck);
                         // Finishing sets serialized mode, so the next record keeps the fields
                         // before the key field.
                         operErrorCheck["AssignTo"] = varSerializeModeLink;
@@ -544,18 +542,18 @@ namespace MIRAFEN.OBRENEX
                         //Экшн: GotoItem "finish" else run action "finish"
                         if (finishActionIsGoto)
                         {
-                            operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.ItGotoItem, string.Empty,
+                            operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty,
                                 firstAnotherStepCheck);
                             operErrorCheck["GoTo"] = mirafenDoc.GetItemLink(finishAction);
                         }
                         else
                         {
-                            operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.ItDoAction, string.Empty,
+                            operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, string.Empty,
                                 firstAnotherStepCheck);
                             operErrorCheck["Action"] = mirafenDoc.GetItemLink(finishAction);
                         }
                         //Экшн: End
-                        operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.ItEndIf, string.Empty,
+                        operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty,
                             firstAnotherStepCheck);
                         //Экшн: GotoItem он выходе "cItemIDEdit"
                         firstAnotherStepCheck["OnExit"] = mirafenDoc.GetItemLink("cItemIDEdit" + nameSuffix);
@@ -565,11 +563,11 @@ namespace MIRAFEN.OBRENEX
                     else
                     {
                         //Экшн: oEndAdd_{0}
-                        IIDEAMItem finishAddActAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItSerie, "oEndAdd_" + nameSuffix, folder);
+                        IIDEAMItem finishAddActAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oEndAdd_" + nameSuffix, folder);
                         //Экшн: gotoItem он выходе "finish"
                         finishAddActAct["OnExit"] = mirafenDoc.GetItemLink(finishAction);
                         //Экшн: vSerializedMode = True
-                        setIsSerializedAct = mirafenDoc.CreateItem(MIRAFENItemTypes.ItSetVariable, string.Empty, finishAddActAct);
+                        setIsSerializedAct = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, string.Empty, finishAddActAct);
                         setIsSerializedAct["AssignTo"] = varSerializeModeLink;
                         setIsSerializedAct["Operand1"] = varTrueLink;
                         oButtonFinishA["OnPress"] = mirafenDoc.GetItemLink(finishAddActAct);
@@ -580,7 +578,7 @@ namespace MIRAFEN.OBRENEX
                 {
                     // Cancel Button
                     //Экшн:  Cancel
-                    IIDEAMItem oButtonCancel = mirafenDoc.CreateItem(MIRAFENItemTypes.ItButton,
+                    IIDEAMItem oButtonCancel = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON,
                         "CancelAddButton" + nameSuffix, addScreen);
 
                     oButtonCancel["OriginY"] = (object)(btFormHeight - ButtonHeight - 8);
@@ -593,7 +591,7 @@ namespace MIRAFEN.OBRENEX
                     oButtonCancel["OnPress"] = mirafenDoc.GetItemLink(cancelItem);
 
                     //Экшн:  Next
-                    IIDEAMItem oButtonNext = mirafenDoc.CreateItem(MIRAFENItemTypes.ItButton,
+                    IIDEAMItem oButtonNext = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON,
                         "NextAddScreenButton" + nameSuffix, addScreen);
 
                     oButtonNext["OriginY"] = (object)(btFormHeight - ButtonHeight - 8);
@@ -621,7 +619,7 @@ namespace MIRAFEN.OBRENEX
 
                     // Later fields are placed on this new form, and layout, counters and Enter
                     // chaining start over.
-                    addScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.ItForm, "AdditionalAddScreen2" + nameSuffix, 
+                    addScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SCREEN, "AdditionalAddScreen2" + nameSuffix, 
                         folder);
 
                     addScreen["MaxSizeX"] = (object)BTFormWidth;

@@ -4,8 +4,6 @@ using System.Runtime.InteropServices;
 
 
 using MIRAFEN.OBRENEX;
-using MIRAFEN.Buttons.CRC32;
-using MIRAFEN.Logging;
 using System.Data;
 using System.Collections.Generic;
 
@@ -104,7 +102,7 @@ namespace MIRAFEN.OBRENEX
 
 		private MIRAFEN.Interfaces.IIDEAMItem AddTransScreen(string dbName, string transType, SortedList<string, MIRAFEN.Interfaces.IIDEAMItem> addVars, SortedList<string, string> addParams, MIRAFEN.Interfaces.IIDEAMItem finishAction, MIRAFEN.Interfaces.IIDEAMItem cancelItem, MIRAFEN.Interfaces.IIDEAMItem folder, string nameSuffix)
 		{
-			MIRAFEN.Interfaces.IIDEAMItem transScreen = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.Screen, "TransScreen" + transType + nameSuffix, folder);
+			MIRAFEN.Interfaces.IIDEAMItem transScreen = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SCREEN, "TransScreen" + transType + nameSuffix, folder);
 			transScreen["MaxSizeX"] = BTFormWidth;
 			transScreen["MaxSizeY"] = BTFormHeight;
 			transScreen["SizeX"] = BTFormWidth;
@@ -172,7 +170,7 @@ namespace MIRAFEN.OBRENEX
 		
 				// Each field takes 8 + 16 + EditBoxHeight pixels of vertical space.
 				skipHeight += 8;
-				MIRAFEN.Interfaces.IIDEAMItem label = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.Text, fieldName + "Label" + transType + nameSuffix, transScreen);
+				MIRAFEN.Interfaces.IIDEAMItem label = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_STATIC, fieldName + "Label" + transType + nameSuffix, transScreen);
 				label["OriginX"] = leftMarginDist;
 				label["OriginY"] = skipHeight;
 				label["Data"] = fieldDesc;
@@ -180,7 +178,7 @@ namespace MIRAFEN.OBRENEX
 				label["Height"] = LabelHeight;
 				label["Width"] = editBoxWidth;
 				skipHeight += 16;
-				MIRAFEN.Interfaces.IIDEAMItem edit = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.Edit, fieldName + "Edit" + transType + nameSuffix, transScreen);
+				MIRAFEN.Interfaces.IIDEAMItem edit = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_EDIT, fieldName + "Edit" + transType + nameSuffix, transScreen);
 				edit["OriginX"] = leftMarginDist;
 				edit["OriginY"] = skipHeight;
 				edit["Data"] = "";
@@ -209,7 +207,7 @@ namespace MIRAFEN.OBRENEX
 				// action. Fields that have such a rule are left alone.
 				if (calcdocrows.Length == 0)
 				{
-					MIRAFEN.Interfaces.IIDEAMItem emptyAssign = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.Assign, "", mirafenDoc.GetItem("oClearAdd" + nameSuffix));
+					MIRAFEN.Interfaces.IIDEAMItem emptyAssign = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, "", mirafenDoc.GetItem("oClearAdd" + nameSuffix));
 					emptyAssign["AssignTo"] = mirafenDoc.GetItemLink(edit);
 					emptyAssign["Operand1"] = mirafenDoc.GetItemLink("vEmptyStr" + nameSuffix);
 				}
@@ -241,14 +239,14 @@ namespace MIRAFEN.OBRENEX
 							if (refMirafenTables.ContainsKey(refFieldName))
 							{
 								refCounter++;
-								MIRAFEN.Interfaces.IIDEAMItem refTable = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.Table, refFieldName + refCounter.ToString(), mirafenDoc.GetItem(dbName + "-L"));
+								MIRAFEN.Interfaces.IIDEAMItem refTable = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_DB, refFieldName + refCounter.ToString(), mirafenDoc.GetItem(dbName + "-L"));
 								refTable["Provider"] = refMirafenTables[refFieldName]["Provider"];
 								refTable["Parameters"] = refMirafenTables[refFieldName]["Parameters"];
 								// The edit is shortened so the List button, plus a 3-pixel gap,
 								// fits inside the original width.
 								edit["Width"] = editBoxWidth - ListButtonWidth - 3;
 
-								MIRAFEN.Interfaces.IIDEAMItem refListButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.TextButton, fieldName + "Button" + refCounter.ToString(), transScreen);
+								MIRAFEN.Interfaces.IIDEAMItem refListButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_BUTTON, fieldName + "Button" + refCounter.ToString(), transScreen);
 								refListButton["OriginX"] = leftMarginDist + editBoxWidth - ListButtonWidth;
 								// Aligns the button with the edit just placed, because skipHeight
 								// has already moved past it.
@@ -256,10 +254,10 @@ namespace MIRAFEN.OBRENEX
 								refListButton["Button"] = "List";
 								refListButton["Height"] = 22;
 								refListButton["Width"] = ListButtonWidth;
-								MIRAFEN.Interfaces.IIDEAMItem vRefConst = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.Constant, "vRefConst-" + refCounter.ToString() + "-");
+								MIRAFEN.Interfaces.IIDEAMItem vRefConst = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_VARIABLE, "vRefConst-" + refCounter.ToString() + "-");
 								vRefConst["DataType"] = 0;
 								vRefConst["Data"] = refCounter;
-								MIRAFEN.Interfaces.IIDEAMItem getRefListBox = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.ListBox, "oGetRefList - " + refCounter.ToString() + dbName);
+								MIRAFEN.Interfaces.IIDEAMItem getRefListBox = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRefList - " + refCounter.ToString() + dbName);
 								getRefListBox["Table"] = mirafenDoc.GetItemLink(refTable);
 								getRefListBox["GoToRecord"] = "Query To List";
 								getRefListBox["OnOK"] = mirafenDoc.GetItemLink("sRefScreen");
@@ -275,48 +273,48 @@ namespace MIRAFEN.OBRENEX
 								{
 									getRefListBox["Parameters"] = "-1," + mirafenDoc.GetItemLink("bRefListBox");
 								}
-								MIRAFEN.Interfaces.IIDEAMItem gotoRefList = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.EditButton, "oGotoRef" + refCounter.ToString() + dbName);
-								MIRAFEN.Interfaces.IIDEAMItem emptyAssign = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.Assign, "", gotoRefList);
+								MIRAFEN.Interfaces.IIDEAMItem gotoRefList = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_OPER_ACTION, "oGotoRef" + refCounter.ToString() + dbName);
+								MIRAFEN.Interfaces.IIDEAMItem emptyAssign = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, "", gotoRefList);
 								emptyAssign["AssignTo"] = mirafenDoc.GetItemLink("vRefCode");
 								emptyAssign["Operand1"] = mirafenDoc.GetItemLink(vRefConst);
-								MIRAFEN.Interfaces.IIDEAMItem gotoRef = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.Script, "", gotoRefList);
+								MIRAFEN.Interfaces.IIDEAMItem gotoRef = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ACTION, "", gotoRefList);
 								gotoRef["Action"] = mirafenDoc.GetItemLink(getRefListBox);
 								gotoRefList["OnExit"] = mirafenDoc.GetItemLink("sRefScreen");
 								refListButton["OnPress"] = mirafenDoc.GetItemLink(gotoRefList);
 								// Only the branch whose constant equals vRefCode runs, so the
 								// selection is written back to the edit that opened the list.
-								MIRAFEN.Interfaces.IIDEAMItem setvRefResultEqCode = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.If, "", mirafenDoc.GetItem("oRefSelect"));
+								MIRAFEN.Interfaces.IIDEAMItem setvRefResultEqCode = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_IF, "", mirafenDoc.GetItem("oRefSelect"));
 								setvRefResultEqCode["Expression"] = "=";
 								setvRefResultEqCode["Operand1"] = mirafenDoc.GetItemLink(vRefConst);
 								setvRefResultEqCode["Operand2"] = mirafenDoc.GetItemLink("vRefCode");
-								emptyAssign = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.Assign, "", mirafenDoc.GetItem("oRefSelect"));
+								emptyAssign = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, "", mirafenDoc.GetItem("oRefSelect"));
 								emptyAssign["AssignTo"] = mirafenDoc.GetItemLink("vRefResult");
 								emptyAssign["Operand1"] = mirafenDoc.GetItemLink("bRefListBox");
 								if (row["Relfld"].ToString().Trim() != row["Reldescfld"].ToString().Trim())
 								{
-									MIRAFEN.Interfaces.IIDEAMItem getRecRelfld = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.ListBox, "oGetRecRelfld - " + refCounter.ToString() + dbName);
+									MIRAFEN.Interfaces.IIDEAMItem getRecRelfld = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecRelfld - " + refCounter.ToString() + dbName);
 									getRecRelfld["Table"] = mirafenDoc.GetItemLink(refTable);
 									getRecRelfld["GoToRecord"] = "Query";
 									getRecRelfld["OnOK"] = mirafenDoc.GetItemLink("sRefScreen");
 									getRecRelfld["OnError"] = mirafenDoc.GetItemLink("sRefScreen");
 									getRecRelfld["Parameters"] = mirafenDoc.GetItemLink("vRefResult") + ",-1";
 									getRecRelfld["Query"] = "0,-1,1,0," + mirafenDoc.GetItemLink("vRefResult") + ",0)";
-									gotoRef = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.Script, "", mirafenDoc.GetItem("oRefSelect"));
+									gotoRef = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ACTION, "", mirafenDoc.GetItem("oRefSelect"));
 									gotoRef["Action"] = mirafenDoc.GetItemLink(getRecRelfld);
 								}
-								emptyAssign = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.Assign, "", mirafenDoc.GetItem("oRefSelect"));
+								emptyAssign = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, "", mirafenDoc.GetItem("oRefSelect"));
 								emptyAssign["AssignTo"] = mirafenDoc.GetItemLink(edit);
 								emptyAssign["Operand1"] = mirafenDoc.GetItemLink("vRefResult");
-								gotoRef = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.GoTo, "", mirafenDoc.GetItem("oRefSelect"));
+								gotoRef = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_GOTO, "", mirafenDoc.GetItem("oRefSelect"));
 								gotoRef["GoTo"] = mirafenDoc.GetItemLink(edit);
-								MIRAFEN.Interfaces.IIDEAMItem closeRefSelect = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.Close, "", mirafenDoc.GetItem("oRefSelect"));
-								MIRAFEN.Interfaces.IIDEAMItem setvRefResultNotEqCode = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.If, "", mirafenDoc.GetItem("oRefCancel"));
+								MIRAFEN.Interfaces.IIDEAMItem closeRefSelect = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_END_IF, "", mirafenDoc.GetItem("oRefSelect"));
+								MIRAFEN.Interfaces.IIDEAMItem setvRefResultNotEqCode = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_IF, "", mirafenDoc.GetItem("oRefCancel"));
 								setvRefResultNotEqCode["Expression"] = "=";
 								setvRefResultNotEqCode["Operand1"] = mirafenDoc.GetItemLink(vRefConst);
 								setvRefResultNotEqCode["Operand2"] = mirafenDoc.GetItemLink("vRefCode");
-								gotoRef = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.GoTo, "", mirafenDoc.GetItem("oRefCancel"));
+								gotoRef = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_GOTO, "", mirafenDoc.GetItem("oRefCancel"));
 								gotoRef["GoTo"] = mirafenDoc.GetItemLink(edit);
-								closeRefSelect = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.Close, "", mirafenDoc.GetItem("oRefCancel"));
+								closeRefSelect = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_END_IF, "", mirafenDoc.GetItem("oRefCancel"));
 							}
 						}
 				}
@@ -339,7 +337,7 @@ namespace MIRAFEN.OBRENEX
 				// also the fifth, this branch wins and no second screen is created.
 				if (j == transdocrows.Length - 1)
 				{
-					MIRAFEN.Interfaces.IIDEAMItem finishButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.TextButton, "FinishTransScreenButton" + transType + nameSuffix, transScreen);
+					MIRAFEN.Interfaces.IIDEAMItem finishButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_BUTTON, "FinishTransScreenButton" + transType + nameSuffix, transScreen);
 					finishButton["OriginY"] = btFormHeight - ButtonHeight - 8;
 					finishButton["OriginX"] = 2 * leftMarginDist;
 					finishButton["Width"] = ButtonWidth;
@@ -350,7 +348,7 @@ namespace MIRAFEN.OBRENEX
 					if (prevEdit != null)
 						prevEdit["GoOnEnter"] = mirafenDoc.GetItemLink(finishButton);
 					prevEdit = null;
-					MIRAFEN.Interfaces.IIDEAMItem cancelButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.TextButton, "FinishTransAddButton" + transType + nameSuffix, transScreen);
+					MIRAFEN.Interfaces.IIDEAMItem cancelButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_BUTTON, "FinishTransAddButton" + transType + nameSuffix, transScreen);
 					cancelButton["OriginY"] = btFormHeight - ButtonHeight - 8;
 					cancelButton["OriginX"] = btFormWidth - ButtonWidth - 2 * leftMarginDist;
 					cancelButton["Width"] = ButtonWidth;
@@ -360,14 +358,14 @@ namespace MIRAFEN.OBRENEX
 				}
 				else if (fieldsInScreenCounter == 5)
 				{
-					MIRAFEN.Interfaces.IIDEAMItem cancelButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.TextButton, "CancelTransButton" + transType + nameSuffix, transScreen);
+					MIRAFEN.Interfaces.IIDEAMItem cancelButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_BUTTON, "CancelTransButton" + transType + nameSuffix, transScreen);
 					cancelButton["OriginY"] = btFormHeight - ButtonHeight - 8;
 					cancelButton["OriginX"] = btFormWidth - ButtonWidth - 2 * leftMarginDist;
 					cancelButton["Width"] = ButtonWidth;
 					cancelButton["Height"] = ButtonHeight;
 					cancelButton["Button"] = "Cancel";
 					cancelButton["OnPress"] = mirafenDoc.GetItemLink(cancelItem);
-					nextButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.TextButton, "NextTransScreenButton" + transType + nameSuffix, transScreen);
+					nextButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_BUTTON, "NextTransScreenButton" + transType + nameSuffix, transScreen);
 					nextButton["OriginY"] = btFormHeight - ButtonHeight - 8;
 					nextButton["OriginX"] = 2 * leftMarginDist;
 					nextButton["Width"] = ButtonWidth;
@@ -379,7 +377,7 @@ namespace MIRAFEN.OBRENEX
 						prevEdit["GoOnEnter"] = mirafenDoc.GetItemLink(nextButton);
 					prevEdit = null;
 
-					transScreen = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.Screen, "AdditionalTransScreen2" + transType + nameSuffix, folder);
+					transScreen = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SCREEN, "AdditionalTransScreen2" + transType + nameSuffix, folder);
 					transScreen["MaxSizeX"] = BTFormWidth;
 					transScreen["MaxSizeY"] = BTFormHeight;
 					transScreen["SizeX"] = BTFormWidth;
