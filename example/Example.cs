@@ -32,7 +32,21 @@ static class Example
             Console.Write(File.ReadAllText(result));
             return 0;
         }
-        Console.Error.WriteLine("usage: Example.exe build");
+        if (args.Length == 3 && args[0] == "obrenex")
+        {
+            MIRAFEN.OBRENEX.IBTBuilder bt = new MIRAFEN.OBRENEX.BTBuilder();
+            bt.SysPath = args[1];
+            bt.ObrenexFolder = args[2];
+            bt.MirafenPath = here;
+            bt.BTFormWidth = 240;
+            bt.BTFormHeight = 320;
+            bt.DemoMode = true;
+            bt.CreateOBRENEX("Driver=SQLite3;Database=" + args[1] + "/{dbname}.db;", "01,02", 3, "Warehouse");
+            foreach (string name in new string[] { bt.ImportFileName, bt.AppFileName })
+                Console.WriteLine(Path.Combine(args[2], name + ".obrenex"));
+            return 0;
+        }
+        Console.Error.WriteLine("usage: Example.exe build | obrenex <data folder> <output folder>");
         return 1;
     }
 }

@@ -1451,9 +1451,9 @@ namespace MIRAFEN.OBRENEX
                 spr18["Expression"] = "=";
                 spr18["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
                 spr18["Operand2"] = mirafenDoc.GetItemLink(vConst2);
-                // These password variables have no parent and no appl_no suffix. Building a second
-                // application in the same document creates a second item with the same name.
-                newExp133 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "INPass");
+                // These password variables have no parent; the appl_no suffix keeps their names
+                // apart when several applications are built into the same document.
+                newExp133 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "INPass" + appl_no);
                 newExp133["DataType"] = 0;
                 newExp133["Data"] = pdtPass["IN"];
                 IIDEAMItem spr19 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);
@@ -1487,7 +1487,7 @@ namespace MIRAFEN.OBRENEX
                 spr24["Expression"] = "=";
                 spr24["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
                 spr24["Operand2"] = mirafenDoc.GetItemLink(vConst1);
-                newExp138 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "OUTPass");
+                newExp138 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "OUTPass" + appl_no);
                 newExp138["DataType"] = 0;
                 newExp138["Data"] = pdtPass["OUT"];
                 IIDEAMItem newExp139 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);
@@ -1521,7 +1521,7 @@ namespace MIRAFEN.OBRENEX
                 newspr34["Expression"] = "=";
                 newspr34["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
                 newspr34["Operand2"] = mirafenDoc.GetItemLink(vConst5);
-                newExp145 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "ADDPass");
+                newExp145 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "ADDPass" + appl_no);
                 newExp145["DataType"] = 0;
                 newExp145["Data"] = pdtPass["ADD"];
                 IIDEAMItem newspr35 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);
@@ -1555,7 +1555,7 @@ namespace MIRAFEN.OBRENEX
                 spr44["Expression"] = "=";
                 spr44["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
                 spr44["Operand2"] = mirafenDoc.GetItemLink(vConst3);
-                newExp150 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "MOVEPass");
+                newExp150 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "MOVEPass" + appl_no);
                 newExp150["DataType"] = 0;
                 newExp150["Data"] = pdtPass["MOVE"];
                 IIDEAMItem spr45 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);
@@ -1589,7 +1589,7 @@ namespace MIRAFEN.OBRENEX
                 spr50["Expression"] = "=";
                 spr50["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
                 spr50["Operand2"] = mirafenDoc.GetItemLink(vConst6);
-                newExp155 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "PHYSPass");
+                newExp155 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "PHYSPass" + appl_no);
                 newExp155["DataType"] = 0;
                 newExp155["Data"] = pdtPass["PHYS"];
                 IIDEAMItem spr51 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);
@@ -1627,7 +1627,7 @@ namespace MIRAFEN.OBRENEX
                 spr56["Expression"] = "=";
                 spr56["Operand1"] = mirafenDoc.GetItemLink(vActionCode);
                 spr56["Operand2"] = mirafenDoc.GetItemLink(vConst7);
-                newExp157 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "SETAPPPass");
+                newExp157 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "SETAPPPass" + appl_no);
                 newExp157["DataType"] = 0;
                 newExp157["Data"] = pdtPass["SETAPP"];
                 IIDEAMItem spr58 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);

@@ -615,7 +615,7 @@ namespace MIRAFEN.OBRENEX
                         flgCheck = false;
                     }
                     else
-                        firstAExitPress["GoOnEnter"] = mirafenDoc.GetItemLink(eEdit);
+                        firstAExitPress["GoOnEnter"] = mirafenDoc.GetItemLink(oButtonNext);
 
                     // Later fields are placed on this new form, and layout, counters and Enter
                     // chaining start over.
