@@ -401,13 +401,13 @@ namespace MIRAFEN.OBRENEX
                         //Экшн: GotoItem on enter "edit xx"
                         firstAExitPress["GoOnEnter"] = mirafenDoc.GetItemLink(eEdit);
                     }
-                    // The check request is moved one field forward, so it is applied when this
-                    // field is wired on the next pass or at the end.
-                    if (bBool)
-                    {
-                        flgCheck = true;
-                        bBool = false;
-                    }
+                }
+                // The check request is moved one field forward, so it is applied when this
+                // field is wired on the next pass or at the end.
+                if (bBool)
+                {
+                    flgCheck = true;
+                    bBool = false;
                 }
                 // Remember previous item to Store goto action in next iteration
                 firstAExitPress = eEdit;
