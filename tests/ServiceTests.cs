@@ -79,6 +79,7 @@ public class ServiceTests
         public void Dispose()
         {
             Stop();
+            Directory.Delete(Folder, true);
         }
     }
 
