@@ -16,7 +16,7 @@ INSERT INTO userstru VALUES ('USER_PASS', 'C', 8, 0, 'R', '', 'Password');
 -- button -5 holds four captions, each a character whose code is its length and then the text.
 CREATE TABLE screen (appl_no TEXT, button INTEGER, command TEXT, process TEXT);
 INSERT INTO screen VALUES ('', 0, 'Warehouse Terminal', 'title');
-INSERT INTO screen VALUES ('01', -5, char(5) || 'Issue' || char(6) || 'Return' || char(8) || 'Transfer' || char(5) || 'Count', '');
+INSERT INTO screen VALUES ('01', -5, char(5) || 'Issue' || char(6) || 'Return' || char(7) || 'Reserve' || char(4) || 'Move', '');
 
 CREATE TABLE pdtprog (COMMAND TEXT, Field1 TEXT, Field2 TEXT, Field13 TEXT);
 INSERT INTO pdtprog VALUES ('password', '', 'IN', '1001');
