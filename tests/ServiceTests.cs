@@ -139,4 +139,24 @@ public class ServiceTests
             Until(() => service.EventLog().Contains("The Dravenex License Service entered the stopped state."));
         }
     }
+
+    [Fact]
+    public void InstallUtilRunsTheProjectInstaller()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "dravenex-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DravenexProtection.exe"), Path.Combine(folder, "DravenexProtection.exe"));
+        ProcessStartInfo start = new ProcessStartInfo("mono", "/usr/lib/mono/4.5/installutil.exe DravenexProtection.exe");
+        start.WorkingDirectory = folder;
+        start.UseShellExecute = false;
+        start.RedirectStandardOutput = true;
+        Process installUtil = Process.Start(start);
+        string output = installUtil.StandardOutput.ReadToEnd();
+        installUtil.WaitForExit();
+        Directory.Delete(folder, true);
+
+        Assert.Equal(0, installUtil.ExitCode);
+        Assert.Contains("OnAfterInstall", output);
+        Assert.Contains("OnCommitted", output);
+    }
 }
