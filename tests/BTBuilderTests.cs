@@ -37,6 +37,7 @@ public class BTBuilderTests : IDisposable
 
     readonly string data = Path.Combine(Path.GetTempPath(), "btdata-" + Guid.NewGuid().ToString("N"));
     readonly string output = Path.Combine(Path.GetTempPath(), "btout-" + Guid.NewGuid().ToString("N"));
+    readonly string generator = BuilderTests.GeneratorFolder();
     Project import, app;
 
     public BTBuilderTests()
@@ -60,6 +61,7 @@ public class BTBuilderTests : IDisposable
     {
         Directory.Delete(data, true);
         Directory.Delete(output, true);
+        Directory.Delete(generator, true);
     }
 
     void Change(string db, string sql, params object[] values)
@@ -79,7 +81,7 @@ public class BTBuilderTests : IDisposable
         IBTBuilder builder = new BTBuilder();
         builder.SysPath = data;
         builder.ObrenexFolder = output;
-        builder.MirafenPath = mirafenPath ?? BuilderTests.GeneratorFolder();
+        builder.MirafenPath = mirafenPath ?? generator;
         builder.BTFormHeight = 320;
         builder.DemoMode = true;
         Assert.True(builder.CreateOBRENEX("Driver=SQLite3;Database=" + data + "/{dbname}.db;", appList, 3, "Warehouse"));
