@@ -51,6 +51,27 @@ public class BuilderTests
     }
 
     [Fact]
+    public void ASecondRunStartedBeforeTheFirstEndsReportsItsOwnResult()
+    {
+        IIDEAMDocBuilder builder = MIRAFENDocBuilderFactory.CreateObject();
+        builder.BuilderPath = GeneratorFolder();
+        builder.Doc = SmallProject();
+        System.Collections.Generic.List<string> results = new System.Collections.Generic.List<string>();
+        CountdownEvent closed = new CountdownEvent(2);
+        builder.BuilderClosedEvent += (sender, e) => { lock (results) results.Add(e.ResultFileName); closed.Signal(); };
+
+        builder.ProjectName = "First";
+        builder.Build();
+        builder.ProjectName = "Second";
+        builder.Emulation();
+
+        Assert.True(closed.Wait(60000));
+        results.Sort();
+        Assert.Equal(new[] { builder.BuilderPath + "\\First.obrenex.result", builder.BuilderPath + "\\Second.obrenex.result" }, results);
+        Assert.Equal("Mode=build\r\nItems=3\r\n", File.ReadAllText(results[0]));
+    }
+
+    [Fact]
     public void SaveAndLoadRefuseMissingDocumentPathOrGenerator()
     {
         IIDEAMDocBuilder builder = MIRAFENDocBuilderFactory.CreateObject();

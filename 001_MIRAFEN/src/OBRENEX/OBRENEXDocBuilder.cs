@@ -17,8 +17,6 @@ namespace MIRAFEN.OBRENEX
         private String _BuilderPath;
         private String _BuilderFileName;
         private String _ProjectName;
-        private String _resultFileName;
-        private Process _builderProcess;
         
         public event MIRAFENBuilderClosedHandler BuilderClosedEvent;
 
@@ -110,13 +108,12 @@ namespace MIRAFEN.OBRENEX
         /// Blocks until the generator exits, then raises BuilderClosedEvent with the result path.
         /// The event is raised on this worker thread, not on the caller's thread.
         /// </summary>
-        private void WaitForExitBuilder()
+        private void WaitForExitBuilder(Process builderProcess, String resultFileName)
         {
-            _builderProcess.WaitForExit();
+            builderProcess.WaitForExit();
             if (BuilderClosedEvent != null)
-                BuilderClosedEvent(this, new BuilderResultEventArgs(_resultFileName));
-            _builderProcess = null;
-            _resultFileName = String.Empty;
+                BuilderClosedEvent(this, new BuilderResultEventArgs(resultFileName));
+            builderProcess.Dispose();
         }
 
         /// <summary>
@@ -127,14 +124,16 @@ namespace MIRAFEN.OBRENEX
         {
             String obrenexFileName = String.Format("{0}\\{1}.obrenex", _BuilderPath, _ProjectName);
             Save(obrenexFileName);
-            _resultFileName = String.Format("{0}.result", obrenexFileName);
+            String resultFileName = String.Format("{0}.result", obrenexFileName);
             // An old result file is deleted before the run so that it cannot be taken for this
             // run's output.
-            if (File.Exists(_resultFileName))
-                File.Delete(_resultFileName);
+            if (File.Exists(resultFileName))
+                File.Delete(resultFileName);
             // The command line takes the form /mode "project file" /out "result file".
-            _builderProcess = Process.Start(_BuilderFileName, String.Format("/{0} \"{1}\" /out \"{2}\"", paramName, obrenexFileName, _resultFileName));            
-            Thread thr = new Thread(WaitForExitBuilder);
+            Process builderProcess = Process.Start(_BuilderFileName, String.Format("/{0} \"{1}\" /out \"{2}\"", paramName, obrenexFileName, resultFileName));
+            // Each run waits on its own process and result file, so a second run started before
+            // the first has exited does not take over the first one's.
+            Thread thr = new Thread(delegate() { WaitForExitBuilder(builderProcess, resultFileName); });
             thr.Start();
         }
 
