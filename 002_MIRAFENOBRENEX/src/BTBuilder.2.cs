@@ -1616,12 +1616,12 @@ namespace MIRAFEN.OBRENEX
             }
 
             IIDEAMItem newExp157;
-            // Change Application goes straight to sSelectAppl in both branches. The SETAPP check
-            // is only reached if oActionChooseApplication runs.
+            // With a SETAPP password, Change Application runs oActionChooseApplication, which asks
+            // for the password before sSelectAppl; without one it goes straight to sSelectAppl.
             if (pdtPass.ContainsKey("SETAPP"))
             {
                 oActionChooseApplication["OnExit"] = mirafenDoc.GetItemLink(ePassActionEdit);
-                cSelectChangeApplication["OnPress"] = mirafenDoc.GetItemLink(sSelectAppl);
+                cSelectChangeApplication["OnPress"] = mirafenDoc.GetItemLink(oActionChooseApplication);
                 IIDEAMItem spr56 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, string.Empty, oCheckActionPass);
 
                 spr56["Expression"] = "=";
@@ -3200,7 +3200,7 @@ namespace MIRAFEN.OBRENEX
             newExp243["Enable"] = 1;
 
             newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, string.Empty, oSelectLocationFromList);
-            newExp224["GoTo"] = mirafenDoc.GetItemLink(bPerformCheckOut);
+            newExp224["GoTo"] = mirafenDoc.GetItemLink(cLocationEdit);
 
             newExp224 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ELSE, string.Empty, oSelectLocationFromList);
 
