@@ -83,7 +83,7 @@ namespace MIRAFEN.OBRENEX
             string result = "String not found";
             DataTable datascreen = btwSet["common"].Tables["screen"];
 
-            DataRow[] found = datascreen.Select("process = 'title'");
+            DataRow[] found = datascreen.Select("appl_no='" + (appl_no ?? string.Empty).Replace("'", "''") + "' AND process = 'title'");
             if (found.Length > 0)
                 result = found[0]["command"].ToString().Trim();
 
