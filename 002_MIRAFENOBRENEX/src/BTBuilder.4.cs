@@ -415,10 +415,9 @@ namespace MIRAFEN.OBRENEX
 
             foreach (DataRow application in applications.Rows)
             {
-                // This is a substring test on the raw list, not a match on whole entries. An
-                // "appl_no" of "12" is picked up when appList holds "112" or "123", and any number
-                // is picked up if it appears anywhere in the string.
-                if (appList.Contains(application["appl_no"].ToString()))
+                // appList is matched entry by entry, split on commas as FillTables splits it, so
+                // an "appl_no" of "12" is not picked up by "112" or "123".
+                if (Array.IndexOf(appList.Split(','), application["appl_no"].ToString()) >= 0)
                 {
                     string appName = application["appl_desc"].ToString().Trim();
 
