@@ -218,20 +218,20 @@ namespace MIRAFEN.OBRENEX
                 // not in serialized mode.
                 if (i == 0)
                     firstAEnterGo = eEdit;
-                // First field of the second screen
-                if (i == 5)
+                // First field of a later screen (i == 5, 10, ...)
+                if (i > 0 && actualNoAddFields == 0)
                 {
-                    //Экшн: If vFalse = "vOperError" then
-                    IIDEAMItem operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF,
-                        string.Empty, firstAnotherStepCheck);
-                    operErrorCheck["Expression"] = "=";
-                    operErrorCheck["Operand1"] = mirafenDoc.GetItemLink("vFalse");
-                    operErrorCheck["Operand2"] = mirafenDoc.GetItemLink("vOperError");
-                    // A pending type check for the last field of page one is completed here. It
-                    // branches to this edit, and the Next button runs the check instead of jumping
+                    // A pending type check for the last field of the page before is completed here.
+                    // It branches to this edit, and the Next button runs the check instead of jumping
                     // directly.
                     if (firstAnotherStepCheck != null)
                     {
+                        //Экшн: If vFalse = "vOperError" then
+                        IIDEAMItem operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF,
+                            string.Empty, firstAnotherStepCheck);
+                        operErrorCheck["Expression"] = "=";
+                        operErrorCheck["Operand1"] = mirafenDoc.GetItemLink("vFalse");
+                        operErrorCheck["Operand2"] = mirafenDoc.GetItemLink("vOperError");
                         //Экшн: End
                         operErrorCheck = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, string.Empty, 
                             firstAnotherStepCheck);
@@ -576,10 +576,13 @@ namespace MIRAFEN.OBRENEX
                 
                 else if (actualNoAddFields == 5) // a part of lines
                 {
+                    // Like the forms, the buttons of the first page carry no number and those of a
+                    // later page carry its number, so every name stays unique.
+                    string pageNo = i < 5 ? string.Empty : ((i + 1) / 5).ToString();
                     // Cancel Button
                     //Экшн:  Cancel
                     IIDEAMItem oButtonCancel = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON,
-                        "CancelAddButton" + nameSuffix, addScreen);
+                        "CancelAddButton" + pageNo + nameSuffix, addScreen);
 
                     oButtonCancel["OriginY"] = (object)(btFormHeight - ButtonHeight - 8);
                     oButtonCancel["OriginX"] = (object)(btFormWidth - ButtonWidth - fieldOriginX * 2);
@@ -592,7 +595,7 @@ namespace MIRAFEN.OBRENEX
 
                     //Экшн:  Next
                     IIDEAMItem oButtonNext = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON,
-                        "NextAddScreenButton" + nameSuffix, addScreen);
+                        "NextAddScreenButton" + pageNo + nameSuffix, addScreen);
 
                     oButtonNext["OriginY"] = (object)(btFormHeight - ButtonHeight - 8);
                     oButtonNext["OriginX"] = (object)(fieldOriginX * 2); ;
@@ -619,7 +622,7 @@ namespace MIRAFEN.OBRENEX
 
                     // Later fields are placed on this new form, and layout, counters and Enter
                     // chaining start over.
-                    addScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SCREEN, "AdditionalAddScreen2" + nameSuffix, 
+                    addScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SCREEN, "AdditionalAddScreen" + ((i + 1) / 5 + 1) + nameSuffix, 
                         folder);
 
                     addScreen["MaxSizeX"] = (object)BTFormWidth;

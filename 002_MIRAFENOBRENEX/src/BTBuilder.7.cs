@@ -216,10 +216,9 @@ namespace MIRAFEN.OBRENEX
 				{
 					firstEdit = edit;
 				}
-				// The sixth field (j == 5) is the first field on the second screen. The Next
-				// button created at j == 4 jumps to it. The order matters: this only works because
-				// nextButton is assigned one iteration earlier.
-				if (j == 5)
+				// The first field of each later screen (j == 5, 10, ...) is where the Next button
+				// created one iteration earlier jumps to.
+				if (j > 0 && fieldsInScreenCounter == 0)
 				{
 					nextButton["OnPress"] = mirafenDoc.GetItemLink(edit);
 				}
@@ -358,14 +357,17 @@ namespace MIRAFEN.OBRENEX
 				}
 				else if (fieldsInScreenCounter == 5)
 				{
-					MIRAFEN.Interfaces.IIDEAMItem cancelButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_BUTTON, "CancelTransButton" + transType + nameSuffix, transScreen);
+					// Like the screens, the buttons of the first screen carry no number and those
+					// of a later screen carry its number, so every name stays unique.
+					string screenNo = j < 5 ? "" : ((j + 1) / 5).ToString();
+					MIRAFEN.Interfaces.IIDEAMItem cancelButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_BUTTON, "CancelTransButton" + screenNo + transType + nameSuffix, transScreen);
 					cancelButton["OriginY"] = btFormHeight - ButtonHeight - 8;
 					cancelButton["OriginX"] = btFormWidth - ButtonWidth - 2 * leftMarginDist;
 					cancelButton["Width"] = ButtonWidth;
 					cancelButton["Height"] = ButtonHeight;
 					cancelButton["Button"] = "Cancel";
 					cancelButton["OnPress"] = mirafenDoc.GetItemLink(cancelItem);
-					nextButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_BUTTON, "NextTransScreenButton" + transType + nameSuffix, transScreen);
+					nextButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_BUTTON, "NextTransScreenButton" + screenNo + transType + nameSuffix, transScreen);
 					nextButton["OriginY"] = btFormHeight - ButtonHeight - 8;
 					nextButton["OriginX"] = 2 * leftMarginDist;
 					nextButton["Width"] = ButtonWidth;
@@ -377,7 +379,7 @@ namespace MIRAFEN.OBRENEX
 						prevEdit["GoOnEnter"] = mirafenDoc.GetItemLink(nextButton);
 					prevEdit = null;
 
-					transScreen = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SCREEN, "AdditionalTransScreen2" + transType + nameSuffix, folder);
+					transScreen = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SCREEN, "AdditionalTransScreen" + ((j + 1) / 5 + 1) + transType + nameSuffix, folder);
 					transScreen["MaxSizeX"] = BTFormWidth;
 					transScreen["MaxSizeY"] = BTFormHeight;
 					transScreen["SizeX"] = BTFormWidth;
