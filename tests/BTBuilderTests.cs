@@ -92,6 +92,7 @@ public class BTBuilderTests : IDisposable
     [Fact]
     public void CreateObrenexWritesTheImportAndTheTerminalApplication()
     {
+        Change("common", "INSERT INTO applctns VALUES (?, ?, ?, ?)", "1", "4", "Not Chosen Either", "NNNNNNNNNNNNNNNNNNNNNN");
         Create("01,02");
 
         Assert.Equal("3", import["btwimport"]["Platform"]);
@@ -108,7 +109,7 @@ public class BTBuilderTests : IDisposable
         Assert.Equal(app.Link("oSplash"), app["Warehouse"]["OnStart"]);
         Assert.Equal("Designed in demo version.", app["cDemoLabel"]["Data"]);
         Assert.Equal("\"Tool Crib\" \"Stock Room\"", app["bApplicationListBox"]["Data"]);
-        Assert.False(app.Has("ApplName3"));
+        Assert.False(app.Has("ApplName3") || app.Has("ApplName4"));
         Assert.Equal("35", app["01-L"]["Type"]);
         Assert.Equal("35", app["02-L"]["Type"]);
         Assert.Equal(@"\Temp\01\item.cdb", app["dItemTable01"]["Provider"]);
@@ -133,6 +134,7 @@ public class BTBuilderTests : IDisposable
             Assert.Equal("1001", app["INPass" + appl]["Data"]);
             Assert.Equal("1005", app["PHYSPass" + appl]["Data"]);
             Assert.Equal("2002", app["SETAPPPass" + appl]["Data"]);
+            Assert.Equal(app.Link("oActionChooseApplication" + appl), app["cSelectChangeApplication" + appl]["OnPress"]);
             Assert.Contains(string.Format("56 {0} 0 {1} 62 {2} 60  80 {3} 61  61 ", app.Link("ePassActionEdit" + appl), app.Link("INPass" + appl),
                 app.Link("cUserIDEdit" + appl), app.Link("mInvPassMessage" + appl)), app["oCheckActionPass" + appl]["Parameters"]);
         }
@@ -142,6 +144,7 @@ public class BTBuilderTests : IDisposable
         Assert.Equal(app.Link("sSelectApplicationScreen"), app["oSplash"]["OnExit"]);
         Assert.Equal(app.Link("sSelectApplication"), app["cSelectButton"]["OnPress"]);
         Assert.Equal(app.Link("cUserIDEdit01-L"), app["oActionCheckIn01-L"]["OnExit"]);
+        Assert.Equal(app.Link("sSelectApplicationScreen"), app["cSelectChangeApplication01-L"]["OnPress"]);
         Assert.False(app.Has("INPass01-L") || app.Has("STARTUPPass") || app.Has("SETAPPPass"));
     }
 
@@ -154,6 +157,8 @@ public class BTBuilderTests : IDisposable
         Assert.True(app.Has("eItemQuantity02-L"));
         Assert.False(app.Has("cSelectActionButton302-L"));
         Assert.Equal("4 - Add", app["cSelectActionButton502-L"]["Button"]);
+        // A source location picked from the list leads on to the destination field.
+        Assert.Contains(string.Format(" 62 {0} 60 ", app.Link("cLocationEdit02-L")), app["oSelectLocationFromList02-L"]["Parameters"]);
 
         Assert.Equal("Check In", app["vTransCheckIn01-L"]["Data"]);
         Assert.False(app.Has("eItemQuantity01-L"));
@@ -161,7 +166,7 @@ public class BTBuilderTests : IDisposable
     }
 
     [Fact]
-    public void MoreThanFiveFieldsGoOnASecondScreenAndTypedFieldsAreChecked()
+    public void MoreThanFiveFieldsGoOnFurtherScreensAndTypedFieldsAreChecked()
     {
         Create("01");
         string[] firstScreen = app["TransScreenI01-L"]["Children"].Split(',');
@@ -191,6 +196,19 @@ public class BTBuilderTests : IDisposable
         Assert.Equal(app.Link("WEIGHTEdit01-L"), app["oEditCheckDec1"]["Parameters"].Split(' ')[2]);
         Assert.Equal(app.Link("oScreenCheck0"), app["FinishAddScreenButton01-L"]["OnPress"]);
         Assert.Contains("80 " + app.Link("oEditCheckDec1") + " ", app["oScreenCheck0"]["Parameters"]);
+
+        // Eleven fields make a third screen, which the second one's Next button leads to.
+        for (int n = 1; n <= 9; n++)
+        {
+            Change("01", "INSERT INTO itemstru VALUES (?, ?, ?, ?, ?, ?, ?)", "A" + n, "C", 5, 0, "A", "", "Extra");
+            if (n <= 5) Change("01", "INSERT INTO transtru VALUES (?, ?, ?, ?, ?, ?, ?)", "T" + n, "C", 5, 0, "U", "I", "Extra");
+        }
+        Create("01");
+        Assert.Equal(app.Link("DAMAGEDEditI01-L"), app["NextTransScreenButton2I01-L"]["OnPress"]);
+        Assert.Contains(app.Link("DAMAGEDEditI01-L"), app["AdditionalTransScreen3I01-L"]["Children"].Split(','));
+        Assert.Equal(app.Link("oScreenCheck0"), app["NextAddScreenButton01-L"]["OnPress"]);
+        Assert.Equal(app.Link("A9Edit01-L"), app["NextAddScreenButton201-L"]["OnPress"]);
+        Assert.Contains(app.Link("A9Edit01-L"), app["AdditionalAddScreen301-L"]["Children"].Split(','));
     }
 
     [Fact]
