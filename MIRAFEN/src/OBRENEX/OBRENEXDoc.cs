@@ -23,12 +23,12 @@ namespace MIRAFEN.OBRENEX
         {
             String res = String.Empty;
             int index = 0;
-            foreach (OBRENEXItem cgpitem in _ItemList)
+            foreach (OBRENEXItem item in _ItemList)
             {
-                if (cgpitem.TypeItem < MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN)
+                if (item.TypeItem < MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN)
                 {
                     res += String.Format("[{0}]\r\n", index);
-                    res += cgpitem.ToString();
+                    res += item.ToString();
                     index++;
                 }
             }

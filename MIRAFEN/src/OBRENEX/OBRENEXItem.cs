@@ -686,8 +686,9 @@ namespace MIRAFEN.OBRENEX
 
         /// <summary>
         /// Writes the item in the project's text format. The layout depends on the item type's
-        /// number. Below 39, each shown property goes on its own line ending in CRLF. From 39
-        /// upward, the whole item is one space-separated line that starts with its Type value.
+        /// number. Below IT_SUB_ACTION_ASSIGN, each shown property goes on its own line ending in
+        /// CRLF. From there upward, the whole item is one space-separated line that starts with its
+        /// Type value.
         /// </summary>
         public override string ToString()
         {
@@ -699,7 +700,7 @@ namespace MIRAFEN.OBRENEX
 
             // This threshold splits top-level items from sub-actions. Changing an item type's
             // number can move it between the two layouts.
-            if ((int)TypeItem < 39)
+            if (TypeItem < MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN)
             {
                 // Output follows the dictionary's enumeration order. For this add-only map that is
                 // the order of the Add calls in the constructor, so reordering those calls changes
@@ -863,8 +864,8 @@ namespace MIRAFEN.OBRENEX
         /// </summary>
         public void SetProperty(string propertyName, object propertyValue)
         {
-            OBRENEXItemProp tmpCGPTIProp;
-            if (!this._TypeFields.TryGetValue(propertyName, out tmpCGPTIProp) || tmpCGPTIProp == null)
+            OBRENEXItemProp itemProp;
+            if (!this._TypeFields.TryGetValue(propertyName, out itemProp) || itemProp == null)
             {
                 throw new OBRENEXItemPropertyNotFoundException(string.Format("Property with name {0} not found", propertyName), propertyName);
             }
@@ -875,17 +876,17 @@ namespace MIRAFEN.OBRENEX
             {
                 case MIRAFENItemTypes.IT_PROJECT:
                     {
-                        if (tmpCGPTIProp.PropNameType.Equals(MIRAFENPropNameTypes.IID_PASSWORD))
+                        if (itemProp.PropNameType.Equals(MIRAFENPropNameTypes.IID_PASSWORD))
                         {
                             // The project password is stored encoded. The value must be a boxed
                             // int, or the cast throws InvalidCastException.
                             propertyValue = CodePassword((int)propertyValue);
                         }
-                        else if (tmpCGPTIProp.PropNameType.Equals(MIRAFENPropNameTypes.IID_CONN))
+                        else if (itemProp.PropNameType.Equals(MIRAFENPropNameTypes.IID_CONN))
                         {
                             // ConnectWith is stored as the position of the chosen text in its
                             // choice list.
-                            propertyValue = tmpCGPTIProp.GetVariantIndex(propertyValue.ToString());
+                            propertyValue = itemProp.GetVariantIndex(propertyValue.ToString());
                         }
                         break;
                     }
@@ -897,7 +898,7 @@ namespace MIRAFEN.OBRENEX
                         // "=\n<>\n>\n<\n>=\n<=".
                         if (propertyName.Equals(DIS_EXPRESSION))
                         {
-                            propertyValue = tmpCGPTIProp.GetVariantIndex(propertyValue.ToString());
+                            propertyValue = itemProp.GetVariantIndex(propertyValue.ToString());
                         }
                         break;
                     }
@@ -905,7 +906,7 @@ namespace MIRAFEN.OBRENEX
                     {
                         if (propertyName.Equals(DIS_OPERATOR))
                         {
-                            propertyValue = tmpCGPTIProp.GetVariantIndex(propertyValue.ToString());
+                            propertyValue = itemProp.GetVariantIndex(propertyValue.ToString());
                         }
                         break;
                     }
@@ -913,14 +914,14 @@ namespace MIRAFEN.OBRENEX
                     {
                         if (propertyName.Equals(DIS_GOTORECORD))
                         {
-                            propertyValue = tmpCGPTIProp.GetVariantIndex(propertyValue.ToString());
+                            propertyValue = itemProp.GetVariantIndex(propertyValue.ToString());
                         }
                         break;
                     }
 
             }
             // Properties not handled by the cases above are stored as given, without conversion.
-            tmpCGPTIProp.Value = propertyValue;
+            itemProp.Value = propertyValue;
         }
 
         /// <summary>
@@ -929,12 +930,12 @@ namespace MIRAFEN.OBRENEX
         /// </summary>
         public object GetProperty(string propertyName)
         {
-            OBRENEXItemProp tmppr;
-            if (!this._TypeFields.TryGetValue(propertyName, out tmppr) || tmppr == null)
+            OBRENEXItemProp itemProp;
+            if (!this._TypeFields.TryGetValue(propertyName, out itemProp) || itemProp == null)
             {
                 throw new OBRENEXItemPropertyNotFoundException(string.Format("Property with name {0} not found", propertyName), propertyName);
             }
-            return tmppr.Value;
+            return itemProp.Value;
         }
         
         public MIRAFEN.Interfaces.IIDEAMItem Parent
@@ -962,13 +963,10 @@ namespace MIRAFEN.OBRENEX
                 int wyn = sum / 16;
                 int mod = sum % 16;
                 
-                char[] num = "0".ToCharArray();
-                char[] litLowCase = "A".ToCharArray();
-                
                 // High digit. Values 10 to 15 map from 'A' upward, so 14 becomes 'E'+20 = 'Y'.
-                result += (char)(CHAR_SHIFT + (wyn < 10 ? wyn + (int)num[0] : wyn - 10 + (int)litLowCase[0]));
+                result += (char)(CHAR_SHIFT + (wyn < 10 ? wyn + '0' : wyn - 10 + 'A'));
                 // Low digit, written the same way as the high digit.
-                result += (char)(CHAR_SHIFT + (mod < 10 ? mod + (int)num[0] : mod - 10 + (int)litLowCase[0]));
+                result += (char)(CHAR_SHIFT + (mod < 10 ? mod + '0' : mod - 10 + 'A'));
             }
             return result;
         }
@@ -994,7 +992,7 @@ namespace MIRAFEN.OBRENEX
             // reader of the password text depends on this order.
             zwracanyString += CodeString(pseudoHex, 1);
             zwracanyString += kodowaHasło;
-            zwracanyString += CodeString(dlaDlugosci.ToString(), dlaDlugosci.Length);
+            zwracanyString += CodeString(dlaDlugosci, dlaDlugosci.Length);
 
             return zwracanyString;
         }

@@ -61,8 +61,7 @@ namespace MIRAFEN.OBRENEX
         /// </summary>
         public override String ToString()
         {
-            String str = String.Format("{0}={1}", Name, Value);
-            return str;
+            return String.Format("{0}={1}", Name, Value);
         }
 
         /// <summary>
