@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
-
-
-using MIRAFEN.OBRENEX;
 using System.Data;
 using System.Collections.Generic;
+using MIRAFEN.Interfaces;
 
 namespace MIRAFEN.OBRENEX
 {
@@ -66,18 +64,18 @@ namespace MIRAFEN.OBRENEX
 			}
 		}
 
-		private MIRAFEN.Interfaces.IIDEAMItem AddTransScreen(string dbName, string transType, SortedList<string, MIRAFEN.Interfaces.IIDEAMItem> addVars, SortedList<string, string> addParams, MIRAFEN.Interfaces.IIDEAMItem finishAction, MIRAFEN.Interfaces.IIDEAMItem cancelItem, MIRAFEN.Interfaces.IIDEAMItem folder, string nameSuffix)
+		private IIDEAMItem AddTransScreen(string dbName, string transType, SortedList<string, IIDEAMItem> addVars, SortedList<string, string> addParams, IIDEAMItem finishAction, IIDEAMItem cancelItem, IIDEAMItem folder, string nameSuffix)
 		{
-			MIRAFEN.Interfaces.IIDEAMItem transScreen = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SCREEN, "TransScreen" + transType + nameSuffix, folder);
+			IIDEAMItem transScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SCREEN, "TransScreen" + transType + nameSuffix, folder);
 			transScreen["MaxSizeX"] = BTFormWidth;
 			transScreen["MaxSizeY"] = BTFormHeight;
 			transScreen["SizeX"] = BTFormWidth;
 			transScreen["SizeY"] = BTFormHeight;
 			// Starts as the screen itself, so a caller gets the screen when there are no edits; it
 			// is replaced by the first edit at j == 0.
-			MIRAFEN.Interfaces.IIDEAMItem firstEdit = transScreen;
-			MIRAFEN.Interfaces.IIDEAMItem prevEdit = null;
-			MIRAFEN.Interfaces.IIDEAMItem nextButton = null;
+			IIDEAMItem firstEdit = transScreen;
+			IIDEAMItem prevEdit = null;
+			IIDEAMItem nextButton = null;
 
 			// Returns null when the database or its transtru table is missing, or when no field
 			// matches, so callers must handle a screen that was not created.
@@ -136,7 +134,7 @@ namespace MIRAFEN.OBRENEX
 		
 				// Each field takes 8 + 16 + EditBoxHeight pixels of vertical space.
 				skipHeight += 8;
-				MIRAFEN.Interfaces.IIDEAMItem label = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_STATIC, fieldName + "Label" + transType + nameSuffix, transScreen);
+				IIDEAMItem label = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_STATIC, fieldName + "Label" + transType + nameSuffix, transScreen);
 				label["OriginX"] = leftMarginDist;
 				label["OriginY"] = skipHeight;
 				label["Data"] = fieldDesc;
@@ -144,7 +142,7 @@ namespace MIRAFEN.OBRENEX
 				label["Height"] = LabelHeight;
 				label["Width"] = editBoxWidth;
 				skipHeight += 16;
-				MIRAFEN.Interfaces.IIDEAMItem edit = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_EDIT, fieldName + "Edit" + transType + nameSuffix, transScreen);
+				IIDEAMItem edit = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_EDIT, fieldName + "Edit" + transType + nameSuffix, transScreen);
 				edit["OriginX"] = leftMarginDist;
 				edit["OriginY"] = skipHeight;
 				edit["Data"] = "";
@@ -166,14 +164,14 @@ namespace MIRAFEN.OBRENEX
 				if (fieldMaxLength != 0)
 					edit["MaxLength"] = fieldMaxLength;
 
-				DataTable calccalc = btwSet[dbName].Tables["calc"];
-				DataRow[] calcdocrows = calccalc.Select("OPERATOR = 'K' AND RESULT_FLD = '" + fieldName.Replace("'", "''") + "'");
+				DataTable tblCalc = btwSet[dbName].Tables["calc"];
+				DataRow[] calcRows = tblCalc.Select("OPERATOR = 'K' AND RESULT_FLD = '" + fieldName.Replace("'", "''") + "'");
 
 				// Fields with no 'K' calc rule are cleared to the empty string by the clear
 				// action. Fields that have such a rule are left alone.
-				if (calcdocrows.Length == 0)
+				if (calcRows.Length == 0)
 				{
-					MIRAFEN.Interfaces.IIDEAMItem emptyAssign = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, "", mirafenDoc.GetItem("oClearAdd" + nameSuffix));
+					IIDEAMItem emptyAssign = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, "", mirafenDoc.GetItem("oClearAdd" + nameSuffix));
 					emptyAssign["AssignTo"] = mirafenDoc.GetItemLink(edit);
 					emptyAssign["Operand1"] = mirafenDoc.GetItemLink("vEmptyStr" + nameSuffix);
 				}
@@ -204,14 +202,14 @@ namespace MIRAFEN.OBRENEX
 							if (refMirafenTables.ContainsKey(refFieldName))
 							{
 								refCounter++;
-								MIRAFEN.Interfaces.IIDEAMItem refTable = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_DB, refFieldName + refCounter.ToString(), mirafenDoc.GetItem(dbName + "-L"));
+								IIDEAMItem refTable = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_DB, refFieldName + refCounter.ToString(), mirafenDoc.GetItem(dbName + "-L"));
 								refTable["Provider"] = refMirafenTables[refFieldName]["Provider"];
 								refTable["Parameters"] = refMirafenTables[refFieldName]["Parameters"];
 								// The edit is shortened so the List button, plus a 3-pixel gap,
 								// fits inside the original width.
 								edit["Width"] = editBoxWidth - ListButtonWidth - 3;
 
-								MIRAFEN.Interfaces.IIDEAMItem refListButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_BUTTON, fieldName + "Button" + refCounter.ToString(), transScreen);
+								IIDEAMItem refListButton = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, fieldName + "Button" + refCounter.ToString(), transScreen);
 								refListButton["OriginX"] = leftMarginDist + editBoxWidth - ListButtonWidth;
 								// Aligns the button with the edit just placed, because skipHeight
 								// has already moved past it.
@@ -219,10 +217,10 @@ namespace MIRAFEN.OBRENEX
 								refListButton["Button"] = "List";
 								refListButton["Height"] = 22;
 								refListButton["Width"] = ListButtonWidth;
-								MIRAFEN.Interfaces.IIDEAMItem vRefConst = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_VARIABLE, "vRefConst-" + refCounter.ToString() + "-");
+								IIDEAMItem vRefConst = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE, "vRefConst-" + refCounter.ToString() + "-");
 								vRefConst["DataType"] = 0;
 								vRefConst["Data"] = refCounter;
-								MIRAFEN.Interfaces.IIDEAMItem getRefListBox = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRefList - " + refCounter.ToString() + dbName);
+								IIDEAMItem getRefListBox = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRefList - " + refCounter.ToString() + dbName);
 								getRefListBox["Table"] = mirafenDoc.GetItemLink(refTable);
 								getRefListBox["GoToRecord"] = "Query To List";
 								getRefListBox["OnOK"] = mirafenDoc.GetItemLink("sRefScreen");
@@ -238,48 +236,48 @@ namespace MIRAFEN.OBRENEX
 								{
 									getRefListBox["Parameters"] = "-1," + mirafenDoc.GetItemLink("bRefListBox");
 								}
-								MIRAFEN.Interfaces.IIDEAMItem gotoRefList = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_OPER_ACTION, "oGotoRef" + refCounter.ToString() + dbName);
-								MIRAFEN.Interfaces.IIDEAMItem emptyAssign = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, "", gotoRefList);
+								IIDEAMItem gotoRefList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_OPER_ACTION, "oGotoRef" + refCounter.ToString() + dbName);
+								IIDEAMItem emptyAssign = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, "", gotoRefList);
 								emptyAssign["AssignTo"] = mirafenDoc.GetItemLink("vRefCode");
 								emptyAssign["Operand1"] = mirafenDoc.GetItemLink(vRefConst);
-								MIRAFEN.Interfaces.IIDEAMItem gotoRef = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ACTION, "", gotoRefList);
+								IIDEAMItem gotoRef = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, "", gotoRefList);
 								gotoRef["Action"] = mirafenDoc.GetItemLink(getRefListBox);
 								gotoRefList["OnExit"] = mirafenDoc.GetItemLink("sRefScreen");
 								refListButton["OnPress"] = mirafenDoc.GetItemLink(gotoRefList);
 								// Only the branch whose constant equals vRefCode runs, so the
 								// selection is written back to the edit that opened the list.
-								MIRAFEN.Interfaces.IIDEAMItem setvRefResultEqCode = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_IF, "", mirafenDoc.GetItem("oRefSelect"));
+								IIDEAMItem setvRefResultEqCode = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, "", mirafenDoc.GetItem("oRefSelect"));
 								setvRefResultEqCode["Expression"] = "=";
 								setvRefResultEqCode["Operand1"] = mirafenDoc.GetItemLink(vRefConst);
 								setvRefResultEqCode["Operand2"] = mirafenDoc.GetItemLink("vRefCode");
-								emptyAssign = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, "", mirafenDoc.GetItem("oRefSelect"));
+								emptyAssign = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, "", mirafenDoc.GetItem("oRefSelect"));
 								emptyAssign["AssignTo"] = mirafenDoc.GetItemLink("vRefResult");
 								emptyAssign["Operand1"] = mirafenDoc.GetItemLink("bRefListBox");
 								if (row["Relfld"].ToString().Trim() != row["Reldescfld"].ToString().Trim())
 								{
-									MIRAFEN.Interfaces.IIDEAMItem getRecRelfld = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecRelfld - " + refCounter.ToString() + dbName);
+									IIDEAMItem getRecRelfld = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION, "oGetRecRelfld - " + refCounter.ToString() + dbName);
 									getRecRelfld["Table"] = mirafenDoc.GetItemLink(refTable);
 									getRecRelfld["GoToRecord"] = "Query";
 									getRecRelfld["OnOK"] = mirafenDoc.GetItemLink("sRefScreen");
 									getRecRelfld["OnError"] = mirafenDoc.GetItemLink("sRefScreen");
 									getRecRelfld["Parameters"] = mirafenDoc.GetItemLink("vRefResult") + ",-1";
 									getRecRelfld["Query"] = "0,-1,1,0," + mirafenDoc.GetItemLink("vRefResult") + ",0)";
-									gotoRef = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ACTION, "", mirafenDoc.GetItem("oRefSelect"));
+									gotoRef = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ACTION, "", mirafenDoc.GetItem("oRefSelect"));
 									gotoRef["Action"] = mirafenDoc.GetItemLink(getRecRelfld);
 								}
-								emptyAssign = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, "", mirafenDoc.GetItem("oRefSelect"));
+								emptyAssign = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_ASSIGN, "", mirafenDoc.GetItem("oRefSelect"));
 								emptyAssign["AssignTo"] = mirafenDoc.GetItemLink(edit);
 								emptyAssign["Operand1"] = mirafenDoc.GetItemLink("vRefResult");
-								gotoRef = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_GOTO, "", mirafenDoc.GetItem("oRefSelect"));
+								gotoRef = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, "", mirafenDoc.GetItem("oRefSelect"));
 								gotoRef["GoTo"] = mirafenDoc.GetItemLink(edit);
-								MIRAFEN.Interfaces.IIDEAMItem closeRefSelect = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_END_IF, "", mirafenDoc.GetItem("oRefSelect"));
-								MIRAFEN.Interfaces.IIDEAMItem setvRefResultNotEqCode = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_IF, "", mirafenDoc.GetItem("oRefCancel"));
+								IIDEAMItem closeRefSelect = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, "", mirafenDoc.GetItem("oRefSelect"));
+								IIDEAMItem setvRefResultNotEqCode = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_IF, "", mirafenDoc.GetItem("oRefCancel"));
 								setvRefResultNotEqCode["Expression"] = "=";
 								setvRefResultNotEqCode["Operand1"] = mirafenDoc.GetItemLink(vRefConst);
 								setvRefResultNotEqCode["Operand2"] = mirafenDoc.GetItemLink("vRefCode");
-								gotoRef = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_GOTO, "", mirafenDoc.GetItem("oRefCancel"));
+								gotoRef = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_GOTO, "", mirafenDoc.GetItem("oRefCancel"));
 								gotoRef["GoTo"] = mirafenDoc.GetItemLink(edit);
-								closeRefSelect = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_END_IF, "", mirafenDoc.GetItem("oRefCancel"));
+								closeRefSelect = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_END_IF, "", mirafenDoc.GetItem("oRefCancel"));
 							}
 						}
 				}
@@ -302,7 +300,7 @@ namespace MIRAFEN.OBRENEX
 				// also the fifth, this branch wins and no second screen is created.
 				if (j == transdocrows.Length - 1)
 				{
-					MIRAFEN.Interfaces.IIDEAMItem finishButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_BUTTON, "FinishTransScreenButton" + transType + nameSuffix, transScreen);
+					IIDEAMItem finishButton = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "FinishTransScreenButton" + transType + nameSuffix, transScreen);
 					finishButton["OriginY"] = btFormHeight - ButtonHeight - 8;
 					finishButton["OriginX"] = 2 * leftMarginDist;
 					finishButton["Width"] = ButtonWidth;
@@ -313,7 +311,7 @@ namespace MIRAFEN.OBRENEX
 					if (prevEdit != null)
 						prevEdit["GoOnEnter"] = mirafenDoc.GetItemLink(finishButton);
 					prevEdit = null;
-					MIRAFEN.Interfaces.IIDEAMItem cancelButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_BUTTON, "FinishTransAddButton" + transType + nameSuffix, transScreen);
+					IIDEAMItem cancelButton = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "FinishTransAddButton" + transType + nameSuffix, transScreen);
 					cancelButton["OriginY"] = btFormHeight - ButtonHeight - 8;
 					cancelButton["OriginX"] = btFormWidth - ButtonWidth - 2 * leftMarginDist;
 					cancelButton["Width"] = ButtonWidth;
@@ -326,14 +324,14 @@ namespace MIRAFEN.OBRENEX
 					// Like the screens, the buttons of the first screen carry no number and those
 					// of a later screen carry its number, so every name stays unique.
 					string screenNo = j < 5 ? "" : ((j + 1) / 5).ToString();
-					MIRAFEN.Interfaces.IIDEAMItem cancelButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_BUTTON, "CancelTransButton" + screenNo + transType + nameSuffix, transScreen);
+					IIDEAMItem cancelButton = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "CancelTransButton" + screenNo + transType + nameSuffix, transScreen);
 					cancelButton["OriginY"] = btFormHeight - ButtonHeight - 8;
 					cancelButton["OriginX"] = btFormWidth - ButtonWidth - 2 * leftMarginDist;
 					cancelButton["Width"] = ButtonWidth;
 					cancelButton["Height"] = ButtonHeight;
 					cancelButton["Button"] = "Cancel";
 					cancelButton["OnPress"] = mirafenDoc.GetItemLink(cancelItem);
-					nextButton = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_BUTTON, "NextTransScreenButton" + screenNo + transType + nameSuffix, transScreen);
+					nextButton = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON, "NextTransScreenButton" + screenNo + transType + nameSuffix, transScreen);
 					nextButton["OriginY"] = btFormHeight - ButtonHeight - 8;
 					nextButton["OriginX"] = 2 * leftMarginDist;
 					nextButton["Width"] = ButtonWidth;
@@ -345,7 +343,7 @@ namespace MIRAFEN.OBRENEX
 						prevEdit["GoOnEnter"] = mirafenDoc.GetItemLink(nextButton);
 					prevEdit = null;
 
-					transScreen = mirafenDoc.CreateItem(MIRAFEN.MIRAFENItemTypes.IT_SCREEN, "AdditionalTransScreen" + ((j + 1) / 5 + 1) + transType + nameSuffix, folder);
+					transScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SCREEN, "AdditionalTransScreen" + ((j + 1) / 5 + 1) + transType + nameSuffix, folder);
 					transScreen["MaxSizeX"] = BTFormWidth;
 					transScreen["MaxSizeY"] = BTFormHeight;
 					transScreen["SizeX"] = BTFormWidth;
@@ -378,22 +376,20 @@ namespace MIRAFEN.OBRENEX
 		private string AddFormatVar(string param)
 		{
 			string addFormat = "";
-			// Pads the length to six digits, for example "ABC" becomes "000003ABC". Note that
-			// param.ToString() is the string itself.
-			for (int i = 0; i < 6 - param.ToString().Length.ToString().Length; i++)
+			// Pads the length to six digits, for example "ABC" becomes "000003ABC".
+			for (int i = 0; i < 6 - param.Length.ToString().Length; i++)
 				addFormat += "0";
 
 			return addFormat + param.Length + param;
 		}
 
-		private string AddFormatVar(MIRAFEN.Interfaces.IIDEAMItem param)
+		private string AddFormatVar(IIDEAMItem param)
 		{
 			// Formats the item's numeric link as text with a length prefix. A link of 42 gives two
 			// digits, so five zeros are added: "00000242".
-			int intval = mirafenDoc.GetItemLink(param);
-			string val = intval.ToString();
+			string val = mirafenDoc.GetItemLink(param).ToString();
 			string addFormat = "";
-			for (int i = 0; i < 6 - val.ToString().Length.ToString().Length; i++)
+			for (int i = 0; i < 6 - val.Length.ToString().Length; i++)
 				addFormat += "0";
 
 			return addFormat + val.Length + val;
