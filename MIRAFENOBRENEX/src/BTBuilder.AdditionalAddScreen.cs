@@ -45,11 +45,11 @@ namespace MIRAFEN.OBRENEX
                 return null;
 
             DataTable tblStructure = btwSet[dbName].Tables["itemstru"];
-            List<DataRow> untakedFieldsDataRows = new List<DataRow>();
+            List<DataRow> addFieldRows = new List<DataRow>();
             IIDEAMItem firstAExitPress = null;
             IIDEAMItem firstAEnterGo = null;
             IIDEAMItem oCheck = null;
-            bool bBool = false, flgCheck = false;
+            bool needsTypeCheck = false, flgCheck = false;
             IIDEAMItem firstAnotherStepCheck = null, secondDAExitPress = null, firstDAExitPress = null;
             string keySubstanceField = string.Empty;
             bool flgKFReached = false;
@@ -62,7 +62,7 @@ namespace MIRAFEN.OBRENEX
                 // Fields icluded in additional screen
                 if (data.Contains("A"))
                 {
-                    untakedFieldsDataRows.Add(row);
+                    addFieldRows.Add(row);
                     if (flgKFReached && string.IsNullOrEmpty(keySubstanceField))
                         keySubstanceField = row["field_name"].ToString().Trim();
                 }
@@ -72,7 +72,7 @@ namespace MIRAFEN.OBRENEX
                     flgKFReached = data.Contains("K");
             }
 
-            DataRow[] fieldRows = untakedFieldsDataRows.ToArray();
+            DataRow[] fieldRows = addFieldRows.ToArray();
 
             // With no "A" fields there is nothing to show, and null tells the caller there is no
             // goto item.
@@ -132,30 +132,30 @@ namespace MIRAFEN.OBRENEX
                 fieldOriginY += 8;
                 IIDEAMItem eLabel = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_STATIC,
                      fieldName + "Label" + nameSuffix, addScreen);
-                eLabel["OriginX"] = (object)fieldOriginX;
-                eLabel["OriginY"] = (object)fieldOriginY;
-                eLabel["Data"] = (object)desc;
-                eLabel["BkColor"] = (object)1; // White color
-                eLabel["Height"] = (object)LabelHeight;
-                eLabel["Width"] = (object)fieldWidth;
+                eLabel["OriginX"] = fieldOriginX;
+                eLabel["OriginY"] = fieldOriginY;
+                eLabel["Data"] = desc;
+                eLabel["BkColor"] = 1; // White color
+                eLabel["Height"] = LabelHeight;
+                eLabel["Width"] = fieldWidth;
 
                 fieldOriginY += 16;
                 IIDEAMItem eEdit = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_EDIT,
                     fieldName + "Edit" + nameSuffix, addScreen);
-                eEdit["OriginX"] = (object)fieldOriginX;
-                eEdit["OriginY"] = (object)fieldOriginY;
-                eEdit["Data"] = (object)string.Empty;
-                eEdit["BkColor"] = (object)1; // White color 
+                eEdit["OriginX"] = fieldOriginX;
+                eEdit["OriginY"] = fieldOriginY;
+                eEdit["Data"] = string.Empty;
+                eEdit["BkColor"] = 1; // White color 
                 // Height carries a second setting after a newline, which makes the box select its
                 // text on focus.
                 eEdit["Height"] = string.Format("{0}\nSelectOnFocus=1", EditBoxHeight);
-                eEdit["Width"] = (object)fieldWidth;
-                eEdit["Data"] = (object)string.Empty;
+                eEdit["Width"] = fieldWidth;
+                eEdit["Data"] = string.Empty;
                 fieldOriginY += EditBoxHeight;
 
                 // Dates and decimal numbers are entered as text (DataType 0). Decimal and logical
-                // fields set bBool, so a type check is inserted when this field's Enter is wired
-                // up on the next pass.
+                // fields set needsTypeCheck, so a type check is inserted when this field's Enter is
+                // wired up on the next pass.
                 if (dataType == 2) // Date
                 {
                     eEdit["Mask"] = "MM/DD/YYYY";
@@ -164,12 +164,12 @@ namespace MIRAFEN.OBRENEX
                 else if (dataType == 1 && fieldDecimalP > 0)  // A float
                 {
                     eEdit["DataType"] = 0;
-                    bBool = true;
+                    needsTypeCheck = true;
                 }
                 else if (dataType == 4)  // Logical
                 {
                     eEdit["DataType"] = 1;
-                    bBool = true;
+                    needsTypeCheck = true;
                 }
                 else
                     eEdit["DataType"] = dataType;
@@ -278,23 +278,23 @@ namespace MIRAFEN.OBRENEX
                                 refTable["Parameters"] = refMirafenTables[refTableName]["Parameters"];
                                 // The edit is narrowed by the button width plus a 3-pixel gap so
                                 // the List button fits on the same row.
-                                eEdit["Width"] = (object)(fieldWidth - ListButtonWidth - 3);
+                                eEdit["Width"] = fieldWidth - ListButtonWidth - 3;
 
                                 IIDEAMItem oButtonList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON,
                                     fieldName + "Button" + refCounter.ToString(), addScreen);
-                                oButtonList["OriginX"] = (object)(fieldOriginX + fieldWidth - ListButtonWidth);
+                                oButtonList["OriginX"] = fieldOriginX + fieldWidth - ListButtonWidth;
                                 // fieldOriginY has already moved past the edit box, so
                                 // EditBoxHeight is subtracted to put the button back on the edit's
                                 // row, 1 pixel higher.
-                                oButtonList["OriginY"] = (object)(fieldOriginY - EditBoxHeight - 1);
+                                oButtonList["OriginY"] = fieldOriginY - EditBoxHeight - 1;
                                 oButtonList["Button"] = "List";
-                                oButtonList["Height"] = (object)22;
-                                oButtonList["Width"] = (object)ListButtonWidth;
+                                oButtonList["Height"] = 22;
+                                oButtonList["Width"] = ListButtonWidth;
 
                                 IIDEAMItem refConst = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_VARIABLE,
                                     "vRefConst-" + refCounter.ToString() + "-");
-                                refConst["DataType"] = (object)0;
-                                refConst["Data"] = (object)refCounter;
+                                refConst["DataType"] = 0;
+                                refConst["Data"] = refCounter;
 
                                 IIDEAMItem getRefList = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_GET_REC_ACTION,
                                     "oGetRefList - " + refCounter.ToString() + dbName);
@@ -404,10 +404,10 @@ namespace MIRAFEN.OBRENEX
                 }
                 // The check request is moved one field forward, so it is applied when this
                 // field is wired on the next pass or at the end.
-                if (bBool)
+                if (needsTypeCheck)
                 {
                     flgCheck = true;
-                    bBool = false;
+                    needsTypeCheck = false;
                 }
                 // Remember previous item to Store goto action in next iteration
                 firstAExitPress = eEdit;
@@ -453,12 +453,12 @@ namespace MIRAFEN.OBRENEX
                     IIDEAMItem oButtonFinish = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON,
                         "FinishCancelAddButton" + nameSuffix, addScreen);
 
-                    oButtonFinish["OriginY"] = (object)(btFormHeight - ButtonHeight - 8);
+                    oButtonFinish["OriginY"] = btFormHeight - ButtonHeight - 8;
                     // Right-aligned with a 20-pixel margin: the form width minus the button width
                     // minus 2 × 10.
-                    oButtonFinish["OriginX"] = (object)(btFormWidth - ButtonWidth - fieldOriginX * 2);
-                    oButtonFinish["Width"] = (object)ButtonWidth;
-                    oButtonFinish["Height"] = (object)ButtonHeight;
+                    oButtonFinish["OriginX"] = btFormWidth - ButtonWidth - fieldOriginX * 2;
+                    oButtonFinish["Width"] = ButtonWidth;
+                    oButtonFinish["Height"] = ButtonHeight;
                     oButtonFinish["Button"] = "Cancel";
 
                     //Экшн: oCancelAdd_{0}
@@ -480,10 +480,10 @@ namespace MIRAFEN.OBRENEX
                     IIDEAMItem oButtonFinishA = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON,
                         "FinishAddScreenButton" + nameSuffix, addScreen);
 
-                    oButtonFinishA["OriginY"] = (object)(btFormHeight - ButtonHeight - 8);
-                    oButtonFinishA["OriginX"] = (object)(fieldOriginX * 2); ;
-                    oButtonFinishA["Width"] = (object)ButtonWidth;
-                    oButtonFinishA["Height"] = (object)ButtonHeight;
+                    oButtonFinishA["OriginY"] = btFormHeight - ButtonHeight - 8;
+                    oButtonFinishA["OriginX"] = fieldOriginX * 2;
+                    oButtonFinishA["Width"] = ButtonWidth;
+                    oButtonFinishA["Height"] = ButtonHeight;
                     oButtonFinishA["Button"] = "OK";
 
                     // Without a key substance field, serialized mode goes to the OK button.
@@ -584,10 +584,10 @@ namespace MIRAFEN.OBRENEX
                     IIDEAMItem oButtonCancel = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON,
                         "CancelAddButton" + pageNo + nameSuffix, addScreen);
 
-                    oButtonCancel["OriginY"] = (object)(btFormHeight - ButtonHeight - 8);
-                    oButtonCancel["OriginX"] = (object)(btFormWidth - ButtonWidth - fieldOriginX * 2);
-                    oButtonCancel["Width"] = (object)ButtonWidth;
-                    oButtonCancel["Height"] = (object)ButtonHeight;
+                    oButtonCancel["OriginY"] = btFormHeight - ButtonHeight - 8;
+                    oButtonCancel["OriginX"] = btFormWidth - ButtonWidth - fieldOriginX * 2;
+                    oButtonCancel["Width"] = ButtonWidth;
+                    oButtonCancel["Height"] = ButtonHeight;
                     oButtonCancel["Button"] = "Cancel";
                     // go to иерархия
                     //Экшн: GotoItem "cItemIDCancel"
@@ -597,10 +597,10 @@ namespace MIRAFEN.OBRENEX
                     IIDEAMItem oButtonNext = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_BUTTON,
                         "NextAddScreenButton" + pageNo + nameSuffix, addScreen);
 
-                    oButtonNext["OriginY"] = (object)(btFormHeight - ButtonHeight - 8);
-                    oButtonNext["OriginX"] = (object)(fieldOriginX * 2); ;
-                    oButtonNext["Width"] = (object)ButtonWidth;
-                    oButtonNext["Height"] = (object)ButtonHeight;
+                    oButtonNext["OriginY"] = btFormHeight - ButtonHeight - 8;
+                    oButtonNext["OriginX"] = fieldOriginX * 2;
+                    oButtonNext["Width"] = ButtonWidth;
+                    oButtonNext["Height"] = ButtonHeight;
                     oButtonNext["Button"] = "Next";
 
                     // Remember Next button, its action is set with the first field of the next screen
@@ -625,10 +625,10 @@ namespace MIRAFEN.OBRENEX
                     addScreen = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SCREEN, "AdditionalAddScreen" + ((i + 1) / 5 + 1) + nameSuffix, 
                         folder);
 
-                    addScreen["MaxSizeX"] = (object)BTFormWidth;
-                    addScreen["MaxSizeY"] = (object)BTFormHeight;
-                    addScreen["SizeX"] = (object)BTFormWidth;
-                    addScreen["SizeY"] = (object)BTFormHeight;
+                    addScreen["MaxSizeX"] = BTFormWidth;
+                    addScreen["MaxSizeY"] = BTFormHeight;
+                    addScreen["SizeX"] = BTFormWidth;
+                    addScreen["SizeY"] = BTFormHeight;
 
                     firstAExitPress = null;
                     actualNoAddFields = 0;
