@@ -1373,10 +1373,10 @@ namespace MIRAFEN.OBRENEX
             newExp121["Operand"] = mirafenDoc.GetItemLink(rLocationRect);
 
             // Add takes a new item number typed by hand, so the item list button is hidden.
-            IIDEAMItem _newspr9__ = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionAdd);
+            IIDEAMItem newspr9 = mirafenDoc.CreateItem(MIRAFENItemTypes.IT_SUB_ACTION_SH_HIDE, string.Empty, oActionAdd);
 
-            _newspr9__["Visible"] = 0;
-            _newspr9__["Operand"] = mirafenDoc.GetItemLink(bItemList);
+            newspr9["Visible"] = 0;
+            newspr9["Operand"] = mirafenDoc.GetItemLink(bItemList);
 
             //
             // 16) Create oActionPhysical Script
