@@ -6,7 +6,7 @@ namespace Dravenex.Protection
 {
 	class LicenseData : IDisposable
 	{
-		const string CreateInstanseError = "Unable to create an instance of {0}. {1}";
+		const string CreateInstanceError = "Unable to create an instance of {0}. {1}";
 		const string InvokeMemberError = "'{0}' member invocation error. {1}";
 		const string InitializationError = "Cannot initialize the protection key.";
 		
@@ -37,7 +37,7 @@ namespace Dravenex.Protection
 				}
 				catch (Exception ex)
 				{
-					errorMessage = string.Format(LicenseData.CreateInstanseError, progId, ex.Message);
+					errorMessage = string.Format(LicenseData.CreateInstanceError, progId, ex.Message);
 					throw new Exception(errorMessage);
 				}
 			}
@@ -113,7 +113,7 @@ namespace Dravenex.Protection
 			GC.SuppressFinalize(this);
 		}
 
-		private void Dispose(bool diposing)
+		private void Dispose(bool disposing)
 		{
 			if (!disposed)
 				disposed = true;

@@ -39,7 +39,7 @@ namespace Dravenex.Protection
 		EventLog eventLog;
 
 		// holds bytes
-		byte[] inputBuffer = new byte[1024];
+		byte[] inputBuffer = new byte[DefaultSize];
 
 		// signals that a client connection was accepted
 		ManualResetEvent acceptDone;
@@ -48,7 +48,7 @@ namespace Dravenex.Protection
 		Thread listenThread;
 
 		// holds licence data
-		LicenseData licenseDate;
+		LicenseData licenseData;
 
 		// specifies Log
 		static StreamWriter logWriter;
@@ -77,7 +77,7 @@ namespace Dravenex.Protection
 		protected override void OnStart(string[] args)
 		{
 			// instantiate our license data object
-			licenseDate = new LicenseData();
+			licenseData = new LicenseData();
 
 			// create our main listening thread
 			listenThread = new Thread(new ThreadStart(ListenThread));
@@ -115,7 +115,7 @@ namespace Dravenex.Protection
 
 			// Locate .ini file, it should be located in the same location
 			// where executable file is located.
-			string currentDirectory = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+			string currentDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 			string iniFilePath = Path.Combine(currentDirectory, "btwdata.ini");
 			
 			if (! File.Exists(iniFilePath))
@@ -231,14 +231,14 @@ namespace Dravenex.Protection
 			// Extract protection data from license server module and send it back to the client.
 			byte[] outputBuffer;
 
-			// Make sure only one thread at the time can access LicenseDate
-			lock (licenseDate)
+			// Make sure only one thread at the time can access licenseData
+			lock (licenseData)
 			{
-				if (!licenseDate.IsInitialized)
+				if (!licenseData.IsInitialized)
 				{
 					try
 					{
-						licenseDate.Initialize(DefaultProgID, DefaultCryptKey);
+						licenseData.Initialize(DefaultProgID, DefaultCryptKey);
 					}
 					catch (Exception ex)
 					{
@@ -246,7 +246,7 @@ namespace Dravenex.Protection
 					}
 				}
 
-				outputBuffer = Encoding.ASCII.GetBytes(licenseDate.GetXmlLicenseData());
+				outputBuffer = Encoding.ASCII.GetBytes(licenseData.GetXmlLicenseData());
 			}
 
 			// Start sending protection data in asynchronous manner.
@@ -266,12 +266,12 @@ namespace Dravenex.Protection
 			socket.BeginReceive(inputBuffer, 0, inputBuffer.Length, SocketFlags.None, new AsyncCallback(OnReceive), socket);
 		}
 
-		void CreateLogFile(System.IO.FileMode fileMode)
+		void CreateLogFile(FileMode fileMode)
 		{
 			try
 			{
 				// Open the file that we want to write to
-				string currentDirectory = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+				string currentDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 				string fullPath = Path.Combine(currentDirectory, "btw.log");
 				FileStream logFile = File.Open(fullPath, fileMode, FileAccess.Write, FileShare.Read);
 
