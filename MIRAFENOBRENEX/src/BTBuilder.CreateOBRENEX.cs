@@ -697,7 +697,7 @@ namespace MIRAFEN.OBRENEX
                 vConst1["Data"] = "0";
                 //VariableAction1 = 0
                 IIDEAMItem pvParentEqual1 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_IF,
+                    MIRAFENItemTypes.IT_SUB_ACTION_IF,
                     string.Empty,
                     oCheckActionPassSU);
                 pvParentEqual1["Expression"] = "=";
@@ -725,23 +725,23 @@ namespace MIRAFEN.OBRENEX
                 pvParentActionGoTo1["GoTo"] = mirafenDoc.GetItemLink(sSelectApplicationScreen);
                 //else
                 IIDEAMItem pvParentelse1 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ELSE,
+                    MIRAFENItemTypes.IT_SUB_ACTION_ELSE,
                     string.Empty,
                     oCheckActionPassSU);
                 //mInvPassMessageSU
                 IIDEAMItem mPopUpPassMessage1 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ACTION,
+                    MIRAFENItemTypes.IT_SUB_ACTION_ACTION,
                     string.Empty,
                     oCheckActionPassSU);
                 mPopUpPassMessage1["Action"] = mirafenDoc.GetItemLink(mInvPassMessageSU);
                 //endif
                 IIDEAMItem pendif1 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_END_IF,
+                    MIRAFENItemTypes.IT_SUB_ACTION_END_IF,
                     string.Empty,
                     oCheckActionPassSU);
                 //endif
                 IIDEAMItem pendif2 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_END_IF,
+                    MIRAFENItemTypes.IT_SUB_ACTION_END_IF,
                     string.Empty,
                     oCheckActionPassSU);
                 // This makes pressing Enter in the edit box run the same check as the OK button.
@@ -771,7 +771,7 @@ namespace MIRAFEN.OBRENEX
                 vConst2["Data"] = "0";
                 //VariableAction2 = 0
                 IIDEAMItem pvParentEqual3 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_IF,
+                    MIRAFENItemTypes.IT_SUB_ACTION_IF,
                     string.Empty,
                     oCheckActionPassCA);
                 pvParentEqual3["Expression"] = "=";
@@ -801,23 +801,23 @@ namespace MIRAFEN.OBRENEX
                 pvParentActionGoTo2["GoTo"] = mirafenDoc.GetItemLink(sSelectApplication);
                 //else
                 IIDEAMItem pvParentelse2 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ELSE,
+                    MIRAFENItemTypes.IT_SUB_ACTION_ELSE,
                     string.Empty,
                     oCheckActionPassCA);
                 //mInvPassMessageCA
                 IIDEAMItem mPopUpPassMessage2 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_ACTION,
+                    MIRAFENItemTypes.IT_SUB_ACTION_ACTION,
                     string.Empty,
                     oCheckActionPassCA);
                 mPopUpPassMessage2["Action"] = mirafenDoc.GetItemLink(mInvPassMessageCA);
                 //endif
                 IIDEAMItem pendif3 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_END_IF,
+                    MIRAFENItemTypes.IT_SUB_ACTION_END_IF,
                     string.Empty,
                     oCheckActionPassCA);
                 //endif
                 IIDEAMItem pendif4 = mirafenDoc.CreateItem(
-                    MIRAFEN.MIRAFENItemTypes.IT_SUB_ACTION_END_IF,
+                    MIRAFENItemTypes.IT_SUB_ACTION_END_IF,
                     string.Empty,
                     oCheckActionPassCA);
                 ePassActionEditCA["GoOnEnter"] = mirafenDoc.GetItemLink(oCheckActionPassCA);

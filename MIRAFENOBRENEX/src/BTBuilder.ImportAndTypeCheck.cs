@@ -351,12 +351,12 @@ namespace MIRAFEN.OBRENEX
          projectItem["Password"] = importDoc.GetItemCount();
 
          // Create script file
-         OBRENEXDocBuilder empBuilder = new OBRENEXDocBuilder();
-         empBuilder.BuilderPath = MirafenPath;
-         empBuilder.Doc = importDoc;
-         empBuilder.ProjectName = ImportFileName;
+         OBRENEXDocBuilder importBuilder = new OBRENEXDocBuilder();
+         importBuilder.BuilderPath = MirafenPath;
+         importBuilder.Doc = importDoc;
+         importBuilder.ProjectName = ImportFileName;
 
-         empBuilder.Save(this.ObrenexFolder + this.ImportFileName + ".obrenex");
+         importBuilder.Save(this.ObrenexFolder + this.ImportFileName + ".obrenex");
 
          return;
       }
